@@ -1,0 +1,97 @@
+using UnityEngine;
+
+/// <summary>
+/// Bucket piece. It spawns an AguaControlCubB child with five origin flags, a colour and a source
+/// type.
+/// </summary>
+public class ControlPiezaCubetaB : MonoBehaviour
+{
+
+    public GameObject objeto;
+    public GameObject objeto1;
+    public bool esPiezaFija;
+    public Material materialFijo;
+    public Material materialFijo1;
+    public GameObject prefabAguaControl;
+    private GameObject Agua;
+
+    public bool ori1;
+    public bool ori2;
+    public bool ori3;
+    public bool ori4;
+    public bool ori5;
+
+    private bool orig1;
+    private bool orig2;
+    private bool orig3;
+    private bool orig4;
+    private bool orig5;
+    public int color;
+    public int tipoFuente;
+
+    void Awake()
+    {
+        // The tag and layer change happens in Awake, before the water child exists, unlike
+        // ControlPiezaC, which does it in Start.
+        if (UIManagerSelScript.var_design == 0)
+        {
+            //verificando el modo edicion cambia a suelo
+            objeto.tag = "Map";
+            objeto.layer = LayerMask.NameToLayer("Suelo1");
+        }
+        // The child is spawned at one tenth scale, centred on the piece.
+        Agua = Instantiate(prefabAguaControl, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0));
+        Agua.transform.parent = transform;
+        Agua.transform.localPosition = new Vector3(0, 0, 0);
+        Agua.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+
+        orig1 = false;
+        orig2 = false;
+        orig3 = false;
+        orig4 = false;
+        orig5 = false;
+
+
+        if (ori1)
+        {
+            orig1 = true;
+        }
+        if (ori2)
+        {
+            orig2 = true;
+        }
+        if (ori3)
+        {
+            orig3 = true;
+        }
+        if (ori4)
+        {
+            orig4 = true;
+        }
+        if (ori5)
+        {
+            orig5 = true;
+        }
+
+        // The prefab must carry AguaControlCubB, or the assignments throw.
+        AguaControlCubB Agua1 = Agua.GetComponent<AguaControlCubB>();
+        Agua1.ori1 = orig1;
+        Agua1.ori2 = orig2;
+        Agua1.ori3 = orig3;
+        Agua1.ori4 = orig4;
+        Agua1.ori5 = orig5;
+
+        Agua1.color = color;
+        Agua1.tipoFuente = tipoFuente;
+    }
+    void Start()
+    {
+        // Both renderers get their own fixed material, and the layer is left unchanged.
+        if (esPiezaFija)
+        {
+            objeto.GetComponent<Renderer>().material = materialFijo;
+            objeto1.GetComponent<Renderer>().material = materialFijo1;
+        }
+
+    }
+}

@@ -1,0 +1,23 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Gender of the user.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Unknnown
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// The male.
+        /// </summary>
+        Male,
+
+        /// <summary>
+        /// The female.
+        /// </summary>
+        Female,
+    }
+}

@@ -1,0 +1,15 @@
+// The game's start: the engine's part (Unity can't run here). Reads commands from standard input,
+// one a line; see README.md.
+using System;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Host.Start();
+        Console.WriteLine("ready: show, tap Script.method [arg], slider Script.field value, mouse down|move|up x y, touch began|moved|ended x y, wait s, quit");
+        string line;
+        while (!UnityEngine.Engine.quit && (line = Console.ReadLine()) != null)
+            if (!Host.Command(line)) break;
+    }
+}

@@ -64,6 +64,10 @@ public static partial class Escenas
             Host.Boton(m, ui, m, ui.panelDesign.transform);
         ui.textInterval.transform.parent = ui.panelDesign.transform;
         ui.panelDesign.SetActive(false);
+        // The rewarded interval from the remote settings, shown on the design panel's labels.
+        ObjectRemoteS rs = Host.Script<ObjectRemoteS>();
+        rs.textInterval = ui.textInterval;
+        rs.textInterval1 = Host.Label("textInterval1", ui.panelDesign.transform);
     }
 
     static void SelLevel1()

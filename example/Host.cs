@@ -134,6 +134,11 @@ public static class Host
         {
             Console.WriteLine("bad command: " + line);
         }
+        catch (TargetInvocationException e) when (!Engine.rethrow)
+        {
+            // A tapped method's exception is logged and the game goes on, as for the scripts' messages.
+            Engine.Report($"error {line}: {e.InnerException.GetType().Name}: {e.InnerException.Message}");
+        }
         return !Engine.quit;
     }
 

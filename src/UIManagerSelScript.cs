@@ -398,15 +398,15 @@ public class UIManagerSelScript : MonoBehaviour
         }
         if (UIManagerSelScript0.parte == 8)
         {
-            PlayerPrefs.SetInt("levelMaxP8", 350);
+            PlayerPrefs.SetInt("levelMaxP8", 400);
         }
         if (UIManagerSelScript0.parte == 9)
         {
-            PlayerPrefs.SetInt("levelMaxP9", 400);
+            PlayerPrefs.SetInt("levelMaxP9", 450);
         }
         if (UIManagerSelScript0.parte == 10)
         {
-            PlayerPrefs.SetInt("levelMaxP10", 450);
+            PlayerPrefs.SetInt("levelMaxP10", 500);
         }
     }
 

@@ -98,16 +98,17 @@ public static partial class Escenas
         sel.cuadroActivo = new GameObject[50];
         sel.candados = new GameObject[50];
         sel.checkOk = new GameObject[50];
+        Transform page = null;
         for (int n = 0; n < 50; n++)
         {
             if (n % 10 == 0)
             {
-                Transform page = Host.Obj("Panel" + (n / 10 + 1), sw.paneles).transform;
+                page = Host.Obj("Panel" + (n / 10 + 1), sw.paneles).transform;
                 page.localPosition = new Vector3(720 * (n / 10), 0, 0);
                 if (n == 0) sw.panel1 = page;
                 if (n == 10) sw.panel2 = page;
             }
-            Transform cuadro = Host.Obj("Cuadro" + (n + 1), sw.paneles.Find("Panel" + (n / 10 + 1))).transform;
+            Transform cuadro = Host.Obj("Cuadro" + (n + 1), page).transform;
             int num = n;
             sel.cuadroActivo[n] = Host.Boton("CuadroActivo", null, null, cuadro);
             sel.cuadroActivo[n].GetComponent<Button>().onClick.AddListener(() => ui.Level(num));

@@ -284,7 +284,7 @@ public class UIManagerScript : MonoBehaviour {
         solutionOff.SetBool("completeOff", true);
         cajaSolution.SetActive(false);
 
-        SaveLoadManager doSave = new SaveLoadManager();
+        SaveLoadManager doSave = FindObjectOfType<SaveLoadManager>();
         doSave.doSolucionLevel();
     }
 

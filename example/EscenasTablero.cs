@@ -1,0 +1,382 @@
+// Board scenes: Levely5_basic, Levely5 (5x5), Levely5_6x6 and Levely5_7x7. Cells are 20 units
+// apart, cell (c, f) at x = 20c, z = 20f; the camera looks straight down on the board (screen up is
+// +z, right is +x). The prefabs are blank placeholders named as the code tests them, with the
+// colliders, layers, tags and scripts the code looks for. Other parts add to a board through the
+// partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in its own file.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Escenas
+{
+    /// <summary>What a board scene holds, for the builders that add to it.</summary>
+    public class Tablero
+    {
+        public int n;
+        public GameObject camara, esferaCamara, canvas, cajaComplete, objComplete1;
+        public SaveLoadManager slm;
+        public MoveLinea linea;
+        public ControladorJuego juego;
+        public UIManagerScript ui;
+        public AudioManager audio;
+        /// <summary>Cells by column and row.</summary>
+        public GameObject[,] casillas;
+        /// <summary>SaveLoadManager.prefabPiezas: circles Circulo1..6 (layer circulo), CirculoE1..6 (circulo1), basins Cub1..6.</summary>
+        public List<GameObject> prefabPiezas = new List<GameObject>();
+    }
+
+    /// <summary>The board built last.</summary>
+    public static Tablero tablero;
+
+    public const float paso = 20f, alturaPieza = 3.95f;
+
+    /// <summary>Every sound name the board scripts play or stop.</summary>
+    public static readonly string[] sonidosTablero = { "Click", "Chill", "SonidoFuente", "MusicaLevel", "SonidoCompleted", "SoundBlock", "SonidoBuy" };
+
+    static void Levely5_basic() => ConstruirTablero(5);
+    static void Levely5() => ConstruirTablero(5);
+    static void Levely5_6x6() => ConstruirTablero(6);
+    static void Levely5_7x7() => ConstruirTablero(7);
+
+    public static Tablero ConstruirTablero(int n)
+    {
+        Tablero t = tablero = new Tablero { n = n };
+        Prefabs(t);
+        Camara(t);
+        Celdas(t);
+        Audio(t);
+        Canvas(t);
+        TableroAgua(t);
+        TableroSoluciones(t);
+        TableroAudio(t);
+        TableroAnuncios(t);
+        TableroEditor(t);
+        return t;
+    }
+
+    /// <summary>Centre of cell (c, f) at height y.</summary>
+    public static Vector3 Celda(int c, int f, float y = 0) => new Vector3(c * paso, y, f * paso);
+
+    // ---- camera and cells ----
+
+    static void Camara(Tablero t)
+    {
+        float centro = (t.n - 1) * paso / 2;
+        // EsferaCamera: the pivot the rotation scripts turn; the camera is its child, straight above.
+        t.esferaCamara = Host.Obj("EsferaCamera");
+        t.esferaCamara.transform.position = new Vector3(centro, 0, centro);
+        t.camara = Host.Obj("Main Camera", t.esferaCamara.transform);
+        t.camara.tag = "MainCamera";
+        t.camara.AddComponent<Camera>();
+        t.camara.transform.localPosition = new Vector3(0, 45 * t.n, 0);
+        t.camara.transform.rotation = Quaternion.Euler(90, 0, 0);
+        SwipeHandler2 sw = t.esferaCamara.AddComponent<SwipeHandler2>();
+        sw.EsferaCamera = t.esferaCamara.transform;
+        Host.Fill(sw);
+        RotateCamera rc = t.esferaCamara.AddComponent<RotateCamera>();
+        rc.centro = t.esferaCamara;
+        Host.Fill(rc);
+        Host.Fill(Host.Script<RotateCamera1>("RotateCamera1"));
+        Host.Fill(Host.Script<RotateCamera3>("RotateCamera3"));
+    }
+
+    static void Celdas(Tablero t)
+    {
+        GameObject tab = Host.Obj("Tablero");
+        t.casillas = new GameObject[t.n, t.n];
+        for (int c = 0; c < t.n; c++)
+            for (int f = 0; f < t.n; f++)
+            {
+                // The cell hit by a ray is "Suelo"; MoveLinea reads its parent's position.
+                GameObject cas = Host.Obj("Casilla" + c + f, tab.transform);
+                cas.transform.position = Celda(c, f);
+                GameObject s = Host.Obj("Suelo", cas.transform);
+                s.transform.localPosition = Vector3.zero;
+                s.layer = LayerMask.NameToLayer("Suelo");
+                s.AddComponent<BoxCollider>().size = new Vector3(paso, 1, paso);
+                t.casillas[c, f] = s;
+            }
+    }
+
+    // ---- prefabs ----
+
+    static GameObject Prefab(string name, string tag = "Untagged", string layer = "Default")
+    {
+        GameObject g = new GameObject(name) { tag = tag };
+        g.layer = LayerMask.NameToLayer(layer);
+        return g;
+    }
+
+    static Material[] Materiales(string nombre) => Enumerable.Range(1, 6).Select(i => new Material { name = nombre + i }).ToArray();
+
+    static void Prefabs(Tablero t)
+    {
+        for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Circulo("Circulo" + c, c, "circulo")));
+        for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Circulo("CirculoE" + c, c, "circulo1")));
+        for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Cubeta(c)));
+        t.objComplete1 = Engine.Asset(Prefab("objComplete1"));
+        t.objComplete1.AddComponent<LevelComplete>();
+    }
+
+    /// <summary>A circle: the start of colour c's line, tagged colorN, on layer circulo or circulo1.</summary>
+    public static GameObject Circulo(string name, int c, string layer)
+    {
+        GameObject g = Prefab(name, "color" + c, layer);
+        BoxCollider b = g.AddComponent<BoxCollider>();
+        b.center = new Vector3(0, 1.5f, 0);
+        b.size = new Vector3(16, 3, 16);
+        g.AddComponent<Renderer>();
+        CirculoAgua(g, c);
+        return g;
+    }
+
+    /// <summary>
+    /// A basin "Cub&lt;c&gt;" of colour c: ControlPiezaCubetaB whose objeto (the bowl, moved to layer
+    /// Suelo1 on load) is hit by rays, and whose water child carries AguaControlCubB with the
+    /// sources Origen1..4 (FuenteCubetaB, a trigger at each side's edge, at pipe height) and Aguas
+    /// (AguasControlB). Tagged colorN so that restarting the level removes it with the circles.
+    /// </summary>
+    public static GameObject Cubeta(int c)
+    {
+        GameObject g = Prefab("Cub" + c, "color" + c);
+        GameObject bowl = Host.Obj("Cubeta", g.transform);
+        bowl.AddComponent<Renderer>();
+        BoxCollider b = bowl.AddComponent<BoxCollider>();
+        b.center = new Vector3(0, 1.5f, 0);
+        b.size = new Vector3(18, 3, 18);
+        GameObject rim = Host.Obj("Borde", g.transform);
+        rim.AddComponent<Renderer>();
+        ControlPiezaCubetaB cp = g.AddComponent<ControlPiezaCubetaB>();
+        cp.objeto = bowl;
+        cp.objeto1 = rim;
+        cp.materialFijo = new Material { name = "fijo" };
+        cp.materialFijo1 = new Material { name = "fijo1" };
+        cp.ori1 = cp.ori2 = cp.ori3 = cp.ori4 = true;
+        cp.color = c;
+        cp.tipoFuente = 1;
+        cp.prefabAguaControl = Engine.Asset(AguaCubeta(c));
+        CubetaAgua(g, c);
+        return g;
+    }
+
+    /// <summary>The basin's water part, spawned at a tenth of the basin's scale.</summary>
+    static GameObject AguaCubeta(int c)
+    {
+        GameObject g = Prefab("AguaControlCub" + c);
+        AguaControlCubB ac = g.AddComponent<AguaControlCubB>();
+        ac.aguas = Host.Obj("Aguas", g.transform);
+        ac.aguas.AddComponent<AguasControlB>();
+        GameObject[] cascadas = new GameObject[4], esferas = new GameObject[4], esferasC = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            cascadas[i] = Host.Obj("Cascada" + (i + 1), g.transform);
+            cascadas[i].SetActive(false);
+            Host.Fill(cascadas[i].AddComponent<CascadaTest>());
+            esferas[i] = Host.Obj("Esfera" + (i + 1), g.transform);
+            esferas[i].SetActive(false);
+            esferasC[i] = Host.Obj("EsferaCascada" + (i + 1), g.transform);
+            esferasC[i].SetActive(false);
+        }
+        GameObject noEntra = Host.Obj("PlanoNoEntra", g.transform);
+        noEntra.AddComponent<Renderer>();
+        noEntra.SetActive(false);
+        Material[] mats = Materiales("color");
+        GameObject[] aguas = Enumerable.Range(1, 6).Select(i => Engine.Asset(Prefab("Agua" + i))).ToArray();
+        GameObject[] fuentes = Enumerable.Range(1, 6).Select(i => Engine.Asset(Prefab("Fuente" + i))).ToArray();
+        // Side 1 is -x, 2 is +z, 3 is +x, 4 is -z (as FuenteCubetaB places its water); 5 the centre.
+        Vector3[] lados = { new Vector3(-100, 39.5f, 0), new Vector3(0, 39.5f, 100), new Vector3(100, 39.5f, 0), new Vector3(0, 39.5f, -100), new Vector3(0, 39.5f, 0) };
+        GameObject[] origenes = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject o = origenes[i] = Host.Obj("Origen" + (i + 1), g.transform);
+            o.transform.localPosition = lados[i];
+            SphereCollider sc = o.AddComponent<SphereCollider>();
+            sc.radius = 10;
+            sc.isTrigger = true;
+            FuenteCubetaB f = o.AddComponent<FuenteCubetaB>();
+            f.origen = i + 1;
+            f.Aguas = ac.aguas;
+            f.espera = 1f;
+            f.Cascada1 = cascadas[0]; f.Cascada2 = cascadas[1]; f.Cascada3 = cascadas[2]; f.Cascada4 = cascadas[3];
+            f.esfera1 = esferas[0]; f.esfera2 = esferas[1]; f.esfera3 = esferas[2]; f.esfera4 = esferas[3];
+            f.esferaCascada1 = esferasC[0]; f.esferaCascada2 = esferasC[1]; f.esferaCascada3 = esferasC[2]; f.esferaCascada4 = esferasC[3];
+            f.prefabAgua1 = aguas[0]; f.prefabAgua2 = aguas[1]; f.prefabAgua3 = aguas[2]; f.prefabAgua4 = aguas[3]; f.prefabAgua5 = aguas[4]; f.prefabAgua6 = aguas[5];
+            f.prefabFuente1 = fuentes[0]; f.prefabFuente2 = fuentes[1]; f.prefabFuente3 = fuentes[2]; f.prefabFuente4 = fuentes[3]; f.prefabFuente5 = fuentes[4]; f.prefabFuente6 = fuentes[5];
+            f.planoNoEntra = noEntra;
+            f.materialColor1 = mats[0]; f.materialColor2 = mats[1]; f.materialColor3 = mats[2]; f.materialColor4 = mats[3]; f.materialColor5 = mats[4]; f.materialColor6 = mats[5];
+            f.mascaraObjeto = LayerMask.GetMask("Objeto");
+        }
+        ac.origen1 = origenes[0]; ac.origen2 = origenes[1]; ac.origen3 = origenes[2]; ac.origen4 = origenes[3]; ac.origen5 = origenes[4];
+        ac.cascada1 = cascadas[0]; ac.cascada2 = cascadas[1]; ac.cascada3 = cascadas[2]; ac.cascada4 = cascadas[3];
+        return g;
+    }
+
+    /// <summary>
+    /// A pipe piece MoveLinea lays: the root (tagged colorN when laid, layer Objeto) reaches out of
+    /// each open side with a trigger arm, which a basin's source at that side feels; its child
+    /// "Bloque" (layer bloque) is what a ray hits. Sides: 1 -x, 2 +z, 3 +x, 4 -z.
+    /// </summary>
+    public static GameObject PiezaLinea(string name, params int[] lados)
+    {
+        GameObject g = Prefab(name, "Untagged", "Objeto");
+        GameObject bl = Host.Obj("Bloque", g.transform);
+        bl.layer = LayerMask.NameToLayer("bloque");
+        bl.AddComponent<BoxCollider>().size = new Vector3(16, 2, 16);
+        bl.AddComponent<Renderer>();
+        foreach (int l in lados)
+        {
+            BoxCollider b = g.AddComponent<BoxCollider>();
+            b.isTrigger = true;
+            float h = paso / 4;
+            b.center = l == 1 ? new Vector3(-h, 0, 0) : l == 2 ? new Vector3(0, 0, h) : l == 3 ? new Vector3(h, 0, 0) : new Vector3(0, 0, -h);
+            b.size = l % 2 == 1 ? new Vector3(paso / 2, 2, 2) : new Vector3(2, 2, paso / 2);
+        }
+        PiezaAgua(g, lados);
+        return Engine.Asset(g);
+    }
+
+    /// <summary>A hint piece SaveLoadManager lays to show a solution (no collider: only seen).</summary>
+    static GameObject PiezaPista(string name, int c)
+    {
+        GameObject g = Prefab(name, "color" + c);
+        g.AddComponent<Renderer>();
+        return Engine.Asset(g);
+    }
+
+    static void Linea(Tablero t)
+    {
+        MoveLinea ml = t.linea = Host.Script<MoveLinea>("MoveLinea");
+        ml.prefabRecta6j1 = PiezaLinea("Recta6t_1", 1);
+        ml.prefabRecta6j2 = PiezaLinea("Recta6t_2", 2);
+        ml.prefabRecta6j3 = PiezaLinea("Recta6t_3", 3);
+        ml.prefabRecta6j4 = PiezaLinea("Recta6t_4", 4);
+        ml.prefabRecta5t1 = PiezaLinea("Recta5t_1", 1);
+        ml.prefabRecta5t2 = PiezaLinea("Recta5t_2", 2);
+        ml.prefabRecta5t3 = PiezaLinea("Recta5t_3", 3);
+        ml.prefabRecta5t4 = PiezaLinea("Recta5t_4", 4);
+        ml.prefabRecta1j = PiezaLinea("Recta1t", 1, 3);
+        ml.prefabRecta2j = PiezaLinea("Recta2t", 2, 4);
+        ml.prefabCurva1h = PiezaLinea("Curva1t", 1, 2);
+        ml.prefabCurva2h = PiezaLinea("Curva2t", 3, 2);
+        ml.prefabCurva3h = PiezaLinea("Curva3t", 3, 4);
+        ml.prefabCurva4h = PiezaLinea("Curva4t", 1, 4);
+        ml.planoGuia = Host.Obj("planoGuia", ml.transform);
+        ml.circuloGuia = Host.Obj("circuloGuia", ml.transform);
+        ml.circuloGuia.AddComponent<Renderer>();
+        ml.circuloGuia.SetActive(false);
+        ml.esfera1 = Host.Obj("esfera1", ml.transform);
+        Material[] m = Materiales("linea");
+        ml.mat1 = m[0]; ml.mat2 = m[1]; ml.mat3 = m[2]; ml.mat4 = m[3]; ml.mat5 = m[4]; ml.mat6 = m[5];
+    }
+
+    // ---- managers and interface ----
+
+    static void Audio(Tablero t)
+    {
+        t.audio = Host.Script<AudioManager>("AudioManager");
+        t.audio.sounds = sonidosTablero.Select(s => new Sound2 { name2 = s, clip2 = new AudioClip { name = s }, loop2 = s == "Chill" || s == "SonidoFuente" || s == "MusicaLevel" }).ToArray();
+    }
+
+    static GameObject Boton(string name, Transform parent, MonoBehaviour script = null, string method = null) => Host.Boton(name, script, method, parent);
+
+    static void Canvas(Tablero t)
+    {
+        Linea(t);
+        GameObject cv = t.canvas = Host.Obj("Canvas");
+        Transform p = cv.transform;
+        t.slm = Host.Script<SaveLoadManager>("SaveLoadManager");
+        t.juego = Host.Script<ControladorJuego>("ControladorJuego");
+        t.ui = cv.AddComponent<UIManagerScript>();
+        SaveLoadManager s = t.slm;
+        UIManagerScript ui = t.ui;
+        ControladorJuego j = t.juego;
+
+        s.prefabPiezas = t.prefabPiezas.ToArray();
+        s.prefabCirculo3c1 = PiezaPista("Circulo3c1", 1); s.prefabCirculo3c2 = PiezaPista("Circulo3c2", 2); s.prefabCirculo3c3 = PiezaPista("Circulo3c3", 3);
+        s.prefabCirculo3c4 = PiezaPista("Circulo3c4", 4); s.prefabCirculo3c5 = PiezaPista("Circulo3c5", 5); s.prefabCirculo3c6 = PiezaPista("Circulo3c6", 6);
+        s.prefabCurvac1 = PiezaPista("Curvac1", 1); s.prefabCurvac2 = PiezaPista("Curvac2", 2); s.prefabCurvac3 = PiezaPista("Curvac3", 3);
+        s.prefabCurvac4 = PiezaPista("Curvac4", 4); s.prefabCurvac5 = PiezaPista("Curvac5", 5); s.prefabCurvac6 = PiezaPista("Curvac6", 6);
+        s.prefabRectac1 = PiezaPista("Rectac1", 1); s.prefabRectac2 = PiezaPista("Rectac2", 2); s.prefabRectac3 = PiezaPista("Rectac3", 3);
+        s.prefabRectac4 = PiezaPista("Rectac4", 4); s.prefabRectac5 = PiezaPista("Rectac5", 5); s.prefabRectac6 = PiezaPista("Rectac6", 6);
+
+        // The level's buttons, shared by the three scripts that grey them out.
+        s.MenuButton = j.menubutton = Boton("MenuButton", p, ui, "botonMenuDown");
+        s.RestartButton = j.botonRestart = Boton("RestartButton", p, s, "doRestartLevel");
+        s.solutionButton = j.botonSolutions = Boton("SolutionButton", p, s, "showSolution");
+        s.RewardedButton = j.rewardedV = Boton("RewardedButton", p);
+        s.SoundButton = ui.buttonSound = Boton("SoundButton", p, ui, "botonSoundDown");
+        s.MusicButton = ui.buttonMusic = Boton("MusicButton", p, ui, "botonMusicDown");
+        ui.soundOff = Host.Obj("soundOff", ui.buttonSound.transform);
+        ui.musicFuera = Host.Obj("musicFuera", ui.buttonMusic.transform);
+        s.lightBulb = j.lightBulb = Boton("lightBulb", s.solutionButton.transform);
+        s.botonNumSol = j.botonNumSol = Boton("botonNumSol", s.solutionButton.transform);
+        s.numSol = j.numSol = Host.Label("numSol", s.botonNumSol.transform);
+        s.textNumS = Host.Label("textNumS", s.botonNumSol.transform);
+        s.textNumSombra = Host.Label("textNumSombra", s.botonNumSol.transform);
+        s.NextButton = ui.nextButton = Boton("NextButton", p, ui, "botonNextDown");
+        s.NextButton.SetActive(false);
+        Boton("RestartLineButton", p, t.linea, "doRestartLine");
+        Boton("StoreButton", p, s, "botonStoreDown");
+        Boton("RotarDerecha", p, ui, "RotacionDerecha");
+        Boton("RotarIzquierda", p, ui, "RotacionIzquierda");
+        j.helpRotate = Host.Obj("helpRotate", p);
+
+        // The complete box, shown 5 s after the last basin fills.
+        GameObject caja = t.cajaComplete = s.cajaComplete = j.cajaComplete = Host.Obj("cajaComplete", p);
+        CajaComplete cc = caja.AddComponent<CajaComplete>();
+        cc.buttonNext = Boton("ButtonNext", caja.transform, ui, "botonNextDown");
+        cc.buttonHome = Boton("ButtonHome", caja.transform, ui, "botonHomeDown");
+        cc.buttonHome1 = Boton("ButtonHome1", caja.transform);
+        cc.buttonHome1.GetComponent<Button>().onClick.AddListener(ui.botonHomeDown);
+        for (int i = 1; i <= 11; i++) typeof(CajaComplete).GetField("labelLevel" + i).SetValue(cc, Host.Label("labelLevel" + i, caja.transform));
+        Host.Fill(caja.AddComponent<Leveltexto1>());
+        caja.SetActive(false);
+
+        // Level title labels.
+        GameObject titulo = Host.Obj("Titulo", p);
+        Host.Fill(titulo.AddComponent<Leveltexto>());
+        Host.Fill(Host.Obj("Titulo2", p).AddComponent<Leveltexto2>());
+
+        GameObject rate = s.cajaRate = Host.Obj("cajaRate", p);
+        Boton("RateButton", rate.transform, s, "doRate");
+        Boton("NotNowButton", rate.transform, s, "doNotNow");
+        rate.SetActive(false);
+        GameObject sol = s.cajaSolution = ui.cajaSolution = Host.Obj("cajaSolution", p);
+        Boton("OkSolution", sol.transform, s, "okSolution");
+        Boton("CancelSolution", sol.transform, s, "cancelSolution");
+        sol.SetActive(false);
+        GameObject noMore = s.cajaNoMore = Host.Obj("cajaNoMore", p);
+        Boton("OkBuy", noMore.transform, s, "okBuy");
+        Boton("CancelBuy", noMore.transform, s, "cancelBuy");
+        noMore.SetActive(false);
+
+        s.completeOff = ui.completeOff = Host.Obj("completeOff", p).AddComponent<Animator>();
+        s.solutionOff = ui.solutionOff = Host.Obj("solutionOff", p).AddComponent<Animator>();
+        ui.interstitial = Host.Obj("interstitial", p);
+        ui.interstitialAppLovin = Host.Obj("interstitialAppLovin", p);
+        j.objComplete1 = t.objComplete1;
+        Host.Fill(s);
+        // objeto and pieza are working fields, empty in the scene.
+        UnityEngine.Object.Destroy(s.objeto);
+        UnityEngine.Object.Destroy(s.pieza);
+        s.objeto = s.pieza = null;
+        Host.Fill(ui);
+        Host.Fill(j);
+        // What the level's intro animation calls once the level is on screen.
+        ui.Invoke("doStandardEvents", 0);
+        s.Invoke("doProcessRate", 0);
+    }
+
+    // Other parts hook onto the board here, each in its own Escenas*.cs file.
+    static partial void TableroAgua(Tablero t);
+    static partial void TableroSoluciones(Tablero t);
+    static partial void TableroAudio(Tablero t);
+    static partial void TableroAnuncios(Tablero t);
+    static partial void TableroEditor(Tablero t);
+    /// <summary>Water parts of a laid pipe piece (sides 1 -x, 2 +z, 3 +x, 4 -z), before it becomes a prefab.</summary>
+    static partial void PiezaAgua(GameObject pieza, int[] lados);
+    static partial void CirculoAgua(GameObject circulo, int color);
+    static partial void CubetaAgua(GameObject cubeta, int color);
+}

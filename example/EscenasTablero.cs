@@ -173,7 +173,8 @@ public static partial class Escenas
         {
             cascadas[i] = Host.Obj("Cascada" + (i + 1), g.transform);
             cascadas[i].SetActive(false);
-            Host.Fill(cascadas[i].AddComponent<CascadaTest>());
+            // The fall is the water part's (TableroAgua/CubetaAgua); until it is wired, it stays off.
+            cascadas[i].AddComponent<CascadaTest>().enabled = false;
             esferas[i] = Host.Obj("Esfera" + (i + 1), g.transform);
             esferas[i].SetActive(false);
             esferasC[i] = Host.Obj("EsferaCascada" + (i + 1), g.transform);
@@ -230,8 +231,9 @@ public static partial class Escenas
             BoxCollider b = g.AddComponent<BoxCollider>();
             b.isTrigger = true;
             float h = paso / 4;
-            b.center = l == 1 ? new Vector3(-h, 0, 0) : l == 2 ? new Vector3(0, 0, h) : l == 3 ? new Vector3(h, 0, 0) : new Vector3(0, 0, -h);
-            b.size = l % 2 == 1 ? new Vector3(paso / 2, 2, 2) : new Vector3(2, 2, paso / 2);
+            // Below the top of Bloque, so a ray that hits triggers still meets Bloque first.
+            b.center = l == 1 ? new Vector3(-h, -0.5f, 0) : l == 2 ? new Vector3(0, -0.5f, h) : l == 3 ? new Vector3(h, -0.5f, 0) : new Vector3(0, -0.5f, -h);
+            b.size = l % 2 == 1 ? new Vector3(paso / 2, 1, 2) : new Vector3(2, 1, paso / 2);
         }
         PiezaAgua(g, lados);
         return Engine.Asset(g);

@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class TableroTests
+{
+    /// <summary>A new player on a level of a pack, with prefs set before the board starts.</summary>
+    static void Nivel(int nivel, int parte = 9, params (string k, int v)[] prefs)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "tuberias-test-" + Guid.NewGuid().ToString("N")));
+        PlayerPrefs.Reload();
+        foreach (var (k, v) in prefs) PlayerPrefs.SetInt(k, v);
+        UIManagerSelScript0.parte = parte;
+        UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = 0;
+        SaveLoadManager.accesoStore = 0;
+        ControladorJuego.nivelActual = nivel;
+        Engine.output = null;
+        Host.Start("Levely5_basic");
+    }
+
+    static string En(int c, int f) { Vector3 p = Camera.main.WorldToScreenPoint(Escenas.Celda(c, f, 4)); return $"{p.x:0} {p.y:0}"; }
+
+    /// <summary>Presses on the first cell, moves over the others one frame each, releases on the last.</summary>
+    static void Arrastrar(params (int c, int f)[] celdas)
+    {
+        Juego.Run("mouse down " + En(celdas[0].c, celdas[0].f));
+        foreach (var x in celdas.Skip(1)) Juego.Run("mouse move " + En(x.c, x.f));
+        Juego.Run("mouse up " + En(celdas.Last().c, celdas.Last().f));
+    }
+
+    /// <summary>The laid pieces of a colour, as "name@column,row".</summary>
+    static string Linea(int color) => string.Join(" ", Engine.SceneObjects
+        .Where(g => g.tag == "color" + color && g.layer == LayerMask.NameToLayer("Objeto"))
+        .Select(g => g.name.Replace("(Clone)", "") + "@" + g.transform.position.x / 20 + "," + g.transform.position.z / 20));
+
+    static bool Activo(string n) => Juego.Obj(n) is GameObject g && g.activeInHierarchy;
+    static bool Pulsable(string n) => Juego.Obj(n).GetComponent<Button>().interactable;
+
+    [Fact]
+    public void CargaElNivelDeResources()
+    {
+        Nivel(402);
+        var piezas = Engine.SceneObjects.Where(g => g.name.EndsWith("(Clone)") && g.transform.parent == null && g.tag.StartsWith("color"))
+            .Select(g => g.name + " " + g.tag + " " + g.transform.position);
+        Assert.Equal(new[] { "Circulo1(Clone) color1 (20.00, 0.00, 20.00)", "Cub1(Clone) color1 (60.00, 0.00, 20.00)",
+            "Circulo2(Clone) color2 (20.00, 0.00, 60.00)", "Cub2(Clone) color2 (60.00, 0.00, 40.00)" }, piezas);
+        Assert.Equal(2, ControladorJuego.requiredFuentes);
+        Assert.Equal("6", Escenas.tablero.slm.textNumS.text);
+        Assert.Equal(LayerMask.NameToLayer("Suelo1"), Juego.Obj("Cubeta").layer);
+    }
+
+    [Fact]
+    public void ArrastrarDesdeUnCirculoPoneLaTuberia()
+    {
+        Nivel(401);
+        Arrastrar((1, 1), (1, 2), (1, 3), (2, 3));
+        Assert.Equal("Recta6t_2@1,1 Recta2t@1,2 Curva3t@1,3 Recta1t@2,3", Linea(1));
+        Juego.Run("tap MoveLinea.doRestartLine");
+        Assert.Equal("", Linea(1));
+        Assert.Contains("sound play Click volume 0.00", Engine.log);
+    }
+
+    [Fact]
+    public void TocarUnaPiezaCortaSoltarEnLaPrimeraBorra()
+    {
+        Nivel(401);
+        // Back onto a laid piece during the drag: the line is cut after it.
+        Arrastrar((1, 1), (1, 2), (1, 3), (2, 3), (1, 2));
+        Assert.Equal("Recta6t_2@1,1 Recta2t@1,2", Linea(1));
+        // A new drag from the last piece goes on from it, turning there.
+        Arrastrar((1, 2), (2, 2));
+        Assert.Equal("Recta6t_2@1,1 Curva3t@1,2 Recta1t@2,2", Linea(1));
+        // Releasing on the first piece clears the whole line.
+        Arrastrar((1, 1));
+        Assert.Equal("", Linea(1));
+    }
+
+    [Fact]
+    public void OtroColorUnaDiagonalOUnSaltoParanElArrastre()
+    {
+        Nivel(402);
+        Arrastrar((1, 1), (1, 2), (1, 3), (2, 2));
+        Assert.Equal("Recta6t_2@1,1 Recta2t@1,2", Linea(1));
+        Assert.Equal("", Linea(2));
+        Arrastrar((1, 3), (2, 2), (2, 3));
+        Arrastrar((1, 3), (3, 3), (3, 4));
+        Assert.Equal("", Linea(2));
+    }
+
+    [Fact]
+    public void NivelCompletoGuardaElProgresoYNextAbreElSiguiente()
+    {
+        Nivel(401, 9, ("RemoveAds", 1));
+        Arrastrar((1, 1), (1, 2), (1, 3), (2, 3), (3, 3));
+        Assert.Equal(1, ControladorJuego.numFuentes);
+        Juego.Run("wait 6");
+        Assert.False(Pulsable("MenuButton"));
+        Assert.False(Pulsable("RestartButton"));
+        Assert.Contains("sound play SonidoCompleted volume 0.20", Engine.log);
+        Assert.Equal(401, PlayerPrefs.GetInt("levelMaxP9"));
+        Assert.Equal("LEVEL 1", Juego.Obj("labelLevel1").GetComponent<Text>().text);
+        Assert.True(Activo("ButtonNext") && Activo("ButtonHome") && !Activo("ButtonHome1"));
+        Juego.Run("tap UIManagerScript.botonNextDown", "frames 1");
+        Assert.Equal("Levely5_basic", Juego.Escena);
+        Assert.Equal(402, ControladorJuego.nivelActual);
+        Assert.NotNull(Juego.Obj("Circulo2(Clone)"));
+        Assert.True(Pulsable("MenuButton"));
+    }
+
+    [Fact]
+    public void UltimoNivelDelPackSoloHomeYConAnunciosElInterstitialVaAntes()
+    {
+        // Level 450 has no file, so with no basin it is complete at once.
+        Nivel(450);
+        Juego.Run("wait 6");
+        Assert.Equal("LEVEL 50", Juego.Obj("labelLevel1").GetComponent<Text>().text);
+        Assert.True(!Activo("ButtonNext") && !Activo("ButtonHome") && Activo("ButtonHome1"));
+        Juego.Obj("ButtonHome1").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Activo("interstitialAppLovin"));
+        Assert.Equal(2, ControlInterstitialAppLovin.option);
+        Assert.Equal("Levely5_basic", Juego.Escena);
+    }
+
+    [Theory]
+    [InlineData(1, "Levely5", 5)]
+    [InlineData(6, "Levely5_6x6", 6)]
+    [InlineData(8, "Levely5_7x7", 7)]
+    public void NextAbreElTableroDelPack(int parte, string escena, int n)
+    {
+        Nivel(49 + 50 * (parte - 1), parte, ("RemoveAds", 1));
+        Juego.Run("wait 6", "tap UIManagerScript.botonNextDown");
+        Assert.Equal(escena, Juego.Escena);
+        Assert.Equal(n * n, Engine.SceneObjects.Count(g => g.layer == LayerMask.NameToLayer("Suelo")));
+    }
+
+    [Fact]
+    public void BotonesDeSonidoMusicaReinicioTiendaYMenu()
+    {
+        Nivel(401);
+        Assert.Contains("analytics LevelStart EASY_I 1", Engine.log);
+        Juego.Run("tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMusicDown");
+        Assert.Equal(0, PlayerPrefs.GetInt("Soundlevel", 1));
+        Assert.Equal(0, PlayerPrefs.GetInt("MusicaON", 1));
+        Assert.True(Activo("soundOff") && Activo("musicFuera"));
+        Assert.Contains("sound stop Chill", Engine.log);
+        Juego.Run("tap UIManagerScript.botonSoundDown");
+        Assert.Equal(1, PlayerPrefs.GetInt("Soundlevel", 0));
+        Assert.False(Activo("soundOff"));
+
+        Arrastrar((1, 1), (1, 2));
+        Juego.Run("tap SaveLoadManager.doRestartLevel");
+        Assert.Equal("", Linea(1));
+        Assert.Single(Engine.SceneObjects, g => g.name == "Circulo1(Clone)");
+
+        Juego.Run("tap SaveLoadManager.botonStoreDown");
+        Assert.Equal(("Store", 5), (Juego.Escena, UIManagerSelScript0.callingScene));
+        Nivel(401);
+        Juego.Run("tap UIManagerScript.botonMenuDown", "wait 0.3");
+        Assert.Equal("SelLevel1", Juego.Escena);
+    }
+
+    [Fact]
+    public void PideValorarEnLosNivelesDeLaLista()
+    {
+        Nivel(410);
+        Juego.Run("wait 2.1");
+        Assert.True(Activo("cajaRate"));
+        Assert.False(Pulsable("MenuButton"));
+        Juego.Run("tap SaveLoadManager.doNotNow");
+        Assert.False(Activo("cajaRate"));
+        Assert.True(Pulsable("MenuButton"));
+        // Asked once per level: entering it again shows nothing.
+        Host.Start("Levely5_basic");
+        Juego.Run("wait 2.1");
+        Assert.False(Activo("cajaRate"));
+        Nivel(411);
+        Juego.Run("wait 2.1");
+        Assert.False(Activo("cajaRate"));
+    }
+}

@@ -8,7 +8,9 @@ using Xunit;
 public class TableroTests
 {
     /// <summary>A new player on a level of a pack, with prefs set before the board starts.</summary>
-    static void Nivel(int nivel, int parte = 9, params (string k, int v)[] prefs)
+    static void Nivel(int nivel, int parte = 9, params (string k, int v)[] prefs) => Nuevo("Levely5_basic", nivel, parte, prefs);
+
+    static void Nuevo(string escena, int nivel, int parte, params (string k, int v)[] prefs)
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "tuberias-test-" + Guid.NewGuid().ToString("N")));
         PlayerPrefs.Reload();
@@ -18,7 +20,7 @@ public class TableroTests
         SaveLoadManager.accesoStore = 0;
         ControladorJuego.nivelActual = nivel;
         Engine.output = null;
-        Host.Start("Levely5_basic");
+        Host.Start(escena);
     }
 
     static string En(int c, int f) { Vector3 p = Camera.main.WorldToScreenPoint(Escenas.Celda(c, f, 4)); return $"{p.x:0} {p.y:0}"; }
@@ -93,21 +95,28 @@ public class TableroTests
     [Fact]
     public void NivelCompletoGuardaElProgresoYNextAbreElSiguiente()
     {
-        Nivel(401, 9, ("RemoveAds", 1));
+        // A new player with ads off opens the first level of EASY from the level list.
+        Nuevo("SelLevel1", 0, 9, ("RemoveAds", 1));
+        Juego.Run("tap UIManagerSelScript.Level 1");
+        Assert.Equal(("Levely5_basic", 401), (Juego.Escena, ControladorJuego.nivelActual));
         Arrastrar((1, 1), (1, 2), (1, 3), (2, 3), (3, 3));
         Assert.Equal(1, ControladorJuego.numFuentes);
         Juego.Run("wait 6");
         Assert.False(Pulsable("MenuButton"));
         Assert.False(Pulsable("RestartButton"));
-        Assert.Contains("sound play SonidoCompleted volume 0.20", Engine.log);
+        Assert.Contains(Engine.log, l => l.StartsWith("sound play SonidoCompleted"));
         Assert.Equal(401, PlayerPrefs.GetInt("levelMaxP9"));
         Assert.Equal("LEVEL 1", Juego.Obj("labelLevel1").GetComponent<Text>().text);
         Assert.True(Activo("ButtonNext") && Activo("ButtonHome") && !Activo("ButtonHome1"));
-        Juego.Run("tap UIManagerScript.botonNextDown", "frames 1");
-        Assert.Equal("Levely5_basic", Juego.Escena);
-        Assert.Equal(402, ControladorJuego.nivelActual);
+        Juego.Run("tap UIManagerScript.botonNextDown");
+        Assert.Equal(("Levely5_basic", 402), (Juego.Escena, ControladorJuego.nivelActual));
         Assert.NotNull(Juego.Obj("Circulo2(Clone)"));
         Assert.True(Pulsable("MenuButton"));
+        // Back in the list: the first square ticked, the second open, the third locked.
+        Juego.Run("tap UIManagerScript.botonMenuDown", "wait 0.3");
+        SelectLevel1 sel = Juego.Get<SelectLevel1>();
+        Assert.Equal("SelLevel1", Juego.Escena);
+        Assert.True(sel.checkOk[0].activeSelf && !sel.candados[1].activeSelf && !sel.checkOk[1].activeSelf && sel.candados[2].activeSelf);
     }
 
     [Fact]

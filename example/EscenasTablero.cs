@@ -53,6 +53,7 @@ public static partial class Escenas
         TableroAudio(t);
         TableroAnuncios(t);
         TableroEditor(t);
+        TableroBloques(t);
         return t;
     }
 
@@ -377,6 +378,7 @@ public static partial class Escenas
     static partial void TableroAudio(Tablero t);
     static partial void TableroAnuncios(Tablero t);
     static partial void TableroEditor(Tablero t);
+    static partial void TableroBloques(Tablero t);
     /// <summary>Water parts of a laid pipe piece (sides 1 -x, 2 +z, 3 +x, 4 -z), before it becomes a prefab.</summary>
     static partial void PiezaAgua(GameObject pieza, int[] lados);
     static partial void CirculoAgua(GameObject circulo, int color);

@@ -75,12 +75,24 @@ public static partial class Escenas
         t.camara.transform.rotation = Quaternion.Euler(90, 0, 0);
         SwipeHandler2 sw = t.esferaCamara.AddComponent<SwipeHandler2>();
         sw.EsferaCamera = t.esferaCamara.transform;
+        sw.flickType = SwipeHandler2.FlickType.MoveOne;
+        sw.smoothSpeed = 10;
+        sw.multiplicador = 50;
         Host.Fill(sw);
-        RotateCamera rc = t.esferaCamara.AddComponent<RotateCamera>();
+        // The buttons turn the camera about the pivot, whose own turn the swipe keeps.
+        RotateCamera rc = t.camara.AddComponent<RotateCamera>();
         rc.centro = t.esferaCamara;
         Host.Fill(rc);
+        // The strip at the foot of the screen, below the board, where a flick turns the view
+        // (SwipeHandler2 rays look for layer entrada); it turns with the camera.
+        GameObject area = Host.Obj("AreaRotacion", t.camara.transform);
+        area.layer = LayerMask.NameToLayer("entrada");
+        area.transform.localPosition = new Vector3(0, -44, 100);
+        area.transform.localRotation = Quaternion.identity;
+        area.AddComponent<BoxCollider>().size = new Vector3(66, 18, 1);
         Host.Fill(Host.Script<RotateCamera1>("RotateCamera1"));
-        Host.Fill(Host.Script<RotateCamera3>("RotateCamera3"));
+        // Off: together with RotateCamera it would clear a turn the other way before it starts.
+        Host.Fill(Host.Script<RotateCamera3>("RotateCamera3")).enabled = false;
     }
 
     static void Celdas(Tablero t)

@@ -35,7 +35,7 @@ public class TableroTests
 
     /// <summary>The laid pieces of a colour, as "name@column,row".</summary>
     static string Linea(int color) => string.Join(" ", Engine.SceneObjects
-        .Where(g => g.tag == "color" + color && g.layer == LayerMask.NameToLayer("Objeto"))
+        .Where(g => g.tag == "color" + color && g.transform.parent == null && (g.name.StartsWith("Recta") || g.name.StartsWith("Curva")))
         .Select(g => g.name.Replace("(Clone)", "") + "@" + g.transform.position.x / 20 + "," + g.transform.position.z / 20));
 
     static bool Activo(string n) => Juego.Obj(n) is GameObject g && g.activeInHierarchy;

@@ -78,6 +78,7 @@ public class TableroTests
         // Releasing on the first piece clears the whole line.
         Arrastrar((1, 1));
         Assert.Equal("", Linea(1));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]
@@ -90,6 +91,7 @@ public class TableroTests
         Arrastrar((1, 3), (2, 2), (2, 3));
         Arrastrar((1, 3), (3, 3), (3, 4));
         Assert.Equal("", Linea(2));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]
@@ -117,6 +119,7 @@ public class TableroTests
         SelectLevel1 sel = Juego.Get<SelectLevel1>();
         Assert.Equal("SelLevel1", Juego.Escena);
         Assert.True(sel.checkOk[0].activeSelf && !sel.candados[1].activeSelf && !sel.checkOk[1].activeSelf && sel.candados[2].activeSelf);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]
@@ -131,6 +134,7 @@ public class TableroTests
         Assert.True(Activo("interstitialAppLovin"));
         Assert.Equal(2, ControlInterstitialAppLovin.option);
         Assert.Equal("Levely5_basic", Juego.Escena);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Theory]
@@ -169,6 +173,7 @@ public class TableroTests
         Nivel(401);
         Juego.Run("tap UIManagerScript.botonMenuDown", "wait 0.3");
         Assert.Equal("SelLevel1", Juego.Escena);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]

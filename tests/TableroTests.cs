@@ -152,7 +152,9 @@ public class TableroTests
     [Fact]
     public void BotonesDeSonidoMusicaReinicioTiendaYMenu()
     {
-        Nivel(401);
+        // Level 401 is one of those that show the rotation help again.
+        Nivel(401, 9, ("helpRotation", 1));
+        Assert.True(Activo("helpRotate"));
         Assert.Contains("analytics LevelStart EASY_I 1", Engine.log);
         Juego.Run("tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMusicDown");
         Assert.Equal(0, PlayerPrefs.GetInt("Soundlevel", 1));
@@ -190,8 +192,9 @@ public class TableroTests
         Host.Start("Levely5_basic");
         Juego.Run("wait 2.1");
         Assert.False(Activo("cajaRate"));
-        Nivel(411);
+        Nivel(411, 9, ("helpRotation", 1));
         Juego.Run("wait 2.1");
         Assert.False(Activo("cajaRate"));
+        Assert.False(Activo("helpRotate"));
     }
 }

@@ -18,6 +18,7 @@ public class TableroTests
         UIManagerSelScript0.parte = parte;
         UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = 0;
         SaveLoadManager.accesoStore = 0;
+        UIManagerScript.giroDerecha = UIManagerScript.giroIzda = UIManagerScript.mostradoInterstitial = false;
         ControladorJuego.nivelActual = nivel;
         Engine.output = null;
         Host.Start(escena);

@@ -146,9 +146,7 @@ public class ControladorHints : MonoBehaviour
                 encontradapieza = false;
                 for (int j = 0; j < save1.pieza.Count; j++)
                 {
-                    // This reads save.fijo with the board index j, so it assumes the solution and
-                    // the board list at least as many pieces.
-                    if (save.fijo[j] == "N")
+                    if (save1.fijo[j] == "N")
                     {
                         if (save.pieza[i] == save1.pieza[j] && save.positionx[i] == save1.positionx[j] && save.positiony[i] == save1.positiony[j] && save.positionz[i] == save1.positionz[j])
                         {
@@ -174,8 +172,8 @@ public class ControladorHints : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the first solution entry marked "E" whose board counterpart at the same index is
-    /// unmarked and has the same name, and moves that piece; movida stops further moves.
+    /// Picks a solution entry marked "E" and an unmarked board piece with the same name, and moves
+    /// that piece; movida stops further moves.
     /// </summary>
     public void doCalculateHint2()
     {
@@ -185,7 +183,7 @@ public class ControladorHints : MonoBehaviour
             encontradapieza1 = false;
             for (int i = 0; i < save.pieza.Count; i++)
             {
-                if (save.fijo[i] == "E" && save1.fijo[i] != "E" && save.pieza[i] == save1.pieza[j])
+                if (save.fijo[i] == "E" && save1.fijo[j] != "E" && save.pieza[i] == save1.pieza[j])
                 {
                     encontradapieza1 = true;
 
@@ -196,11 +194,9 @@ public class ControladorHints : MonoBehaviour
                         posy = save.positiony[i];
                         posz = save.positionz[i];
 
-                        // The source position is read from the board snapshot at the solution
-                        // index i, so the two lists are assumed to line up by index.
-                        posx1 = save1.positionx[i];
-                        posy1 = save1.positiony[i];
-                        posz1 = save1.positionz[i];
+                        posx1 = save1.positionx[j];
+                        posy1 = save1.positiony[j];
+                        posz1 = save1.positionz[j];
 
                         doMoverPieza();
                     }

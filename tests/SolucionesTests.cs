@@ -158,4 +158,23 @@ public class SolucionesTests
         Assert.Equal(1, InicializarInterstAppLovin.estadoRewarded);
         Assert.True(Pulsable("RewardedButton"));
     }
+
+    [Fact]
+    public void LaPistaLlevaUnaPiezaMalPuestaASuSitio()
+    {
+        // Level 403 has no files: the board and its solution are the test's.
+        Nivel(403, 2);
+        Transform P(string n, int c, int f) { var g = new GameObject(n) { tag = "Pieza" }; g.transform.position = Escenas.Celda(c, f); return g.transform; }
+        // Two pieces out of place, listed on the board in another order than in the solution; one in place; a side brick, fixed in the solution.
+        Transform b = P("Curva1t", 0, 0), a = P("Recta1t", 4, 4), c = P("Recta2t", 2, 2), l = P("LadrilloLat", 0, 4);
+        Save so = new Save();
+        foreach (var (n, x, z, f) in new[] { ("Recta1t", 1, 1, "N"), ("Curva1t", 3, 3, "N"), ("LadrilloLat", 0, 4, "Y"), ("Recta2t", 2, 2, "N") })
+        {
+            so.pieza.Add(n); so.positionx.Add(x * 20); so.positiony.Add(0); so.positionz.Add(z * 20); so.fijo.Add(f);
+        }
+        Juego.Get<ControladorHints>().save = so;
+        Juego.Run("tap ControladorHints.ControlHint", "wait 8");
+        // Only the last misplaced piece on the board's list is taken to its solution place.
+        Assert.Equal("Recta1t@1,1 Curva1t@0,0 Recta2t@2,2 LadrilloLat@0,4", string.Join(" ", new[] { a, b, c, l }.Select(t => t.name + "@" + t.position.x / 20 + "," + t.position.z / 20)));
+    }
 }

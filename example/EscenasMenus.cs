@@ -109,7 +109,7 @@ public static partial class Escenas
                 if (n == 10) sw.panel2 = page;
             }
             Transform cuadro = Host.Obj("Cuadro" + (n + 1), page).transform;
-            int num = n;
+            int num = n + 1;
             sel.cuadroActivo[n] = Host.Boton("CuadroActivo", null, null, cuadro);
             sel.cuadroActivo[n].GetComponent<Button>().onClick.AddListener(() => ui.Level(num));
             Host.Label("Num", sel.cuadroActivo[n].transform).text = "" + (n + 1);

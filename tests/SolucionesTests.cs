@@ -8,12 +8,12 @@ using Xunit;
 
 public class SolucionesTests
 {
-    /// <summary>A new player on a board level of the EASY pack, with that many solutions saved (none saved if negative).</summary>
+    /// <summary>A new player on a board level of the EASY pack, with that many solutions saved.</summary>
     static SaveLoadManager Nivel(int nivel, int soluciones, bool video = true)
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "tuberias-test-" + Guid.NewGuid().ToString("N")));
         PlayerPrefs.Reload();
-        if (soluciones >= 0) PlayerPrefs.SetInt("NumSoluciones", soluciones);
+        PlayerPrefs.SetInt("NumSoluciones", soluciones);
         UIManagerSelScript0.parte = 9;
         UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = 0;
         SaveLoadManager.accesoStore = 0;
@@ -71,7 +71,7 @@ public class SolucionesTests
     [Fact]
     public void UnColorYaPuestoMuestraElCaminoDelOtro()
     {
-        SaveLoadManager s = Nivel(402, 2);
+        Nivel(402, 2);
         Arrastrar((1, 1), (2, 1), (3, 1));
         Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.okSolution");
         Assert.Equal("", Pista(1));

@@ -1,0 +1,133 @@
+// Level editor scenes: Levely5z and Levely5z_7x7 (UIManagerScriptDesign, var_design 2) and Levelz5
+// (SaveLoadManagerDesign, var_design 1), with their board cells and the pieces the editor spawns.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Escenas
+{
+    /// <summary>The colour suffixes UIManagerScriptDesign.PiezaColor appends to a piece's name.</summary>
+    static readonly string[] coloresEditor = { "Azul", "Verde", "Z", "Rojo", "Ama", "Nar" };
+
+    /// <summary>
+    /// Floor of n x n cells tagged Map (layer Suelo), 20 units a side with their top at height 0, from
+    /// the editor's spawn corner (-20, -40 or -60) to 60 on x and z.
+    /// </summary>
+    static GameObject SueloEditor(string name, int n)
+    {
+        GameObject suelo = Host.Obj(name);
+        float desde = 60 - 20 * (n - 1);
+        for (int i = 0; i < n; i++)
+            for (int j = 0; j < n; j++)
+            {
+                GameObject c = Host.Obj("Celda" + i + j, suelo.transform);
+                c.tag = "Map";
+                c.layer = LayerMask.NameToLayer("Suelo");
+                c.transform.position = new Vector3(desde + 20 * i, -0.25f, desde + 20 * j);
+                c.AddComponent<BoxCollider>().size = new Vector3(20, 0.5f, 20);
+            }
+        return suelo;
+    }
+
+    /// <summary>
+    /// A piece prefab: a root tagged Pieza with ControlFijo, whose block "objeto" (layer bloque) is
+    /// what MoveBloque* pick and whose root they move; it rests on a cell at height 3.95. Basins
+    /// ("Cub") carry the cubfuen and cubbox parts changeFuentes works on.
+    /// </summary>
+    static GameObject PiezaEditor(string name)
+    {
+        GameObject p = Host.Obj(name);
+        p.tag = "Pieza";
+        p.transform.position = new Vector3(0, 3.95f, 0);
+        GameObject o = Host.Obj("objeto", p.transform);
+        o.transform.localPosition = Vector3.zero;
+        o.layer = LayerMask.NameToLayer("bloque");
+        o.AddComponent<BoxCollider>().size = new Vector3(18, 8, 18);
+        o.AddComponent<Renderer>();
+        ControlFijo f = p.AddComponent<ControlFijo>();
+        f.objeto = o;
+        f.materialFijo = new Material { name = "Fijo" };
+        if (name.Contains("Cub"))
+        {
+            Host.Obj("cubfuen", p.transform).tag = "Map";
+            Host.Obj("cubbox", p.transform);
+        }
+        return Engine.Asset(p);
+    }
+
+    static GameObject[] PiezasEditor() =>
+        new[] { "Bloque" }.Concat(coloresEditor.SelectMany(c => new[] { "Fuente" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
+
+    /// <summary>The level audio manager with the sounds the editor and board scripts name.</summary>
+    static void AudioEditor()
+    {
+        AudioManager am = Host.Script<AudioManager>();
+        am.sounds = new[] { "Click", "Chill", "MusicaLevel", "SonidoFuente", "SoundBlock", "SonidoCompleted" }
+            .Select(n => new Sound2 { name2 = n, clip2 = new AudioClip { name = n }, loop2 = n == "Chill" || n == "MusicaLevel" }).ToArray();
+    }
+
+    /// <summary>Main Camera looking down at the board centre from d away, a child of the pivot it turns with.</summary>
+    static GameObject CamaraEditor(GameObject pivote, Vector3 centro, float d)
+    {
+        pivote.transform.position = centro;
+        GameObject cam = Host.Obj("Main Camera", pivote.transform);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        cam.transform.localPosition = new Vector3(0, 0.8f * d, -0.6f * d);
+        cam.transform.localRotation = Quaternion.Euler(53.13f, 0, 0);
+        return cam;
+    }
+
+    static void Levely5z() => EditorDesign(new Vector3(20, 0, 20), 200);
+
+    static void Levely5z_7x7() => EditorDesign(new Vector3(0, 0, 0), 280);
+
+    static void EditorDesign(Vector3 centro, float d)
+    {
+        AudioEditor();
+        GameObject cam = CamaraEditor(Host.Script<RotateCamera4>("Pivote").gameObject, centro, d);
+        UIManagerScriptDesign ui = Host.Script<UIManagerScriptDesign>("Canvas");
+        ui.suelo5x5 = SueloEditor("Suelo5x5", 5);
+        ui.suelo6x6 = SueloEditor("Suelo6x6", 6);
+        ui.suelo7x7 = SueloEditor("Suelo7x7", 7);
+        ui.prefabPiezas = PiezasEditor();
+        ui.mainCamera = cam;
+        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.FieldType == typeof(Button)))
+            f.SetValue(ui, Host.Boton(f.Name, null, null, ui.transform).GetComponent<Button>());
+        Host.Fill(ui);
+        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.Name.StartsWith("Panel") && f.Name != "PanelNormales"))
+            ((GameObject)f.GetValue(ui)).SetActive(false);
+        Host.Wire(ui.botonPFija, ui, "PiezaFija");
+
+        MoveBloqueDesign2 mb = Host.Script<MoveBloqueDesign2>("MoveBloque");
+        mb.esferaGuia = Host.Obj("esferaGuia");
+        mb.planoGuia = Host.Obj("planoGuia");
+        mb.planoGuia1 = Host.Obj("planoGuia1");
+        mb.esferita = Host.Obj("esferita");
+        mb.mascara = mb.mascaraSuelo = LayerMask.GetMask("bloque");
+        mb.mascaraSuelo1 = LayerMask.GetMask("Suelo1");
+        mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
+    }
+
+    static void Levelz5()
+    {
+        AudioEditor();
+        CamaraEditor(Host.Obj("Pivote"), new Vector3(20, 0, 20), 200);
+        // UIManagerScript2 places the level's board, a prefab a level.
+        GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));
+        Host.Script<UIManagerScript2>("Nivel").prefabLevel = Enumerable.Repeat(tablero, 500).ToArray();
+        Host.Script<SaveLoadManagerDesign>("SaveLoadManager").prefabPiezas = PiezasEditor();
+        // The pieces are SaveLoadManagerDesign's to place; this one loads the same file with none.
+        UIManagerScript1 ui = Host.Script<UIManagerScript1>("Canvas");
+        ui.prefabPiezas = new GameObject[0];
+        ui.mainCamera = Camera.main?.gameObject;
+        Host.Fill(ui);
+
+        MoveBloqueDesign mb = Host.Script<MoveBloqueDesign>("MoveBloque");
+        mb.esferaGuia = Host.Obj("esferaGuia");
+        mb.planoGuia = Host.Obj("planoGuia");
+        mb.esferita = Host.Obj("esferita");
+        mb.mascara = LayerMask.GetMask("bloque");
+        mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
+    }
+}

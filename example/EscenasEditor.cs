@@ -42,7 +42,7 @@ public static partial class Escenas
         GameObject o = Host.Obj("objeto", p.transform);
         o.transform.localPosition = Vector3.zero;
         o.layer = LayerMask.NameToLayer("bloque");
-        o.AddComponent<BoxCollider>().size = new Vector3(18, 8, 18);
+        o.AddComponent<BoxCollider>().size = new Vector3(14, 8, 14);
         o.AddComponent<Renderer>();
         ControlFijo f = p.AddComponent<ControlFijo>();
         f.objeto = o;
@@ -85,7 +85,9 @@ public static partial class Escenas
     static void EditorDesign(Vector3 centro, float d)
     {
         AudioEditor();
-        GameObject cam = CamaraEditor(Host.Script<RotateCamera4>("Pivote").gameObject, centro, d);
+        RotateCamera4 giro = Host.Script<RotateCamera4>("Pivote");
+        giro.speed = 5;
+        GameObject cam = CamaraEditor(giro.gameObject, centro, d);
         UIManagerScriptDesign ui = Host.Script<UIManagerScriptDesign>("Canvas");
         ui.suelo5x5 = SueloEditor("Suelo5x5", 5);
         ui.suelo6x6 = SueloEditor("Suelo6x6", 6);

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class EditorTests
+{
+    /// <summary>The editor open on a level of the first pack (var_design 2), on the 5x5 board.</summary>
+    static UIManagerScriptDesign Editor(int nivel, string escena = "Levely5z")
+    {
+        UIManagerSelScript0.parte = 1; ControladorJuego.nivelActual = nivel; UIManagerSelScript.var_design = 2;
+        UIManagerScriptDesign.giroDerecha = UIManagerScriptDesign.giroIzda = false;
+        MoveBloqueDesign2.minX = MoveBloqueDesign2.minZ = -40; MoveBloqueDesign2.minX2 = MoveBloqueDesign2.minZ2 = -20;
+        Juego.Nuevo(escena);
+        return Juego.Get<UIManagerScriptDesign>();
+    }
+
+    static Vector3 Pantalla(Vector3 w) => Camera.main.WorldToScreenPoint(w);
+
+    /// <summary>
+    /// Presses on a point, drags so the ray (shifted by varx, vary) falls on the front corner of cell
+    /// (x, z), in view beside a block on it, releases and lets the block settle.
+    /// </summary>
+    static void Arrastrar(Vector3 desde, float x, float z)
+    {
+        Vector3 a = Pantalla(desde), b = Pantalla(new Vector3(x + 8, -0.25f, z - 8));
+        Juego.Run(FormattableString.Invariant($"mouse down {a.x} {a.y}"), FormattableString.Invariant($"mouse move {b.x + 20} {b.y - 20}"),
+            FormattableString.Invariant($"mouse up {b.x + 20} {b.y - 20}"), "frames 40");
+    }
+
+    static GameObject[] Piezas() => GameObject.FindGameObjectsWithTag("Pieza");
+
+    [Fact]
+    public void EditorPanelsColourFixedBoardSizeDeleteRotateAndNext()
+    {
+        var ui = Editor(5);
+        Juego.Run("tap UIManagerScriptDesign.Hierbas", "tap UIManagerScriptDesign.PiezaColor 4");
+        Assert.True(ui.PanelHierbas.activeSelf);
+        Assert.False(ui.PanelNormales.activeSelf);
+        Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
+        Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
+
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Fuente");
+        GameObject f = Juego.Obj("FuenteRojo(Clone)");
+        Assert.Equal(7, UIManagerSelScript0.parte);
+        Assert.Equal(-40f, MoveBloqueDesign2.minX2);
+        Assert.True(ui.suelo6x6.activeSelf && !ui.suelo5x5.activeSelf);
+        Assert.Equal((-40f, -40f), (f.transform.position.x, f.transform.position.z));
+        Assert.True(f.GetComponent<ControlFijo>().esPiezaFija);
+        Assert.Equal("Fijo", f.transform.Find("objeto").GetComponent<Renderer>().material.name);
+
+        Juego.Run("tap UIManagerScriptDesign.RotacionDerecha", "wait 2");
+        Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
+        Assert.False(UIManagerScriptDesign.giroDerecha);
+
+        Juego.Run("tap UIManagerScriptDesign.BorrarPieza", "tap UIManagerScriptDesign.botonNextDown");
+        Assert.Empty(Piezas());
+        Assert.Equal(6, ControladorJuego.nivelActual);
+        Assert.Equal("Levely5_6x6", Juego.Escena);
+    }
+
+    [Fact]
+    public void EditorDropOnABlockStacksAndACoveredBlockStaysPut()
+    {
+        Editor(5);
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        GameObject a = Piezas().Single();
+        Arrastrar(a.transform.position, 0, -20);
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        GameObject b = Piezas().Single(p => p != a);
+        Arrastrar(b.transform.position, 0, -20);
+        Assert.Equal(new Vector3(0, 3.95f, -20).ToString(), a.transform.position.ToString());
+        Assert.Equal(new Vector3(0, 11.95f, -20).ToString(), b.transform.position.ToString());
+
+        // The lower block's front face is in view, but the block above keeps it down.
+        Arrastrar(new Vector3(0, 3.95f, -26.9f), 40, 20);
+        Assert.Equal(new Vector3(0, 3.95f, -20).ToString(), a.transform.position.ToString());
+        Assert.Equal(new Vector3(0, 11.95f, -20).ToString(), b.transform.position.ToString());
+    }
+}

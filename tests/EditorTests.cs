@@ -79,4 +79,80 @@ public class EditorTests
         Assert.Equal(new Vector3(0, 3.95f, -20).ToString(), a.transform.position.ToString());
         Assert.Equal(new Vector3(0, 11.95f, -20).ToString(), b.transform.position.ToString());
     }
+
+    /// <summary>A fresh working folder, with Assets/Resources in it or not, for the saves that write there.</summary>
+    static string Carpeta(bool resources)
+    {
+        string d = Path.Combine(Path.GetTempPath(), "tuberias-cwd-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(resources ? Path.Combine(d, "Assets", "Resources") : d);
+        return d;
+    }
+
+    /// <summary>Puts a saved file among the game's Resources, as importing it into the project would.</summary>
+    static string Importar(string fichero, string nombre)
+    {
+        string r = Path.Combine(AppContext.BaseDirectory, "Resources");
+        Directory.CreateDirectory(r);
+        File.Copy(fichero, Path.Combine(r, nombre), true);
+        return Path.Combine(r, nombre);
+    }
+
+    [Fact]
+    public void OlderEditorLoadsTheImportedLayoutDragsAndSavesLayoutAndSolution()
+    {
+        Editor(5);
+        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta", "tap UIManagerScriptDesign.salvarEscena");
+        string cwd = Environment.CurrentDirectory, dir = Carpeta(true);
+        string capa = Importar(Path.Combine(Application.persistentDataPath, "gm5.bytes"), "gamesave5.bytes"), solu = null;
+        try
+        {
+            Environment.CurrentDirectory = dir;
+            UIManagerSelScript.var_solucion = 0;
+            Juego.Nuevo("Levelz5");
+            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+            GameObject c = Piezas().Single();
+            Assert.Equal("CubetaAzul(Clone)", c.name);
+            Assert.True(c.GetComponent<ControlFijo>().esPiezaFija);
+            Assert.Equal(1, ControladorJuego.requiredFuentes);
+
+            Arrastrar(c.transform.position, 20, 0);
+            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), c.transform.position.ToString());
+            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap SaveLoadManagerDesign.salvarEscenaSolucion");
+            Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave5.bytes")));
+
+            solu = Importar(Path.Combine(dir, "Assets/Resources/solu5.bytes"), "solu5.bytes");
+            UIManagerSelScript.var_solucion = 1;
+            Juego.Nuevo("Levelz5");
+            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), Piezas().Single().transform.position.ToString());
+        }
+        finally
+        {
+            UIManagerSelScript.var_solucion = 0;
+            Environment.CurrentDirectory = cwd;
+            File.Delete(capa);
+            if (solu != null) File.Delete(solu);
+        }
+    }
+
+    [Fact]
+    public void OlderEditorWithNoLevelFileIsEmptyAndASaveWithNoFolderIsLoggedAndTheGameGoesOn()
+    {
+        string cwd = Environment.CurrentDirectory;
+        try
+        {
+            Environment.CurrentDirectory = Carpeta(false);
+            ControladorJuego.nivelActual = 6; UIManagerSelScript.var_solucion = 0;
+            Juego.Nuevo("Levelz5");
+            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+            Assert.Empty(Piezas());
+            Assert.Equal(0, ControladorJuego.requiredFuentes);
+
+            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap UIManagerScript1.salvarEscena");
+            Assert.Contains("error SaveLoadManagerDesign.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
+            Assert.Contains("error UIManagerScript1.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
+            Juego.Run("tap UIManagerScript1.botonMenuDown");
+            Assert.Equal("SelLevel1", Juego.Escena);
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+    }
 }

@@ -50,7 +50,7 @@ public static partial class Escenas
         if (name.Contains("Cub"))
         {
             Host.Obj("cubfuen", p.transform).tag = "Map";
-            Host.Obj("cubbox", p.transform);
+            Host.Obj("cubbox", p.transform).tag = "Map";
         }
         return Engine.Asset(p);
     }

@@ -33,7 +33,7 @@ public class EditorTests
     static GameObject[] Piezas() => GameObject.FindGameObjectsWithTag("Pieza");
 
     [Fact]
-    public void EditorPanelsColourFixedBoardSizeDeleteRotateAndNext()
+    public void EditorPanelsColourFixedBoardSizeFountainsSolutionDeleteRotateAndNext()
     {
         var ui = Editor(5);
         Juego.Run("tap UIManagerScriptDesign.Hierbas", "tap UIManagerScriptDesign.PiezaColor 4");
@@ -54,6 +54,12 @@ public class EditorTests
         Juego.Run("tap UIManagerScriptDesign.RotacionDerecha", "wait 2");
         Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
         Assert.False(UIManagerScriptDesign.giroDerecha);
+
+        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor Cubeta", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
+        GameObject c = Juego.Obj("CubetaRojo(Clone)");
+        Assert.False(c.transform.Find("cubfuen").gameObject.activeSelf);
+        Assert.Equal(13, c.transform.Find("cubbox").gameObject.layer);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "so5.bytes")));
 
         Juego.Run("tap UIManagerScriptDesign.BorrarPieza", "tap UIManagerScriptDesign.botonNextDown");
         Assert.Empty(Piezas());

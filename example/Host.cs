@@ -158,9 +158,7 @@ public static class Host
             return;
         }
         object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-        // A handler's exception is logged and the game goes on, as in Unity.
-        try { m.Invoke(s, args); }
-        catch (TargetInvocationException e) when (!Engine.rethrow) { Engine.Report($"error {s.GetType().Name}.{m.Name}: {e.InnerException.GetType().Name}: {e.InnerException.Message}"); }
+        m.Invoke(s, args);
         Engine.Frame();
     }
 

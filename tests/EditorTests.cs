@@ -154,8 +154,8 @@ public class EditorTests
             Assert.Equal(0, ControladorJuego.requiredFuentes);
 
             Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap UIManagerScript1.salvarEscena");
-            Assert.Contains("error SaveLoadManagerDesign.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
-            Assert.Contains("error UIManagerScript1.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
+            Assert.Contains("error tap SaveLoadManagerDesign.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
+            Assert.Contains("error tap UIManagerScript1.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
             Juego.Run("tap UIManagerScript1.botonMenuDown");
             Assert.Equal("SelLevel1", Juego.Escena);
         }

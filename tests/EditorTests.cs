@@ -33,6 +33,25 @@ public class EditorTests
     static GameObject[] Piezas() => GameObject.FindGameObjectsWithTag("Pieza");
 
     [Fact]
+    public void DesignButtonsOpenTheEditorScenes()
+    {
+        Juego.Nuevo("SelLevel0");
+        Juego.Run("tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign2Down",
+            "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down", "tap UIManagerSelScript0.botonPartDown 8",
+            "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
+        Assert.Equal(("Levely5z_7x7", 355), (Juego.Escena, ControladorJuego.nivelActual));
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        Assert.Equal((-60f, -60f), (Piezas()[0].transform.position.x, Piezas()[0].transform.position.z));
+
+        // Back on the level list the choice is cleared; the design button of the test panel picks the older editor.
+        Juego.Run("tap UIManagerScriptDesign.botonMenuDown");
+        Assert.Equal(0, UIManagerSelScript.var_design);
+        Juego.Run(Enumerable.Repeat("tap UIManagerSelScript.botonTest1Down", 3).Concat(Enumerable.Repeat("tap UIManagerSelScript.botonTestDown", 7)).ToArray());
+        Juego.Run("tap UIManagerSelScript.botonDesignDown", "tap UIManagerSelScript.Level 6");
+        Assert.Equal(("Levelz5", 356), (Juego.Escena, ControladorJuego.nivelActual));
+    }
+
+    [Fact]
     public void EditorPanelsColourFixedBoardSizeFountainsSolutionDeleteRotateAndNext()
     {
         var ui = Editor(5);

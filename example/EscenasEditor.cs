@@ -10,13 +10,14 @@ public static partial class Escenas
     static readonly string[] coloresEditor = { "Azul", "Verde", "Z", "Rojo", "Ama", "Nar" };
 
     /// <summary>
-    /// Floor of n x n cells tagged Map (layer Suelo), 20 units a side with their top at height 0, from
-    /// the editor's spawn corner (-20, -40 or -60) to 60 on x and z.
+    /// Floor of n x n cells tagged Map (layer Suelo), 20 units a side with their top at height 0, up to
+    /// 80 on x and z (as the boards' cell c at x = 20c), so the editor's spawn corner (-20, -40 or -60)
+    /// lies one cell outside it.
     /// </summary>
     static GameObject SueloEditor(string name, int n)
     {
         GameObject suelo = Host.Obj(name);
-        float desde = 60 - 20 * (n - 1);
+        float desde = 80 - 20 * (n - 1);
         for (int i = 0; i < n; i++)
             for (int j = 0; j < n; j++)
             {
@@ -78,9 +79,9 @@ public static partial class Escenas
         return cam;
     }
 
-    static void Levely5z() => EditorDesign(new Vector3(20, 0, 20), 200);
+    static void Levely5z() => EditorDesign(new Vector3(40, 0, 40), 200);
 
-    static void Levely5z_7x7() => EditorDesign(new Vector3(0, 0, 0), 280);
+    static void Levely5z_7x7() => EditorDesign(new Vector3(20, 0, 20), 280);
 
     static void EditorDesign(Vector3 centro, float d)
     {
@@ -114,7 +115,7 @@ public static partial class Escenas
     static void Levelz5()
     {
         AudioEditor();
-        CamaraEditor(Host.Obj("Pivote"), new Vector3(20, 0, 20), 200);
+        CamaraEditor(Host.Obj("Pivote"), new Vector3(40, 0, 40), 200);
         // UIManagerScript2 places the level's board, a prefab a level.
         GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));
         Host.Script<UIManagerScript2>("Nivel").prefabLevel = Enumerable.Repeat(tablero, 500).ToArray();

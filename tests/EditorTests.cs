@@ -92,17 +92,17 @@ public class EditorTests
         Editor(5);
         Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
         GameObject a = Piezas().Single();
-        Arrastrar(a.transform.position, 0, -20);
+        Arrastrar(a.transform.position, 0, 0);
         Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
         GameObject b = Piezas().Single(p => p != a);
-        Arrastrar(b.transform.position, 0, -20);
-        Assert.Equal(new Vector3(0, 3.95f, -20).ToString(), a.transform.position.ToString());
-        Assert.Equal(new Vector3(0, 11.95f, -20).ToString(), b.transform.position.ToString());
+        Arrastrar(b.transform.position, 0, 0);
+        Assert.Equal(new Vector3(0, 3.95f, 0).ToString(), a.transform.position.ToString());
+        Assert.Equal(new Vector3(0, 11.95f, 0).ToString(), b.transform.position.ToString());
 
         // The lower block's front face is in view, but the block above keeps it down.
-        Arrastrar(new Vector3(0, 3.95f, -26.9f), 40, 20);
-        Assert.Equal(new Vector3(0, 3.95f, -20).ToString(), a.transform.position.ToString());
-        Assert.Equal(new Vector3(0, 11.95f, -20).ToString(), b.transform.position.ToString());
+        Arrastrar(new Vector3(0, 3.95f, -6.9f), 40, 20);
+        Assert.Equal(new Vector3(0, 3.95f, 0).ToString(), a.transform.position.ToString());
+        Assert.Equal(new Vector3(0, 11.95f, 0).ToString(), b.transform.position.ToString());
     }
 
     /// <summary>A fresh working folder, with Assets/Resources in it or not, for the saves that write there.</summary>

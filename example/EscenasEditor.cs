@@ -56,8 +56,12 @@ public static partial class Escenas
         return Engine.Asset(p);
     }
 
+    /// <summary>
+    /// The pieces the editor spawns by name: a plain stone, and a block and a basin of each colour
+    /// (IncluirPiezaColor "Bloque" and "Cubeta").
+    /// </summary>
     static GameObject[] PiezasEditor() =>
-        new[] { "Bloque" }.Concat(coloresEditor.SelectMany(c => new[] { "Fuente" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
+        new[] { "Piedra" }.Concat(coloresEditor.SelectMany(c => new[] { "Bloque" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
 
     /// <summary>The level audio manager with the sounds the editor and board scripts name.</summary>
     static void AudioEditor()

@@ -40,7 +40,7 @@ public class EditorTests
             "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down", "tap UIManagerSelScript0.botonPartDown 8",
             "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
         Assert.Equal(("Levely5z_7x7", 355), (Juego.Escena, ControladorJuego.nivelActual));
-        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
         Assert.Equal((-60f, -60f), (Piezas()[0].transform.position.x, Piezas()[0].transform.position.z));
 
         // Back on the level list the choice is cleared; the design button of the test panel picks the older editor.
@@ -61,8 +61,8 @@ public class EditorTests
         Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
         Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
 
-        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Fuente");
-        GameObject f = Juego.Obj("FuenteRojo(Clone)");
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        GameObject f = Juego.Obj("BloqueRojo(Clone)");
         Assert.Equal(7, UIManagerSelScript0.parte);
         Assert.Equal(-40f, MoveBloqueDesign2.minX2);
         Assert.True(ui.suelo6x6.activeSelf && !ui.suelo5x5.activeSelf);
@@ -90,10 +90,10 @@ public class EditorTests
     public void EditorDropOnABlockStacksAndACoveredBlockStaysPut()
     {
         Editor(5);
-        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
         GameObject a = Piezas().Single();
         Arrastrar(a.transform.position, 0, 0);
-        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Bloque");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
         GameObject b = Piezas().Single(p => p != a);
         Arrastrar(b.transform.position, 0, 0);
         Assert.Equal(new Vector3(0, 3.95f, 0).ToString(), a.transform.position.ToString());

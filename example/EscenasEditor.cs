@@ -137,4 +137,23 @@ public static partial class Escenas
         mb.mascara = LayerMask.GetMask("bloque");
         mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
     }
+
+    /// <summary>A board in design mode loads the editor's gm&lt;level&gt;: its pieces are found by name among these too.</summary>
+    static partial void TableroEditor(Tablero t) => t.slm.prefabPiezas = t.slm.prefabPiezas.Concat(PiezasEditor()).ToArray();
+
+    /// <summary>Block moving on a board: MoveBloque and its guides; the cells it drops blocks on are tagged Map.</summary>
+    static partial void TableroBloques(Tablero t)
+    {
+        foreach (GameObject s in t.casillas) s.tag = "Map";
+        MoveBloque mb = Host.Script<MoveBloque>("MoveBloque");
+        mb.esferaGuia = Host.Obj("esferaGuia", mb.transform);
+        mb.planoGuia = Host.Obj("planoGuia", mb.transform);
+        mb.planoGuia.SetActive(false);
+        mb.planoGuia1 = Host.Obj("planoGuia1", mb.transform);
+        mb.esferita = Host.Obj("esferita", mb.transform);
+        mb.mascara = mb.mascaraSuelo = mb.mascaraBloque = LayerMask.GetMask("bloque");
+        mb.mascaraSuelo1 = LayerMask.GetMask("Suelo1");
+        mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
+        mb.factorDiferencia = 0.5f; mb.factorDiferencia1 = 0.05f;
+    }
 }

@@ -180,4 +180,43 @@ public class EditorTests
         }
         finally { Environment.CurrentDirectory = cwd; }
     }
+
+    static readonly string[] modoDiseno = { "tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign1Down",
+        "tap UIManagerSelScript0.botonDesign2Down", "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down" };
+
+    /// <summary>The pieces on the board, as "name@x,z fixed".</summary>
+    static string Tablero() => string.Join(" ", Piezas().OrderBy(p => p.name).Select(p =>
+        p.name + "@" + p.transform.position.x + "," + p.transform.position.z + (p.GetComponent<ControlFijo>().esPiezaFija ? " fija" : "")));
+
+    /// <summary>In the editor: a green block dragged two cells in from the corner, a fixed red basin left at the corner.</summary>
+    static void DosPiezas()
+    {
+        Juego.Run("tap UIManagerScriptDesign.PiezaColor 2", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        Arrastrar(Piezas().Single().transform.position, 20, 20);
+        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.PiezaColor 4", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta");
+    }
+
+    [Fact]
+    public void NewDesignerBuildsLevel5SeesItInPlayThenDeletesAPieceAndSavesAgain()
+    {
+        Juego.Nuevo("SelLevel0");
+        Juego.Run(modoDiseno);
+        Juego.Run("tap UIManagerSelScript0.botonPartDown 9", "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
+        Assert.Equal(("Levely5z", 405), (Juego.Escena, ControladorJuego.nivelActual));
+        DosPiezas();
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
+
+        Assert.Equal("Levely5_basic", Juego.Escena);
+        Assert.Equal("BloqueVerde(Clone)@20,20 CubetaRojo(Clone)@-20,-20 fija", Tablero());
+        Assert.Equal(1, ControladorJuego.requiredFuentes);
+
+        // The editor opens empty (it reads no layout back): lay both again, delete the one at the corner, save.
+        Juego.Run("tap UIManagerScript.botonMenuDown", "wait 0.3", "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
+        Assert.Empty(Piezas());
+        DosPiezas();
+        Juego.Run("tap UIManagerScriptDesign.BorrarPieza", "tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
+        Assert.Equal("BloqueVerde(Clone)@20,20", Tablero());
+        Assert.Equal(0, ControladorJuego.requiredFuentes);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
 }

@@ -219,4 +219,30 @@ public class EditorTests
         Assert.Equal(0, ControladorJuego.requiredFuentes);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
+
+    [Fact]
+    public void BlockMovesOnTheBoardUnlessFixedOrPiecesLocked()
+    {
+        Editor(405);
+        DosPiezas();
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
+        Assert.Equal("Levely5_basic", Juego.Escena);
+        GameObject verde = Juego.Obj("BloqueVerde(Clone)"), rojo = Juego.Obj("CubetaRojo(Clone)");
+        var mb = Juego.Get<MoveBloque>();
+
+        Arrastrar(verde.transform.position, 60, 20);
+        Assert.Equal(new Vector3(60, 4.2f, 20).ToString(), verde.transform.position.ToString());
+        Assert.False(MoveBloque.MoviendoBloque || mb.planoGuia.activeSelf);
+
+        // A fixed piece is off the block layer; while the solution box is up pieces are locked.
+        Arrastrar(rojo.transform.position, 0, 0);
+        Juego.Run("tap SaveLoadManager.showSolution");
+        Arrastrar(verde.transform.position, 0, 0);
+        Assert.Equal(new Vector3(-20, 3.95f, -20).ToString(), rojo.transform.position.ToString());
+        Assert.Equal(new Vector3(60, 4.2f, 20).ToString(), verde.transform.position.ToString());
+        Juego.Run("tap SaveLoadManager.cancelSolution");
+        Arrastrar(verde.transform.position, 0, 0);
+        Assert.Equal(new Vector3(0, 4.2f, 0).ToString(), verde.transform.position.ToString());
+    }
 }

@@ -245,4 +245,57 @@ public class EditorTests
         Arrastrar(verde.transform.position, 0, 0);
         Assert.Equal(new Vector3(0, 4.2f, 0).ToString(), verde.transform.position.ToString());
     }
+
+    /// <summary>A board level of the EASY pack, design mode on or off.</summary>
+    static SaveLoadManager Tablero(int nivel, int diseno)
+    {
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = diseno; ControladorJuego.nivelActual = nivel;
+        UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = SaveLoadManager.accesoStore = 0;
+        Juego.Nuevo("Levely5_basic");
+        return Juego.Get<SaveLoadManager>();
+    }
+
+    static string Colores() => string.Join(" ", Engine.SceneObjects.Where(g => g.tag.StartsWith("color") && g.transform.parent == null)
+        .Select(g => g.name + "@" + g.transform.position));
+
+    [Fact]
+    public void BoardFilesSaveTheBoardAndLoadItBackAndWriteTheLevelFiles()
+    {
+        Tablero(401, 0);
+        string antes = Colores(), cwd = Environment.CurrentDirectory, dir = Carpeta(true);
+        Assert.NotEqual("", antes);
+        Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.doBorradoPiezas");
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "gs0.bytes")));
+        Assert.Equal("", Colores());
+        Juego.Run("tap SaveLoadManager.doCargarTablero");
+        Assert.Equal(antes, Colores());
+        try
+        {
+            Environment.CurrentDirectory = dir;
+            Juego.Run("tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave401.bytes")));
+        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/so401.bytes")));
+    }
+
+    [Fact]
+    public void BoardWithNoLevelFileNoBoardFileOrNoFolderStaysAsItIs()
+    {
+        // Design mode, a level with no file of the editor's nor in Resources: an empty board.
+        SaveLoadManager s = Tablero(406, 1);
+        Assert.Equal(("RE", "", 0), (s.origenFile.text, Colores(), ControladorJuego.requiredFuentes));
+
+        Tablero(401, 0);
+        string antes = Colores(), cwd = Environment.CurrentDirectory;
+        Juego.Run("tap SaveLoadManager.doCargarTablero");
+        try
+        {
+            Environment.CurrentDirectory = Carpeta(false);
+            Juego.Run("tap SaveLoadManager.salvarEscena");
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+        Assert.Equal(antes, Colores());
+        Assert.StartsWith("error tap SaveLoadManager.salvarEscena: DirectoryNotFoundException", Engine.log.Single(l => l.StartsWith("error")));
+    }
 }

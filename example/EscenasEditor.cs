@@ -83,9 +83,9 @@ public static partial class Escenas
         return cam;
     }
 
-    static void Levely5z() => EditorDesign(new Vector3(40, 0, 40), 200);
+    static void Levely5z() => EditorDesign(new Vector3(30, 0, 30), 300);
 
-    static void Levely5z_7x7() => EditorDesign(new Vector3(20, 0, 20), 280);
+    static void Levely5z_7x7() => EditorDesign(new Vector3(20, 0, 20), 340);
 
     static void EditorDesign(Vector3 centro, float d)
     {
@@ -119,7 +119,7 @@ public static partial class Escenas
     static void Levelz5()
     {
         AudioEditor();
-        CamaraEditor(Host.Obj("Pivote"), new Vector3(40, 0, 40), 200);
+        CamaraEditor(Host.Obj("Pivote"), new Vector3(30, 0, 30), 300);
         // UIManagerScript2 places the level's board, a prefab a level.
         GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));
         Host.Script<UIManagerScript2>("Nivel").prefabLevel = Enumerable.Repeat(tablero, 500).ToArray();

@@ -63,14 +63,6 @@ public static partial class Escenas
     static GameObject[] PiezasEditor() =>
         new[] { "Piedra" }.Concat(coloresEditor.SelectMany(c => new[] { "Bloque" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
 
-    /// <summary>The level audio manager with the sounds the editor and board scripts name.</summary>
-    static void AudioEditor()
-    {
-        AudioManager am = Host.Script<AudioManager>();
-        am.sounds = new[] { "Click", "Chill", "MusicaLevel", "SonidoFuente", "SoundBlock", "SonidoCompleted" }
-            .Select(n => new Sound2 { name2 = n, clip2 = new AudioClip { name = n }, loop2 = n == "Chill" || n == "MusicaLevel" }).ToArray();
-    }
-
     /// <summary>Main Camera looking down at the board centre from d away, a child of the pivot it turns with.</summary>
     static GameObject CamaraEditor(GameObject pivote, Vector3 centro, float d)
     {
@@ -89,7 +81,7 @@ public static partial class Escenas
 
     static void EditorDesign(Vector3 centro, float d)
     {
-        AudioEditor();
+        Audio(new Tablero());  // the boards' level audio manager
         RotateCamera4 giro = Host.Script<RotateCamera4>("Pivote");
         giro.speed = 5;
         GameObject cam = CamaraEditor(giro.gameObject, centro, d);
@@ -118,7 +110,7 @@ public static partial class Escenas
 
     static void Levelz5()
     {
-        AudioEditor();
+        Audio(new Tablero());  // the boards' level audio manager
         CamaraEditor(Host.Obj("Pivote"), new Vector3(30, 0, 30), 300);
         // UIManagerScript2 places the level's board, a prefab a level.
         GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));

@@ -7,13 +7,17 @@ using Xunit;
 
 public class EditorTests
 {
+    /// <summary>The hidden sequence on SelLevel0 that turns design mode on.</summary>
+    static readonly string[] modoDiseno = { "tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign1Down",
+        "tap UIManagerSelScript0.botonDesign2Down", "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down" };
+
     /// <summary>The editor open on a level of the first pack (var_design 2), on the 5x5 board.</summary>
-    static UIManagerScriptDesign Editor(int nivel, string escena = "Levely5z")
+    static UIManagerScriptDesign Editor(int nivel)
     {
         UIManagerSelScript0.parte = 1; ControladorJuego.nivelActual = nivel; UIManagerSelScript.var_design = 2;
         UIManagerScriptDesign.giroDerecha = UIManagerScriptDesign.giroIzda = false;
         MoveBloqueDesign2.minX = MoveBloqueDesign2.minZ = -40; MoveBloqueDesign2.minX2 = MoveBloqueDesign2.minZ2 = -20;
-        Juego.Nuevo(escena);
+        Juego.Nuevo("Levely5z");
         return Juego.Get<UIManagerScriptDesign>();
     }
 
@@ -36,9 +40,8 @@ public class EditorTests
     public void DesignButtonsOpenTheEditorScenes()
     {
         Juego.Nuevo("SelLevel0");
-        Juego.Run("tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign2Down",
-            "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down", "tap UIManagerSelScript0.botonPartDown 8",
-            "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
+        Juego.Run(modoDiseno);
+        Juego.Run("tap UIManagerSelScript0.botonPartDown 8", "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
         Assert.Equal(("Levely5z_7x7", 355), (Juego.Escena, ControladorJuego.nivelActual));
         Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
         Assert.Equal((-60f, -60f), (Piezas()[0].transform.position.x, Piezas()[0].transform.position.z));
@@ -180,9 +183,6 @@ public class EditorTests
         }
         finally { Environment.CurrentDirectory = cwd; }
     }
-
-    static readonly string[] modoDiseno = { "tap UIManagerSelScript0.botonDesign1Down", "tap UIManagerSelScript0.botonDesign1Down",
-        "tap UIManagerSelScript0.botonDesign2Down", "tap UIManagerSelScript0.botonDesign3Down", "tap UIManagerSelScript0.botonDesign4Down" };
 
     /// <summary>The pieces on the board, as "name@x,z fixed".</summary>
     static string Tablero() => string.Join(" ", Piezas().OrderBy(p => p.name).Select(p =>

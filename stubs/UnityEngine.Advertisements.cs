@@ -19,5 +19,9 @@ namespace UnityEngine.Advertisements
             Engine.Report($"ad {placementId} {nextResult}");
             options?.resultCallback?.Invoke(nextResult);
         }
+        public static class Banner
+        {
+            public static void Show(string placementId) => Engine.Report($"banner {placementId}");
+        }
     }
 }

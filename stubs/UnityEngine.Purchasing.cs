@@ -1,6 +1,6 @@
-// Stand-in for Unity IAP (namespace UnityEngine.Purchasing): initialisation answers the listener
-// with the products it was given; a purchase answers unpaid (OnPurchaseFailed) unless a test has
-// called UnityPurchasing.PayNext, which only a test's own code does.
+// Stand-in for Unity IAP (namespace UnityEngine.Purchasing): initialisation answers the listener at
+// the next frame with the products it was given; a purchase answers unpaid (OnPurchaseFailed) unless
+// a test has called UnityPurchasing.PayNext, which only a test's own code does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,9 +69,9 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            if (!available) { Engine.Report("billing init failed"); listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable); return; }
-            Engine.Report("billing ready");
-            listener.OnInitialized(new Controller(listener, builder.products.ToArray()), new Extensions());
+            // The answer comes at the next frame, as the real one comes after Initialize returns.
+            if (!available) { Engine.later.Add(() => { Engine.Report("billing init failed"); listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable); }); return; }
+            Engine.later.Add(() => { Engine.Report("billing ready"); listener.OnInitialized(new Controller(listener, builder.products.ToArray()), new Extensions()); });
         }
 
         class Controller : IStoreController

@@ -1,0 +1,44 @@
+// Store scene: Purchaser (billing, prices, error box, MANUAL test buttons) and UIManagerStoreScript.
+// The audio managers come from the scene that opened the store; the interstitial and the banner
+// objects that other scenes place are built here too.
+using UnityEngine;
+
+public static partial class Escenas
+{
+    static void Store()
+    {
+        UIManagerStoreScript ui = Host.Script<UIManagerStoreScript>("Canvas");
+        Host.Boton("BackButton", ui, "botonBackDown", ui.transform);
+        Purchaser p = Host.Script<Purchaser>("Purchaser");
+        p.cajaErrorIAP = Host.Obj("cajaErrorIAP", ui.transform);
+        for (int i = 1; i <= 9; i++)
+            typeof(Purchaser).GetField("errorText" + i).SetValue(p, Host.Label("errorText" + i, p.cajaErrorIAP.transform));
+        // 1 and 6 are the two billing products (priceText1 and priceText6 show their prices).
+        string[] compra = { "BuyNonConsumable1", null, null, null, null, "BuyConsumable1" };
+        for (int i = 1; i <= 6; i++)
+            typeof(Purchaser).GetField("botonbuy" + i).SetValue(p, Host.Boton("botonbuy" + i, compra[i - 1] == null ? null : p, compra[i - 1], ui.transform));
+        p.botonRestore = Host.Boton("botonRestore", p, "RestorePurchases", ui.transform);
+        GameObject test = Host.Obj("panelTest", ui.transform);
+        foreach (string m in new[] { "testBuyConsumable1", "testBuyNonConsumable1", "testBuyNonConsumable2", "testBuyNonConsumable3", "testBuyNonConsumable4", "testBuyNonConsumable5" })
+            Host.Boton(m, p, m, test.transform);
+        Host.Fill(p);
+        p.cajaErrorIAP.SetActive(false);
+    }
+
+    /// <summary>The banner object the three menus show unless RemoveAds (inactive until they do).</summary>
+    static GameObject Banner(Transform parent)
+    {
+        GameObject b = Host.Obj("BannerManager", parent);
+        b.AddComponent<BannerHandle>();
+        b.SetActive(false);
+        return b;
+    }
+
+    /// <summary>The interstitial object of a board scene: a root object, so it can stay across scenes, inactive until shown.</summary>
+    static GameObject Interstitial()
+    {
+        GameObject g = Host.Script<ControlInterstitialAppLovin>("InterstitialAppLovin").gameObject;
+        g.SetActive(false);
+        return g;
+    }
+}

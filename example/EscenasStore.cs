@@ -1,6 +1,6 @@
 // Store scene: Purchaser (billing, prices, error box, MANUAL test buttons) and UIManagerStoreScript.
-// The audio managers come from the scene that opened the store; the interstitial and the banner
-// objects that other scenes place are built here too.
+// The audio managers come from the scene that opened the store; the board scenes' interstitial
+// object is built here too.
 using UnityEngine;
 
 public static partial class Escenas
@@ -23,15 +23,6 @@ public static partial class Escenas
             Host.Boton(m, p, m, test.transform);
         Host.Fill(p);
         p.cajaErrorIAP.SetActive(false);
-    }
-
-    /// <summary>The banner object the three menus show unless RemoveAds (inactive until they do).</summary>
-    static GameObject Banner(Transform parent)
-    {
-        GameObject b = Host.Obj("BannerManager", parent);
-        b.AddComponent<BannerHandle>();
-        b.SetActive(false);
-        return b;
     }
 
     /// <summary>The interstitial object of a board scene: a root object, so it can stay across scenes, inactive until shown.</summary>

@@ -9,16 +9,15 @@ using Xunit;
 public class StoreTests
 {
     /// <summary>A new player opens the store from Settings (callingScene 0); billing starts afresh.</summary>
-    static Purchaser Tienda(bool billing = true)
+    static Purchaser Tienda(bool billing = true, string desde = "Settings", params string[] pasos)
     {
         foreach (string f in new[] { "m_StoreController", "m_StoreExtensionProvider" })
             typeof(Purchaser).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         UnityPurchasing.available = billing;
         UIManagerStoreScript.changed = false;
-        Juego.Nuevo();
-        UIManagerSelScript0.callingScene = 0;
-        SceneManager.LoadScene("Store");
-        Juego.Run("frames 3");
+        Juego.Nuevo(desde);
+        Juego.Run(pasos.Length > 0 ? pasos : new[] { "tap UIManagerOptScript.botonStoreDown" });
+        Juego.Run("frames 1");
         UnityPurchasing.available = true;
         return Juego.Get<Purchaser>();
     }
@@ -77,7 +76,27 @@ public class StoreTests
     }
 
     [Fact]
-    public void BackReturnsToTheCallingScene()
+    public void ManualUnlockOfMasterOpensItsLockAndRemovesTheBanner()
+    {
+        Tienda(true, "SelLevel0", "tap UIManagerSelScript0.botonPartDown 3", "tap UIManagerSelScript0.botonOkUnlockDown");
+        Assert.True(Log("banner banner"));
+        Juego.Run("tap Purchaser.testBuyNonConsumable3", "frames 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("Master"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Genius"));
+        Engine.log.Clear();
+        Juego.Run("tap UIManagerStoreScript.botonBackDown");
+        Assert.Equal("SelLevel0", Juego.Escena);
+        var ui = Juego.Get<UIManagerSelScript0>();
+        Assert.False(ui.candado3.activeSelf);
+        Assert.True(ui.candado4.activeSelf);
+        Assert.False(ui.BannerManager.activeSelf);
+        Assert.False(Log("banner banner"));
+        Juego.Run("tap UIManagerSelScript0.botonPartDown 3");
+        Assert.Equal("SelLevel1", Juego.Escena);
+    }
+
+    [Fact]
+    public void BackFromSettingsStoreReturnsToSettings()
     {
         Tienda();
         Juego.Run("tap UIManagerStoreScript.botonBackDown");

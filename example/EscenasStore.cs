@@ -28,7 +28,7 @@ public static partial class Escenas
     /// <summary>The interstitial object of a board scene: a root object, so it can stay across scenes, inactive until shown.</summary>
     static GameObject Interstitial()
     {
-        GameObject g = Host.Script<ControlInterstitialAppLovin>("InterstitialAppLovin").gameObject;
+        GameObject g = Host.Script<ControlInterstitialAppLovin>("interstitialAppLovin").gameObject;
         g.SetActive(false);
         return g;
     }

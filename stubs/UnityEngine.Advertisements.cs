@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads service (namespace UnityEngine.Advertisements): no network; every
 // placement is ready and a shown ad ends with the result the host or a test chose (Finished unless
-// told otherwise), reported on standard output.
+// told otherwise), reported on standard output; a shown banner is reported too.
 using System;
 
 namespace UnityEngine.Advertisements

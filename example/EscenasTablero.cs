@@ -370,7 +370,7 @@ public static partial class Escenas
         s.completeOff = ui.completeOff = Host.Obj("completeOff", p).AddComponent<Animator>();
         s.solutionOff = ui.solutionOff = Host.Obj("solutionOff", p).AddComponent<Animator>();
         ui.interstitial = Host.Obj("interstitial", p);
-        ui.interstitialAppLovin = Host.Obj("interstitialAppLovin", p);
+        ui.interstitialAppLovin = Interstitial();
         j.objComplete1 = t.objComplete1;
         Host.Fill(s);
         // objeto and pieza are working fields, empty in the scene.

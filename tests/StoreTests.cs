@@ -102,4 +102,77 @@ public class StoreTests
         Juego.Run("tap UIManagerStoreScript.botonBackDown");
         Assert.Equal("Settings", Juego.Escena);
     }
+
+    /// <summary>A new player on a level of EASY (Levely5_basic), ads on unless RemoveAds; no interstitial shown yet.</summary>
+    static void Nivel(int nivel, int removeAds = 0, int parte = 9, string escena = "Levely5_basic")
+    {
+        Juego.Nuevo();
+        PlayerPrefs.SetInt("RemoveAds", removeAds);
+        UIManagerSelScript0.parte = parte;
+        UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = 0;
+        SaveLoadManager.accesoStore = 0;
+        UIManagerScript.mostradoInterstitial = UIManagerScript.salidaInterstitial = false;
+        ControladorJuego.nivelActual = nivel;
+        Engine.LoadScene(escena);
+        Juego.Run("frames 1");
+    }
+
+    /// <summary>Home on a pack's last level (the complete box's only button), then a frame.</summary>
+    static void Home1()
+    {
+        Juego.Obj("ButtonHome1").GetComponent<Button>().onClick.Invoke();
+        Juego.Run("frames 1");
+    }
+
+    [Fact]
+    public void StoreFromALevelReturnsToItWithItsSounds()
+    {
+        Nivel(401);
+        Juego.Run("tap SaveLoadManager.botonStoreDown", "frames 1");
+        Assert.Equal(("Store", 5), (Juego.Escena, UIManagerSelScript0.callingScene));
+        Engine.log.Clear();
+        Juego.Run("tap UIManagerStoreScript.botonBackDown");
+        Assert.Equal(("Levely5_basic", 401), (Juego.Escena, ControladorJuego.nivelActual));
+        Assert.Equal(0, SaveLoadManager.accesoStore);
+        Assert.Contains(Engine.log, l => l.StartsWith("sound play Chill"));
+        Assert.Contains(Engine.log, l => l.StartsWith("sound play MusicaLevel"));
+        Assert.NotNull(Juego.Obj("Circulo1(Clone)"));
+    }
+
+    [Fact]
+    public void WithAdsNextAndMenuShowTheInterstitialThenGoOn()
+    {
+        // Level 450 has no file, so it is complete at once.
+        Nivel(449);
+        Juego.Run("wait 6", "tap UIManagerScript.botonNextDown");
+        Assert.True(Log("ad video Finished"));
+        Assert.Equal(("Levely5_basic", 450), (Juego.Escena, ControladorJuego.nivelActual));
+        Assert.False(ControladorJuego.misionComplete);
+        // Once shown, the first interstitial object stays and shows the later ones; Home on the last level.
+        Engine.log.Clear();
+        Juego.Run("wait 6");
+        Home1();
+        Assert.True(Log("ad video Finished"));
+        Assert.Equal("SelLevel1", Juego.Escena);
+        Assert.Single(Engine.SceneObjects, g => g.GetComponent<ControlInterstitialAppLovin>() != null);
+    }
+
+    [Fact]
+    public void WithRemoveAdsNoInterstitialAndNoBanner()
+    {
+        Nivel(449, 1);
+        Juego.Run("wait 6", "tap UIManagerScript.botonNextDown", "wait 6");
+        Home1();
+        Juego.Run("tap UIManagerSelScript.botonMenuDown");
+        Assert.Equal("SelLevel0", Juego.Escena);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("ad ") || l.StartsWith("banner"));
+        Assert.False(UIManagerScript.mostradoInterstitial);
+    }
+
+    [Fact]
+    public void LevelStartAnalyticsOfThePackWithItsNumberInTheLabel()
+    {
+        Nivel(207, 0, 5, "Levely5");
+        Assert.True(Log("analytics LevelStart NEW_I7 7"));
+    }
 }

@@ -13,7 +13,8 @@ public static partial class Escenas
         p.cajaErrorIAP = Host.Obj("cajaErrorIAP", ui.transform);
         for (int i = 1; i <= 9; i++)
             typeof(Purchaser).GetField("errorText" + i).SetValue(p, Host.Label("errorText" + i, p.cajaErrorIAP.transform));
-        // 1 and 6 are the two billing products (priceText1 and priceText6 show their prices).
+        // 1 and 6 are the two billing products (priceText1 and priceText6 show their prices); 2..5,
+        // the packs, have none in the code (their MANUAL test buttons unlock them).
         string[] compra = { "BuyNonConsumable1", null, null, null, null, "BuyConsumable1" };
         for (int i = 1; i <= 6; i++)
             typeof(Purchaser).GetField("botonbuy" + i).SetValue(p, Host.Boton("botonbuy" + i, compra[i - 1] == null ? null : p, compra[i - 1], ui.transform));

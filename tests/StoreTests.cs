@@ -24,7 +24,7 @@ public class StoreTests
     static bool Log(string line) => Engine.log.Contains(line);
 
     [Fact]
-    public void StoreShowsPricesBuyIsRefusedNothingUnlocks()
+    public void StoreShowsPricesBuyIsRefusedNothingUnlocksBackToSettings()
     {
         Purchaser p = Tienda();
         Assert.True(Log("billing ready"));
@@ -37,7 +37,8 @@ public class StoreTests
         Assert.False(Log("billing restore"));
         Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
         Assert.Equal(6, PlayerPrefs.GetInt("NumSoluciones", 6));
-        Assert.Equal("Store", Juego.Escena);
+        Juego.Run("tap UIManagerStoreScript.botonBackDown");
+        Assert.Equal("Settings", Juego.Escena);
     }
 
     [Fact]
@@ -94,14 +95,6 @@ public class StoreTests
         Assert.Equal("SelLevel1", Juego.Escena);
     }
 
-    [Fact]
-    public void BackFromSettingsStoreReturnsToSettings()
-    {
-        Tienda();
-        Juego.Run("tap UIManagerStoreScript.botonBackDown");
-        Assert.Equal("Settings", Juego.Escena);
-    }
-
     /// <summary>A new player on a level of EASY (Levely5_basic), ads on unless RemoveAds; no interstitial shown yet.</summary>
     static void Nivel(int nivel, int removeAds = 0, int parte = 9, string escena = "Levely5_basic")
     {
@@ -139,9 +132,9 @@ public class StoreTests
     }
 
     [Fact]
-    public void WithAdsNextAndMenuShowTheInterstitialThenGoOn()
+    public void WithAdsNextAndHomeShowTheInterstitialThenGoOn()
     {
-        // Level 450 has no file, so it is complete at once.
+        // Levels 449 and 450 have no file, so each is complete at once.
         Nivel(449);
         Juego.Run("wait 6", "tap UIManagerScript.botonNextDown");
         Assert.True(Log("ad video Finished"));

@@ -129,6 +129,7 @@ public class StoreTests
         Assert.Contains(Engine.log, l => l.StartsWith("sound play Chill"));
         Assert.Contains(Engine.log, l => l.StartsWith("sound play MusicaLevel"));
         Assert.NotNull(Juego.Obj("Circulo1(Clone)"));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]
@@ -147,6 +148,7 @@ public class StoreTests
         Assert.True(Log("ad video Finished"));
         Assert.Equal("SelLevel1", Juego.Escena);
         Assert.Single(Engine.SceneObjects, g => g.GetComponent<ControlInterstitialAppLovin>() != null);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     [Fact]

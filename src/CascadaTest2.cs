@@ -342,6 +342,7 @@ public class CascadaTest2 : MonoBehaviour
     void doActivarEsferaSalida()
     {
         doCheckSuelo();
+        esferaSalida.SetActive(true);
         esferaSalida.transform.localPosition = new Vector3(varx_esfera, vary_esfera, varz_esfera);
 
     }

@@ -68,9 +68,8 @@ public class ControlPiezaCubetaC : MonoBehaviour
             orig5 = true;
         }
 
-        // Uses the same AguaControlCubB component type as the B bucket, so the prefab must carry
-        // it.
-        AguaControlCubB Agua1 = Agua.GetComponent<AguaControlCubB>();
+        // The prefab must carry AguaControlCubC, or the assignments throw.
+        AguaControlCubC Agua1 = Agua.GetComponent<AguaControlCubC>();
         Agua1.ori1 = orig1;
         Agua1.ori2 = orig2;
         Agua1.ori3 = orig3;

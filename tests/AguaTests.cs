@@ -1,0 +1,202 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using A = Escenas.Agua;
+
+/// <summary>The pieces' water, on pieces built by Escenas.Agua and placed in cells, run by frames.</summary>
+public class AguaTests
+{
+    static void Nuevo()
+    {
+        Engine.Reset();
+        Engine.output = null;
+        Engine.rethrow = true;
+        UIManagerSelScript.var_design = 0;
+        UIManagerScript.sonidoFuen = 1;
+        ControladorJuego.numFuentes = 0;
+        ControladorJuego.chequearFuentes = true;
+        ControladorJuego.nivelActual = 1;
+        A.Audio();
+    }
+
+    /// <summary>The script T in the piece (or its water), the n-th one in tree order.</summary>
+    static T S<T>(GameObject g, int n = 0) => Engine.All(g.transform).Select(t => t.gameObject.GetComponent<T>()).Where(c => c != null).Skip(n).First();
+    static GameObject O(GameObject g, string name) => Engine.All(g.transform).Select(t => t.gameObject).First(x => x.name == name);
+    static FuenteCubetaB Lado(GameObject cub, int origen) => Engine.All(cub.transform).Select(t => t.gameObject.GetComponent<FuenteCubetaB>()).First(f => f != null && f.origen == origen);
+
+    [Fact]
+    public void FuenteBesideBasinOfItsColourFillsItAndEmptiesWhenRemoved()
+    {
+        Nuevo();
+        GameObject fuente = A.Poner(A.Fuente(2, 3), 0, 0);
+        GameObject cub = A.Poner(A.Cubeta(2, new[] { 1, 3 }), 1, 0);
+        Engine.Frames(2);
+        AguasControlB ag = S<AguasControlB>(cub);
+        Assert.Equal(1, ag.hayOrigen);
+        Assert.Equal(1, ControladorJuego.numFuentes);
+        Assert.Contains(Engine.log, l => l.StartsWith("sound play SonidoFuente"));
+        Assert.NotNull(O(cub, "AguaCubeta2(Clone)"));
+        Engine.Wait(A.espera);
+        GameObject esfera3 = O(cub, "Esfera3");
+        Assert.True(esfera3.activeInHierarchy);
+        Assert.Equal("color2", esfera3.tag);
+        Assert.True(ag.llenadoTerminado);
+
+        Object.Destroy(fuente);
+        Engine.Frames(3);
+        Assert.Equal(0, ag.hayOrigen);
+        Assert.Equal(0, ControladorJuego.numFuentes);
+        Assert.Contains("sound stop SonidoFuente", Engine.log);
+        Assert.False(esfera3.activeInHierarchy);
+    }
+
+    [Fact]
+    public void FuenteBesideBasinOfAnotherColourShowsTheBlockingPlaneTinted()
+    {
+        Nuevo();
+        GameObject fuente = A.Poner(A.Fuente(2, 3), 0, 0);
+        GameObject cub = A.Poner(A.Cubeta(1, new[] { 1 }), 1, 0);
+        Engine.Frames(2);
+        GameObject plano = O(cub, "PlanoNoEntra");
+        Assert.True(plano.activeInHierarchy);
+        Assert.Equal("color2", plano.GetComponent<Renderer>().material.name);
+        Assert.Equal(0, S<AguasControlB>(cub).hayOrigen);
+        Assert.Equal(0, ControladorJuego.numFuentes);
+        fuente.transform.position = new Vector3(0, 0, 100);
+        Engine.Frames(1);
+        Assert.False(plano.activeInHierarchy);
+    }
+
+    [Fact]
+    public void PiezaPassesTheColourOnAndItsFallOverTwoLevelsLandsOnTheCentreBelow()
+    {
+        Nuevo();
+        A.Poner(A.Fuente(2, 3), 0, 0, 2);
+        GameObject pieza = A.Poner(A.Pieza(new[] { 1, 3 }), 1, 0, 2);
+        GameObject abajo = A.Poner(A.Pieza(new[] { 5 }), 2, 0, 0);
+        Engine.Frames(2);
+        Assert.Equal(1, S<AguasControl>(pieza).hayOrigen);
+        Assert.Equal("color2", S<FuenteTest1>(pieza).tagReceived);
+        Assert.DoesNotContain(Engine.All(pieza.transform), t => t.name == "Origen2");
+        Engine.Wait(A.espera + 0.1f);
+        CascadaTest caida = O(pieza, "Cascada3").GetComponent<CascadaTest>();
+        Assert.True(caida.gameObject.activeInHierarchy);
+        Assert.Equal(2, caida.altura);
+        Assert.NotNull(O(pieza, "Cascada2_1(Clone)"));
+        Assert.Equal("color2", O(pieza, "Esfera3").tag);
+        Engine.Wait(1.1f);
+        Assert.Equal("color2", caida.esferaSalida.tag);
+        Assert.Equal(5, S<AguasControl>(abajo).hayOrigen);
+    }
+
+    [Fact]
+    public void SideWithNoNeighbourStaysDry()
+    {
+        Nuevo();
+        GameObject grifo = A.Poner(A.Grifo(false, 1, 3), 1, 0);
+        A.Poner(A.Base(), 0, 0);
+        GameObject sola = A.Poner(A.Pieza(new[] { 1, 3 }), 3, 0);
+        Engine.Frames(2);
+        Assert.True(O(grifo, "Agua1").activeSelf);
+        Assert.False(O(grifo, "Agua3").activeSelf);
+        Engine.Wait(A.espera + 0.1f);
+        Assert.True(O(grifo, "Esfera3").activeSelf);
+        Assert.Equal(0, S<AguasControl>(sola).hayOrigen);
+        Assert.False(O(sola, "Esfera3").activeSelf);
+    }
+
+    [Fact]
+    public void BloqueProbesWhenAnObjectEntersAndEmptiesWithoutFloor()
+    {
+        Nuevo();
+        GameObject bloque = A.Poner(A.Grifo(true, 2, 4), 1, 1);
+        A.Poner(A.Base(), 1, 2);
+        Engine.Frames(1);
+        Assert.False(O(bloque, "Agua2").activeSelf);
+        GameObject cambio = new GameObject("Cambio") { layer = LayerMask.NameToLayer("Objeto") };
+        cambio.AddComponent<SphereCollider>();
+        cambio.transform.position = bloque.transform.position;
+        Engine.Wait(A.espera + 0.1f);
+        Assert.True(O(bloque, "Agua2").activeSelf);
+        Assert.False(O(bloque, "Agua4").activeSelf);
+        Assert.True(O(bloque, "Esfera4").activeSelf);
+
+        Object.Destroy(O(bloque, "Suelo"));
+        cambio.transform.position = new Vector3(100, 0, 0);
+        Engine.Frames(1);
+        cambio.transform.position = bloque.transform.position;
+        Engine.Frames(1);
+        Assert.False(O(bloque, "Agua2").activeSelf);
+        Assert.False(O(bloque, "Esfera4").activeSelf);
+    }
+
+    [Fact]
+    public void PiezaCTurnsThePlanesOfTheSidesTheWaterLeavesBy()
+    {
+        Nuevo();
+        A.Poner(A.Fuente(3, 2), 0, 0);
+        GameObject pieza = A.Poner(A.Pieza(new[] { 1, 2, 4 }, true, 1, 90, 0, 0, 0), 0, 1);
+        Engine.Wait(A.espera + 0.1f);
+        Assert.Equal(4, S<AguasControl3>(pieza).hayOrigen);
+        Assert.Equal("Map", O(pieza, "Objeto").tag);
+        Assert.Equal(LayerMask.NameToLayer("Suelo1"), O(pieza, "Objeto").layer);
+        GameObject plano1 = O(pieza, "Plano1");
+        Assert.True(plano1.activeSelf);
+        Assert.Equal(90f, plano1.transform.localRotation.eulerAngles.y, 2);
+        Assert.False(O(pieza, "Plano4").activeSelf);
+        Assert.Equal("color3", O(pieza, "Esfera2").tag);
+    }
+
+    [Fact]
+    public void BasinCTakesItsColourFromControlPiezaCubetaC()
+    {
+        Nuevo();
+        A.Poner(A.Fuente(4, 1), 1, 0);
+        GameObject cub = A.Poner(A.Cubeta(4, new[] { 3 }, true), 0, 0);
+        Engine.Frames(2);
+        Assert.Equal(4, Lado(cub, 3).colorCubeta);
+        Assert.Equal(3, S<AguasControlB>(cub).hayOrigen);
+        Assert.Equal(1, ControladorJuego.numFuentes);
+    }
+
+    [Fact]
+    public void WhenTheOwningSideEmptiesTheWaterGoesToAnotherSideWithWater()
+    {
+        Nuevo();
+        GameObject izq = A.Poner(A.Fuente(2, 3), 0, 0);
+        A.Poner(A.Fuente(2, 1), 2, 0);
+        GameObject cub = A.Poner(A.Cubeta(2, new[] { 1, 3 }), 1, 0);
+        GameObject izq2 = A.Poner(A.Fuente(1, 3), 0, 1);
+        A.Poner(A.Fuente(1, 1), 2, 1);
+        GameObject pieza = A.Poner(A.Pieza(new[] { 1, 3 }), 1, 1);
+        Engine.Frames(2);
+        AguasControlB ag = S<AguasControlB>(cub);
+        Assert.Equal(1, ag.hayOrigen);
+        Assert.Equal(1, S<AguasControl>(pieza).hayOrigen);
+        Object.Destroy(izq);
+        Object.Destroy(izq2);
+        Engine.Frames(3);
+        Assert.Equal(3, ag.hayOrigen);
+        Assert.Equal(1, ControladorJuego.numFuentes);
+        Assert.Equal(3, S<AguasControl>(pieza).hayOrigen);
+        Assert.Equal("color1", S<FuenteTest1>(pieza, 1).tagReceived);
+    }
+
+    [Fact]
+    public void FuenteFallShowsItsExitSphereAgainAfterTheDropChanges()
+    {
+        Nuevo();
+        GameObject fuente = A.Poner(A.Fuente(1, 4), 0, 1, 2);
+        GameObject suelo = A.Poner(A.Base(), 0, 0, 0);
+        Engine.Frames(2);
+        CascadaTest2 c = S<CascadaTest2>(fuente);
+        Assert.Equal(2, c.altura);
+        Assert.True(c.esferaSalida.activeSelf);
+        Object.Destroy(suelo);
+        A.Poner(A.Base(), 0, 0, 1);
+        Engine.Frames(2);
+        Assert.Equal(1, c.altura);
+        Assert.True(c.esferaSalida.activeSelf);
+        Assert.Equal("color1", c.esferaSalida.tag);
+    }
+}

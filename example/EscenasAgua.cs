@@ -330,7 +330,6 @@ public static partial class Escenas
             t.GetField("color")?.SetValue(s, c);
             t.GetField("mascaraSuelo").SetValue(s, Suelos);
             t.GetField("distan_y")?.SetValue(s, nivel / 2);
-            t.GetField("prefabCascada")?.SetValue(s, Seis("Cascada")[c - 1]);
             foreach (var f in t.GetFields().Where(f => f.Name.StartsWith("prefabCas") || f.Name.StartsWith("prefabFuente") || f.Name.StartsWith("materialColor")))
                 f.SetValue(s, f.FieldType == typeof(Material) ? (object)colores[f.Name.Last() - '1'] : Engine.Asset(Visible(f.Name.Substring(6), null, Vector3.zero)));
             return Hecho(g, b0);

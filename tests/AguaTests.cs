@@ -199,4 +199,95 @@ public class AguaTests
         Assert.True(c.esferaSalida.activeSelf);
         Assert.Equal("color1", c.esferaSalida.tag);
     }
+
+    [Fact]
+    public void PiecesSetTheirLayersTagsAndMaterialsAndKeepOnlyTheirSides()
+    {
+        Nuevo();
+        GameObject pieza = A.Poner(A.Pieza(new[] { 2 }), 0, 0);
+        GameObject fijo = A.Poner(A.Fijo(), 1, 0);
+        GameObject suelo = A.Poner(A.Fijo(true), 2, 0);
+        GameObject pf = A.Poner(A.PFuente(1, 4), 3, 0);
+        GameObject cub = A.Poner(A.Cubeta(5, new[] { 2 }), 4, 0);
+        pieza.GetComponent<ControlPieza>().esPiezaFija = fijo.GetComponent<ControlFijo>().esPiezaFija = true;
+        pf.GetComponent<ControlPiezaPfuente>().esPiezaFija = cub.GetComponent<ControlPiezaCubetaB>().esPiezaFija = true;
+        Engine.Frames(1);
+        foreach (GameObject g in new[] { pieza, fijo, pf })
+        {
+            Assert.Equal("fijo", O(g, "Objeto").GetComponent<Renderer>().material.name);
+            Assert.Equal(0, O(g, "Objeto").layer);
+        }
+        Assert.False(O(suelo, "Objeto").activeSelf);
+        Assert.Equal(new[] { "Origen1", "Origen4" }, Engine.All(pf.transform).Select(t => t.name).Where(n => n.StartsWith("Origen")));
+        Assert.Equal("fijo1", O(cub, "Borde").GetComponent<Renderer>().material.name);
+        Assert.Equal("Map", O(cub, "Cubeta").tag);
+        Assert.Equal("Map1", O(pieza, "EsferaCentro").tag);
+        Assert.Equal(5, Lado(cub, 2).colorCubeta);
+    }
+
+    [Fact]
+    public void FallEndsInItsPlateWithNoGroundAndJoinsANeighbourAtItsLevel()
+    {
+        Nuevo();
+        A.Poner(A.Fuente(2, 3), 0, 0);
+        GameObject sola = A.Poner(A.Pieza(new[] { 1, 3 }), 1, 0);
+        A.Poner(A.Fuente(2, 3), 0, 2);
+        GameObject unida = A.Poner(A.Pieza(new[] { 1, 3 }), 1, 2);
+        A.Poner(A.Base(), 2, 2);
+        Engine.Wait(A.espera + 0.1f);
+        GameObject fin = O(O(sola, "Cascada3"), "PlanoFin");
+        Assert.Equal(-1, O(sola, "Cascada3").GetComponent<CascadaTest>().altura);
+        Assert.True(fin.activeInHierarchy);
+        Assert.Equal("color2", fin.GetComponent<Renderer>().material.name);
+        Assert.Equal(0, O(unida, "Cascada3").GetComponent<CascadaTest>().altura);
+        Assert.NotNull(O(unida, "Union2(Clone)"));
+        Assert.False(O(O(unida, "Cascada3"), "PlanoFin").activeSelf);
+    }
+
+    [Fact]
+    public void OtherFallsMeasureTheDropAndFountainsNeedTheSpaceAboveClear()
+    {
+        Nuevo();
+        GameObject b = A.Poner(A.Caida<CascadaTestB>(3, 3), 0, 0, 2);
+        A.Poner(A.Base(), 1, 0, 1);
+        GameObject c4 = A.Poner(A.Caida<CascadaTest4>(1, 4), 0, 3, 3);
+        A.Poner(A.Base(), 0, 2, 0);
+        GameObject f3 = A.Poner(A.Caida<CascadaTest3>(5), 3, 3);
+        GameObject f1 = A.Poner(A.Caida<CascadaTest1>(2), 4, 4);
+        Engine.Frames(2);
+        Assert.Equal(1, S<CascadaTestB>(b).altura);
+        Assert.NotNull(O(b, "Cas3_1(Clone)"));
+        Assert.Equal("color3", S<CascadaTestB>(b).esferaSalida.tag);
+        S<CascadaTestB>(b).color = 2;
+        Engine.Frames(2);
+        Assert.NotNull(O(b, "Cas2_1(Clone)"));
+        Assert.DoesNotContain(Engine.All(b.transform), t => t.name == "Cas3_1(Clone)");
+        Assert.Equal(3, S<CascadaTest4>(c4).altura);
+        Assert.Equal(0.37f, O(c4, "Cascada(Clone)").transform.localScale.y, 3);
+        Assert.NotNull(O(f3, "Fuente5(Clone)"));
+        Assert.Equal("color5", S<CascadaTest3>(f3).esferaSalida.tag);
+        Assert.Null(S<CascadaTest1>(f1).fuente);
+        S<CascadaTest1>(f1).activa = 1;
+        A.Poner(A.Base(), 3, 3, 1);
+        Engine.Frames(2);
+        Assert.NotNull(O(f1, "Fuente2(Clone)"));
+        Assert.False(S<CascadaTest3>(f3).fuente);
+    }
+
+    [Theory]
+    [InlineData(401, false)]
+    [InlineData(405, true)]
+    public void ConfigSueloLaysOutTheSmallLevels(int nivel, bool linea2)
+    {
+        Nuevo();
+        ControladorJuego.nivelActual = nivel;
+        ConfigSuelo s = A.Suelo();
+        Engine.Frames(1);
+        Assert.Equal(linea2, s.linea2.activeSelf);
+        Assert.False(s.linea4.activeSelf);
+        Assert.Equal(60f, s.linea5.transform.localPosition.z);
+        Assert.Equal(1.4f, s.custom_plane.transform.localScale.x);
+        Assert.Equal(linea2 ? 100f : 23f, s.camera.transform.localPosition.y);
+        Assert.Equal(linea2 ? 40f : 0f, s.SphereCamera.transform.localPosition.x);
+    }
 }

@@ -3,9 +3,10 @@
 // sits at its cell's centre at water height (cells 20 apart, levels 7.92 apart) and its ground
 // ("Suelo", layer Suelo1) fills the level below that height. The water part a piece spawns at a tenth
 // of its scale, so the water prefabs' local units are tenths of the world's. Sides: 1 -x, 2 +z, 3 +x,
-// 4 -z, 5 the centre, 6 above it. Water coming in sits 8 inside a side, where the side's source
-// (trigger, layer entrada) and AguasControl's probe are; water going out (spheres tagged with the
-// colour, layer Objeto) 12 out, which is 8 inside the next cell. Falls land on the next cell's centre.
+// 4 -z, 5 the centre, 6 above it. Water coming in sits 8 inside a side, where AguasControl's probe
+// is, and the side's source (trigger, layer entrada, 9 inside, reaching the edge) feels it; water
+// going out (spheres tagged with the colour, layer Objeto) sits 12 out, 8 inside the next cell.
+// Falls land on the next cell's centre.
 using System.Linq;
 using UnityEngine;
 
@@ -135,7 +136,7 @@ public static partial class Escenas
             GameObject[] origenes = new GameObject[6];
             for (int i = 0; i < 6; i++)
             {
-                GameObject o = origenes[i] = Esfera("Origen" + (i + 1), agua.transform, Lado(i + 1, 80), 10, "entrada", true, true);
+                GameObject o = origenes[i] = Esfera("Origen" + (i + 1), agua.transform, Lado(i + 1, 90), 10, "entrada", true, true);
                 MonoBehaviour f = c ? o.AddComponent<FuenteTest3>() : o.AddComponent<FuenteTest1>();
                 var t = f.GetType();
                 t.GetField("origen").SetValue(f, i + 1);
@@ -166,26 +167,50 @@ public static partial class Escenas
 
         /// <summary>
         /// A basin of colour c (ControlPiezaCubetaB, or with conC ControlPiezaCubetaC) open at the
-        /// given sides (1..5): water part AguaControlCubB/C with FuenteCubetaB sources, AguasControlB,
-        /// the falls and spheres of its sides, the blocking plane and the water and fountain prefabs.
+        /// given sides (1..5), with its water part (AguaCubeta).
         /// </summary>
         public static GameObject Cubeta(int c, int[] lados, bool conC = false, int tipoFuente = 1)
         {
             bool b0 = Desde();
             GameObject g = Raiz("Cub" + c, "color" + c);
             GameObject bowl = Visible("Cubeta", g.transform, Vector3.zero);
-            GameObject agua = Obj("AguaControlCub", null, Vector3.zero);
-            MonoBehaviour ac = conC ? agua.AddComponent<AguaControlCubC>() : agua.AddComponent<AguaControlCubB>();
-            GameObject aguas = Obj("Aguas", agua.transform, Vector3.zero);
+            MonoBehaviour cp = conC ? g.AddComponent<ControlPiezaCubetaC>() : g.AddComponent<ControlPiezaCubetaB>();
+            var tp = cp.GetType();
+            tp.GetField("objeto").SetValue(cp, bowl);
+            tp.GetField("prefabAguaControl").SetValue(cp, AguaCubeta(conC));
+            tp.GetField("color").SetValue(cp, c);
+            tp.GetField("tipoFuente").SetValue(cp, tipoFuente);
+            Serie(cp, "ori{0}", Enumerable.Range(1, 5).Select(i => (object)lados.Contains(i)).ToArray());
+            if (cp is ControlPiezaCubetaB b)
+            {
+                b.objeto1 = Visible("Borde", g.transform, Vector3.zero);
+                b.materialFijo = new Material { name = "fijo" };
+                b.materialFijo1 = new Material { name = "fijo1" };
+            }
+            return Hecho(g, b0);
+        }
+
+        /// <summary>
+        /// A basin's water part (AguaControlCubB, or with conC AguaControlCubC) with its water alto
+        /// above the basin's root: FuenteCubetaB sources, AguasControlB, the falls and spheres of its
+        /// sides, the blocking plane and the water and fountain prefabs.
+        /// </summary>
+        public static GameObject AguaCubeta(bool conC = false, float alto = 0)
+        {
+            bool b0 = Desde();
+            GameObject g = Obj("AguaControlCub", null, Vector3.zero);
+            MonoBehaviour ac = conC ? g.AddComponent<AguaControlCubC>() : g.AddComponent<AguaControlCubB>();
+            Transform agua = Obj("Agua", g.transform, new Vector3(0, alto * 10, 0)).transform;
+            GameObject aguas = Obj("Aguas", agua, Vector3.zero);
             aguas.AddComponent<AguasControlB>();
-            GameObject[] cascadas = Enumerable.Range(1, 4).Select(i => Cascada("Cascada" + i, agua.transform, i, 100)).ToArray();
-            GameObject[] esferas = Enumerable.Range(1, 4).Select(i => Esfera("Esfera" + i, agua.transform, Lado(i, 120), 10, "Objeto", false)).ToArray();
-            GameObject noEntra = Visible("PlanoNoEntra", agua.transform, Vector3.zero, false);
+            GameObject[] cascadas = Enumerable.Range(1, 4).Select(i => Cascada("Cascada" + i, agua, i, 100)).ToArray();
+            GameObject[] esferas = Enumerable.Range(1, 4).Select(i => Esfera("Esfera" + i, agua, Lado(i, 120), 10, "Objeto", false)).ToArray();
+            GameObject noEntra = Visible("PlanoNoEntra", agua, Vector3.zero, false);
             GameObject[] aguasP = Seis("AguaCubeta"), fuentes = Seis("FuenteCubeta");
             GameObject[] origenes = new GameObject[5];
             for (int i = 0; i < 5; i++)
             {
-                GameObject o = origenes[i] = Esfera("Origen" + (i + 1), agua.transform, Lado(i + 1, 80), 10, "entrada", true, true);
+                GameObject o = origenes[i] = Esfera("Origen" + (i + 1), agua, Lado(i + 1, 90), 10, "entrada", true, true);
                 FuenteCubetaB f = o.AddComponent<FuenteCubetaB>();
                 f.origen = i + 1;
                 f.Aguas = aguas;
@@ -202,20 +227,6 @@ public static partial class Escenas
             Serie(ac, "origen{0}", origenes);
             Serie(ac, "cascada{0}", cascadas);
             ac.GetType().GetField("aguas").SetValue(ac, aguas);
-
-            MonoBehaviour cp = conC ? g.AddComponent<ControlPiezaCubetaC>() : g.AddComponent<ControlPiezaCubetaB>();
-            var tp = cp.GetType();
-            tp.GetField("objeto").SetValue(cp, bowl);
-            tp.GetField("prefabAguaControl").SetValue(cp, Engine.Asset(agua));
-            tp.GetField("color").SetValue(cp, c);
-            tp.GetField("tipoFuente").SetValue(cp, tipoFuente);
-            Serie(cp, "ori{0}", Enumerable.Range(1, 5).Select(i => (object)lados.Contains(i)).ToArray());
-            if (cp is ControlPiezaCubetaB b)
-            {
-                b.objeto1 = Visible("Borde", g.transform, Vector3.zero);
-                b.materialFijo = new Material { name = "fijo" };
-                b.materialFijo1 = new Material { name = "fijo1" };
-            }
             return Hecho(g, b0);
         }
 

@@ -149,7 +149,7 @@ public static partial class Escenas
     /// A basin "Cub&lt;c&gt;" of colour c: ControlPiezaCubetaB whose objeto (the bowl, moved to layer
     /// Suelo1 on load) is hit by rays, and whose water child carries AguaControlCubB with the
     /// sources Origen1..4 (FuenteCubetaB, a trigger at each side's edge, at pipe height) and Aguas
-    /// (AguasControlB). Tagged colorN so that restarting the level removes it with the circles.
+    /// (AguasControlB), built by Agua.AguaCubeta (EscenasAgua.cs). Tagged colorN so that restarting the level removes it with the circles.
     /// </summary>
     public static GameObject Cubeta(int c)
     {
@@ -169,61 +169,8 @@ public static partial class Escenas
         cp.ori1 = cp.ori2 = cp.ori3 = cp.ori4 = true;
         cp.color = c;
         cp.tipoFuente = 1;
-        cp.prefabAguaControl = Engine.Asset(AguaCubeta(c));
+        cp.prefabAguaControl = Agua.AguaCubeta(false, alturaPieza);
         CubetaAgua(g, c);
-        return g;
-    }
-
-    /// <summary>The basin's water part, spawned at a tenth of the basin's scale.</summary>
-    static GameObject AguaCubeta(int c)
-    {
-        GameObject g = Prefab("AguaControlCub" + c);
-        AguaControlCubB ac = g.AddComponent<AguaControlCubB>();
-        ac.aguas = Host.Obj("Aguas", g.transform);
-        ac.aguas.AddComponent<AguasControlB>();
-        GameObject[] cascadas = new GameObject[4], esferas = new GameObject[4], esferasC = new GameObject[4];
-        for (int i = 0; i < 4; i++)
-        {
-            cascadas[i] = Host.Obj("Cascada" + (i + 1), g.transform);
-            cascadas[i].SetActive(false);
-            // The fall is the water part's (TableroAgua/CubetaAgua); until it is wired, it stays off.
-            cascadas[i].AddComponent<CascadaTest>().enabled = false;
-            esferas[i] = Host.Obj("Esfera" + (i + 1), g.transform);
-            esferas[i].SetActive(false);
-            esferasC[i] = Host.Obj("EsferaCascada" + (i + 1), g.transform);
-            esferasC[i].SetActive(false);
-        }
-        GameObject noEntra = Host.Obj("PlanoNoEntra", g.transform);
-        noEntra.AddComponent<Renderer>();
-        noEntra.SetActive(false);
-        Material[] mats = Materiales("color");
-        GameObject[] aguas = Enumerable.Range(1, 6).Select(i => Engine.Asset(Prefab("Agua" + i))).ToArray();
-        GameObject[] fuentes = Enumerable.Range(1, 6).Select(i => Engine.Asset(Prefab("Fuente" + i))).ToArray();
-        // Side 1 is -x, 2 is +z, 3 is +x, 4 is -z (as FuenteCubetaB places its water); 5 the centre.
-        Vector3[] lados = { new Vector3(-100, 39.5f, 0), new Vector3(0, 39.5f, 100), new Vector3(100, 39.5f, 0), new Vector3(0, 39.5f, -100), new Vector3(0, 39.5f, 0) };
-        GameObject[] origenes = new GameObject[5];
-        for (int i = 0; i < 5; i++)
-        {
-            GameObject o = origenes[i] = Host.Obj("Origen" + (i + 1), g.transform);
-            o.transform.localPosition = lados[i];
-            SphereCollider sc = o.AddComponent<SphereCollider>();
-            sc.radius = 10;
-            sc.isTrigger = true;
-            FuenteCubetaB f = o.AddComponent<FuenteCubetaB>();
-            f.origen = i + 1;
-            f.Aguas = ac.aguas;
-            f.espera = 1f;
-            f.Cascada1 = cascadas[0]; f.Cascada2 = cascadas[1]; f.Cascada3 = cascadas[2]; f.Cascada4 = cascadas[3];
-            f.esfera1 = esferas[0]; f.esfera2 = esferas[1]; f.esfera3 = esferas[2]; f.esfera4 = esferas[3];
-            f.esferaCascada1 = esferasC[0]; f.esferaCascada2 = esferasC[1]; f.esferaCascada3 = esferasC[2]; f.esferaCascada4 = esferasC[3];
-            f.prefabAgua1 = aguas[0]; f.prefabAgua2 = aguas[1]; f.prefabAgua3 = aguas[2]; f.prefabAgua4 = aguas[3]; f.prefabAgua5 = aguas[4]; f.prefabAgua6 = aguas[5];
-            f.prefabFuente1 = fuentes[0]; f.prefabFuente2 = fuentes[1]; f.prefabFuente3 = fuentes[2]; f.prefabFuente4 = fuentes[3]; f.prefabFuente5 = fuentes[4]; f.prefabFuente6 = fuentes[5];
-            f.planoNoEntra = noEntra;
-            f.materialColor1 = mats[0]; f.materialColor2 = mats[1]; f.materialColor3 = mats[2]; f.materialColor4 = mats[3]; f.materialColor5 = mats[4]; f.materialColor6 = mats[5];
-            f.mascaraObjeto = LayerMask.GetMask("Objeto");
-        }
-        ac.origen1 = origenes[0]; ac.origen2 = origenes[1]; ac.origen3 = origenes[2]; ac.origen4 = origenes[3]; ac.origen5 = origenes[4];
-        ac.cascada1 = cascadas[0]; ac.cascada2 = cascadas[1]; ac.cascada3 = cascadas[2]; ac.cascada4 = cascadas[3];
         return g;
     }
 

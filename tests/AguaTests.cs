@@ -25,6 +25,26 @@ public class AguaTests
     static FuenteCubetaB Lado(GameObject cub, int origen) => Engine.All(cub.transform).Select(t => t.gameObject.GetComponent<FuenteCubetaB>()).First(f => f != null && f.origen == origen);
 
     [Fact]
+    public void OnTheBoardALevelsBasinFillsWhenItsColourReachesIt()
+    {
+        ControladorJuego.nivelActual = 401;
+        UIManagerSelScript0.parte = 9;
+        UIManagerSelScript.var_design = UIManagerSelScript0.var_design = 0;
+        UIManagerScript.sonidoFuen = 1;
+        Juego.Nuevo("Levely5_basic");
+        string En(int c, int f) { Vector3 p = Camera.main.WorldToScreenPoint(Escenas.Celda(c, f, 4)); return $"{p.x:0} {p.y:0}"; }
+        Juego.Run("mouse down " + En(1, 1), "mouse move " + En(1, 2), "mouse move " + En(1, 3));
+        GameObject cub = Juego.Obj("Cub1(Clone)");
+        Assert.Equal(0, S<AguasControlB>(cub).hayOrigen);
+        Juego.Run("mouse move " + En(2, 3), "mouse up " + En(2, 3), "wait 1");
+        Assert.Equal(1, S<AguasControlB>(cub).hayOrigen);
+        Assert.Equal(1, ControladorJuego.numFuentes);
+        Assert.Contains(Engine.log, l => l.StartsWith("sound play SonidoFuente"));
+        Assert.Equal("color1", O(cub, "Esfera3").tag);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
+
+    [Fact]
     public void FuenteBesideBasinOfItsColourFillsItAndEmptiesWhenRemoved()
     {
         Nuevo();

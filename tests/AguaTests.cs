@@ -4,8 +4,10 @@ using Xunit;
 using A = Escenas.Agua;
 
 /// <summary>The pieces' water, on pieces built by Escenas.Agua and placed in cells, run by frames.</summary>
-public class AguaTests
+public class AguaTests : System.IDisposable
 {
+    public void Dispose() => Engine.rethrow = false;
+
     static void Nuevo()
     {
         Engine.Reset();
@@ -193,7 +195,7 @@ public class AguaTests
         AguasControlB ag = S<AguasControlB>(cub);
         Assert.Equal(1, ag.hayOrigen);
         Assert.Equal(1, S<AguasControl>(pieza).hayOrigen);
-        Object.Destroy(izq);
+        izq.SetActive(false);
         Object.Destroy(izq2);
         Engine.Frames(3);
         Assert.Equal(3, ag.hayOrigen);

@@ -67,8 +67,8 @@ public static partial class Escenas
             return g;
         }
 
-        /// <summary>Six prefabs name1..name6, one a colour.</summary>
-        static GameObject[] Seis(string name) => Enumerable.Range(1, 6).Select(i => Engine.Asset(Visible(name + i, null, Vector3.zero))).ToArray();
+        /// <summary>Six prefabs name1..name6 (and the suffix), one a colour.</summary>
+        static GameObject[] Seis(string name, string sufijo = "") => Enumerable.Range(1, 6).Select(i => Engine.Asset(Visible(name + i + sufijo, null, Vector3.zero))).ToArray();
 
         /// <summary>Sets the fields named by the pattern ({0} is 1..n) of a script to the values in order.</summary>
         static void Serie(object o, string patron, params object[] v)
@@ -91,27 +91,31 @@ public static partial class Escenas
         public static GameObject Base() => Hecho(Raiz("Base"), Desde());
 
         /// <summary>
-        /// The fall of a side (CascadaTest, off until water leaves by that side) at the piece's centre,
-        /// at ten times the world's scale, with its exit sphere, planes and prefabs.
+        /// The falls of the four sides (CascadaTest, off until water leaves by that side) at the
+        /// piece's centre, at ten times the world's scale, with their exit spheres, planes and prefabs.
         /// </summary>
-        static GameObject Cascada(string name, Transform parent, int lado, float escala)
+        static GameObject[] Cascadas(Transform parent)
         {
-            GameObject g = Obj(name, parent, Vector3.zero, false);
-            g.transform.localScale = new Vector3(escala, escala, escala);
-            CascadaTest c = g.AddComponent<CascadaTest>();
-            Serie(c, "cascada{0}", lado == 1, lado == 2, lado == 3, lado == 4);
-            c.esferaSalida = Esfera("EsferaSalida", g.transform, Vector3.zero, 0.1f, "Objeto", false);
-            c.esferaFiltrante = Visible("EsferaFiltrante", g.transform, Vector3.zero, false);
-            c.plano = Visible("Plano", g.transform, Vector3.zero);
-            c.planoCurvo = Visible("PlanoCurvo", g.transform, Vector3.zero, false);
-            c.planoFin = Visible("PlanoFin", g.transform, Lado(lado, 1.7f), false);
-            Serie(c, "prefabCas{0}_1", Seis("Cascada").Select(p => { p.name += "_1"; return p; }).ToArray());
-            Serie(c, "prefabCas{0}_2", Seis("Cascada").Select(p => { p.name += "_2"; return p; }).ToArray());
-            Serie(c, "prefabUnion{0}", Seis("Union"));
-            Serie(c, "materialColor{0}", colores);
-            c.mascaraSuelo = Suelos;
-            c.mascaraDefault = LayerMask.GetMask("Default");
-            return g;
+            GameObject[] cas1 = Seis("Cascada", "_1"), cas2 = Seis("Cascada", "_2"), union = Seis("Union");
+            return Enumerable.Range(1, 4).Select(lado =>
+            {
+                GameObject g = Obj("Cascada" + lado, parent, Vector3.zero, false);
+                g.transform.localScale = new Vector3(100, 100, 100);
+                CascadaTest c = g.AddComponent<CascadaTest>();
+                Serie(c, "cascada{0}", lado == 1, lado == 2, lado == 3, lado == 4);
+                c.esferaSalida = Esfera("EsferaSalida", g.transform, Vector3.zero, 0.1f, "Objeto", false);
+                c.esferaFiltrante = Visible("EsferaFiltrante", g.transform, Vector3.zero, false);
+                c.plano = Visible("Plano", g.transform, Vector3.zero);
+                c.planoCurvo = Visible("PlanoCurvo", g.transform, Vector3.zero, false);
+                c.planoFin = Visible("PlanoFin", g.transform, Lado(lado, 1.7f), false);
+                Serie(c, "prefabCas{0}_1", cas1);
+                Serie(c, "prefabCas{0}_2", cas2);
+                Serie(c, "prefabUnion{0}", union);
+                Serie(c, "materialColor{0}", colores);
+                c.mascaraSuelo = Suelos;
+                c.mascaraDefault = LayerMask.GetMask("Default");
+                return g;
+            }).ToArray();
         }
 
         /// <summary>
@@ -129,7 +133,7 @@ public static partial class Escenas
             GameObject aguas = Obj("Aguas", agua.transform, Vector3.zero);
             MonoBehaviour acs = c ? aguas.AddComponent<AguasControl3>() : aguas.AddComponent<AguasControl>();
             acs.GetType().GetField("mascaraObjeto").SetValue(acs, Objetos);
-            GameObject[] cascadas = Enumerable.Range(1, 4).Select(i => Cascada("Cascada" + i, agua.transform, i, 100)).ToArray();
+            GameObject[] cascadas = Cascadas(agua.transform);
             GameObject[] esferas = new[] { 1, 2, 3, 4, 6 }.Select(i => Esfera("Esfera" + i, agua.transform, i == 6 ? new Vector3(0, -40, 0) : Lado(i, 120), 10, "Objeto", false)).ToArray();
             GameObject centro = Visible("PlanoCentro", agua.transform, Vector3.zero, false);
             GameObject[] planos = Enumerable.Range(1, 4).Select(i => Visible("Plano" + i, agua.transform, Lado(i, 60), false)).ToArray();
@@ -203,7 +207,7 @@ public static partial class Escenas
             Transform agua = Obj("Agua", g.transform, new Vector3(0, alto * 10, 0)).transform;
             GameObject aguas = Obj("Aguas", agua, Vector3.zero);
             aguas.AddComponent<AguasControlB>();
-            GameObject[] cascadas = Enumerable.Range(1, 4).Select(i => Cascada("Cascada" + i, agua, i, 100)).ToArray();
+            GameObject[] cascadas = Cascadas(agua);
             GameObject[] esferas = Enumerable.Range(1, 4).Select(i => Esfera("Esfera" + i, agua, Lado(i, 120), 10, "Objeto", false)).ToArray();
             GameObject noEntra = Visible("PlanoNoEntra", agua, Vector3.zero, false);
             GameObject[] aguasP = Seis("AguaCubeta"), fuentes = Seis("FuenteCubeta");
@@ -241,6 +245,7 @@ public static partial class Escenas
             GameObject objeto = Visible("Objeto", g.transform, Vector3.zero);
             GameObject agua = Obj("AguaControlFuente", null, Vector3.zero);
             AguaControlFuente ac = agua.AddComponent<AguaControlFuente>();
+            GameObject[][] chorros = { Seis("Chorro", "_1"), Seis("Chorro", "_2"), Seis("Chorro", "_3") };
             for (int i = 1; i <= 4; i++)
             {
                 GameObject k = Obj("Cascada" + i, agua.transform, Vector3.zero);
@@ -250,7 +255,7 @@ public static partial class Escenas
                 ct.esferaSalida = Esfera("EsferaSalida", k.transform, Vector3.zero, 0.1f, "Objeto", false);
                 ct.esferaFiltrante = Visible("EsferaFiltrante", k.transform, Vector3.zero, false);
                 ct.circulo = Visible("Circulo", k.transform, Vector3.zero, false);
-                for (int n = 1; n <= 3; n++) Serie(ct, "prefabCas{0}_" + n, Seis("Chorro").Select(p => { p.name += "_" + n; return p; }).ToArray());
+                for (int n = 1; n <= 3; n++) Serie(ct, "prefabCas{0}_" + n, chorros[n - 1]);
                 Serie(ct, "materialColor{0}", colores);
                 ct.mascaraSuelo = Suelos;
                 Serie(ac, "casc" + i, k);

@@ -147,5 +147,8 @@ public static partial class Escenas
         mb.mascaraSuelo1 = LayerMask.GetMask("Suelo1");
         mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
         mb.factorDiferencia = 0.5f; mb.factorDiferencia1 = 0.05f;
+        // Drops stay on the board's cells (from its first up to 80), the pointer one cell beyond.
+        mb.minX2 = mb.minZ2 = t.desde * paso;
+        mb.minX = mb.minZ = mb.minX2 - paso;
     }
 }

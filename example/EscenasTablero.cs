@@ -1,7 +1,9 @@
 // Board scenes: Levely5_basic, Levely5 (5x5), Levely5_6x6 and Levely5_7x7. Cells are 20 units
-// apart, cell (c, f) at x = 20c, z = 20f; the camera looks straight down on the board (screen up is
-// +z, right is +x). The prefabs are blank placeholders named as the code tests them, with the
-// colliders, layers, tags and scripts the code looks for. Other parts add to a board through the
+// apart, cell (c, f) at x = 20c, z = 20f; every board ends at cell 4 (x, z = 80, where MoveBloque
+// clamps) and a bigger one grows toward negative x and z: 5x5 from cell 0, 6x6 from -1, 7x7 from -2
+// (as the editor's floors, its spawn corner one cell beyond). The camera looks straight down on
+// the board (screen up is +z, right is +x). The prefabs are blank placeholders named as the code
+// tests them, with the colliders, layers, tags and scripts the code looks for. Other parts add to a board through the
 // partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in its own file.
 using System;
 using System.Collections.Generic;
@@ -15,13 +17,15 @@ public static partial class Escenas
     public class Tablero
     {
         public int n;
+        /// <summary>Column and row of the first cell: 0, -1 or -2 (the last is always 4).</summary>
+        public int desde;
         public GameObject camara, esferaCamara, canvas, cajaComplete, objComplete1;
         public SaveLoadManager slm;
         public MoveLinea linea;
         public ControladorJuego juego;
         public UIManagerScript ui;
         public AudioManager audio;
-        /// <summary>Cells by column and row.</summary>
+        /// <summary>Cells by column and row, counted from the first.</summary>
         public GameObject[,] casillas;
         /// <summary>SaveLoadManager.prefabPiezas: circles Circulo1..6 (layer circulo), CirculoE1..6 (circulo1), basins Cub1..6.</summary>
         public List<GameObject> prefabPiezas = new List<GameObject>();
@@ -42,7 +46,7 @@ public static partial class Escenas
 
     public static Tablero ConstruirTablero(int n)
     {
-        Tablero t = tablero = new Tablero { n = n };
+        Tablero t = tablero = new Tablero { n = n, desde = 5 - n };
         Prefabs(t);
         Camara(t);
         Celdas(t);
@@ -64,7 +68,7 @@ public static partial class Escenas
 
     static void Camara(Tablero t)
     {
-        float centro = (t.n - 1) * paso / 2;
+        float centro = (t.desde + (t.n - 1) / 2f) * paso;
         // EsferaCamera: the pivot the rotation scripts turn; the camera is its child, straight above.
         t.esferaCamara = Host.Obj("EsferaCamera");
         t.esferaCamara.transform.position = new Vector3(centro, 0, centro);
@@ -99,17 +103,17 @@ public static partial class Escenas
     {
         GameObject tab = Host.Obj("Tablero");
         t.casillas = new GameObject[t.n, t.n];
-        for (int c = 0; c < t.n; c++)
-            for (int f = 0; f < t.n; f++)
+        for (int i = 0; i < t.n; i++)
+            for (int j = 0; j < t.n; j++)
             {
                 // The cell hit by a ray is "Suelo"; MoveLinea reads its parent's position.
-                GameObject cas = Host.Obj("Casilla" + c + f, tab.transform);
-                cas.transform.position = Celda(c, f);
+                GameObject cas = Host.Obj("Casilla" + i + j, tab.transform);
+                cas.transform.position = Celda(t.desde + i, t.desde + j);
                 GameObject s = Host.Obj("Suelo", cas.transform);
                 s.transform.localPosition = Vector3.zero;
                 s.layer = LayerMask.NameToLayer("Suelo");
                 s.AddComponent<BoxCollider>().size = new Vector3(paso, 1, paso);
-                t.casillas[c, f] = s;
+                t.casillas[i, j] = s;
             }
     }
 

@@ -147,7 +147,10 @@ public class TableroTests
         Nivel(49 + 50 * (parte - 1), parte, ("RemoveAds", 1));
         Juego.Run("wait 6", "tap UIManagerScript.botonNextDown");
         Assert.Equal(escena, Juego.Escena);
-        Assert.Equal(n * n, Engine.SceneObjects.Count(g => g.layer == LayerMask.NameToLayer("Suelo")));
+        var celdas = Engine.SceneObjects.Where(g => g.layer == LayerMask.NameToLayer("Suelo")).Select(g => g.transform.position).ToList();
+        Assert.Equal(n * n, celdas.Count);
+        // Every board ends at 80; a bigger one grows toward negative x and z.
+        Assert.Equal((80 - 20f * (n - 1), 80f), (celdas.Min(p => Math.Min(p.x, p.z)), celdas.Max(p => Math.Max(p.x, p.z))));
     }
 
     [Fact]

@@ -3,8 +3,9 @@
 // clamps) and a bigger one grows toward negative x and z: 5x5 from cell 0, 6x6 from -1, 7x7 from -2
 // (as the editor's floors, its spawn corner one cell beyond). The camera looks straight down on
 // the board (screen up is +z, right is +x). The prefabs are blank placeholders named as the code
-// tests them, with the colliders, layers, tags and scripts the code looks for. Other parts add to a board through the
-// partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in its own file.
+// tests them, with the colliders, layers, tags and scripts the code looks for. Other parts add to a
+// board through the partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in
+// its own file.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -121,7 +121,7 @@ public class AudioTests
     }
 
     [Fact]
-    public void SoundOffSurvivesAScenesChange()
+    public void SoundOffSurvivesASceneChange()
     {
         Nivel(401);
         Juego.Run("tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMenuDown", "wait 0.5");

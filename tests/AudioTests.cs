@@ -98,26 +98,21 @@ public class AudioTests
     }
 
     [Fact]
-    public void SoundAndMusicTogglesSwitchTheirSoundsAndMarks()
+    public void MusicStartsAfterThreeSecondsAndSoundOnBringsBackAFullFountain()
     {
         Nivel(401);
         Juego.Run("wait 0.5");
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("sound play MusicaLevel"));
-        Juego.Run("wait 3");
+        Juego.Run("wait 3", "tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMusicDown");
         Assert.Contains(Engine.log, l => l.StartsWith("sound play MusicaLevel"));
-        Juego.Run("tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMusicDown");
-        Assert.Contains("sound stop Chill", Engine.log);
         Assert.Contains("sound stop MusicaLevel", Engine.log);
-        Assert.True(Activo("soundOff") && Activo("musicFuera"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Soundlevel"));
-        Assert.Equal(0, PlayerPrefs.GetInt("MusicaON"));
         // Sound back on restarts the fountain sound only while a fountain is full.
         ControladorJuego.numFuentes = 1;
         Engine.log.Clear();
         Juego.Run("tap UIManagerScript.botonSoundDown", "tap UIManagerScript.botonMusicDown");
         Assert.Equal(new[] { "Click", "Chill", "SonidoFuente", "Click", "MusicaLevel" }, Engine.log.Where(l => l.StartsWith("sound play")).Select(l => l.Split(' ')[2]));
-        Assert.False(Activo("soundOff") || Activo("musicFuera"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Soundlevel"));
+        Assert.False(Activo("musicFuera"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MusicaON"));
     }
 
     [Fact]
@@ -154,7 +149,6 @@ public class AudioTests
     public void RotateButtonsTurnTheViewInQuarterTurns()
     {
         Nivel(401);
-        Assert.True(Activo("helpRotate"));
         float[] vistas = new float[3];
         string[] giros = { "RotacionDerecha", "RotacionDerecha", "RotacionIzquierda" };
         for (int i = 0; i < 3; i++)

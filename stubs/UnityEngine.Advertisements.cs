@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads service (namespace UnityEngine.Advertisements): no network; every
 // placement is ready and a shown ad ends with the result the host or a test chose (Finished unless
-// told otherwise), reported on standard output.
+// told otherwise), reported on standard output; a shown banner is reported too.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -18,6 +18,10 @@ namespace UnityEngine.Advertisements
         {
             Engine.Report($"ad {placementId} {nextResult}");
             options?.resultCallback?.Invoke(nextResult);
+        }
+        public static class Banner
+        {
+            public static void Show(string placementId) => Engine.Report($"banner {placementId}");
         }
     }
 }

@@ -146,6 +146,10 @@ public static partial class Escenas
         b.center = new Vector3(0, 1.5f, 0);
         b.size = new Vector3(16, 3, 16);
         g.AddComponent<Renderer>();
+        // Fixed on the board: a level's solution lists it as a fixed piece (Y), not as its colour's path.
+        ControlFijo f = g.AddComponent<ControlFijo>();
+        f.objeto = g;
+        f.materialFijo = new Material { name = "materialFijo" };
         CirculoAgua(g, c);
         return g;
     }

@@ -76,14 +76,17 @@ public static partial class Escenas
             for (int i = 0; i < v.Length; i++) o.GetType().GetField(string.Format(patron, i + 1)).SetValue(o, v[i]);
         }
 
-        /// <summary>A piece's root with its ground: the level below its water height, layer Suelo1.</summary>
+        /// <summary>
+        /// A piece's root with its ground: the level below its water height, layer Suelo1, as wide
+        /// as the piece's block (14), so the cell's edge around it stays in reach of a drop's ray.
+        /// </summary>
         static GameObject Raiz(string name, string tag = "Untagged")
         {
             GameObject g = new GameObject(name) { tag = tag };
             GameObject s = Obj("Suelo", g.transform, Vector3.zero, true, "Suelo1");
             BoxCollider b = s.AddComponent<BoxCollider>();
             b.center = new Vector3(0, -1.1f - (nivel - 1.15f) / 2, 0);
-            b.size = new Vector3(19, nivel - 1.15f, 19);
+            b.size = new Vector3(14, nivel - 1.15f, 14);
             return g;
         }
 

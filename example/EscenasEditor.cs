@@ -31,37 +31,77 @@ public static partial class Escenas
     }
 
     /// <summary>
-    /// A piece prefab: a root tagged Pieza with ControlFijo, whose block "objeto" (layer bloque) is
-    /// what MoveBloque* pick and whose root they move; it rests on a cell at height 3.95. Basins
-    /// ("Cub") carry the cubfuen and cubbox parts changeFuentes works on.
+    /// A piece of the set as Escenas.Agua builds it with its water, named as the editor asks for it
+    /// and tagged Pieza (what the saves, BorrarPieza and the hints collect). Its block (the "Objeto"
+    /// its script holds, the bowl of a basin) is what MoveBloque* pick, on layer bloque with a
+    /// collider, and its root is what they move; it rests on a cell at height 3.95, one piece on
+    /// another 8 higher. In play a fixed piece's block turns floor (layer 0) and a fountain's, a
+    /// basin's and a ControlPiezaC piece's turn Map, as their scripts do. Basins ("Cub") carry the
+    /// cubfuen and cubbox parts changeFuentes works on.
     /// </summary>
-    static GameObject PiezaEditor(string name)
+    static GameObject PiezaEditor(string name, GameObject p)
     {
-        GameObject p = Host.Obj(name);
+        p.name = name;
         p.tag = "Pieza";
-        p.transform.position = new Vector3(0, 3.95f, 0);
-        GameObject o = Host.Obj("objeto", p.transform);
+        Transform t = p.transform.Find("Objeto") ?? p.transform.Find("Cubeta");
+        bool b0 = Engine.building;
+        Engine.building = true;
+        GameObject o = t != null ? t.gameObject : Host.Obj("Objeto", p.transform);
         o.transform.localPosition = Vector3.zero;
         o.layer = LayerMask.NameToLayer("bloque");
         o.AddComponent<BoxCollider>().size = new Vector3(14, 8, 14);
-        o.AddComponent<Renderer>();
-        ControlFijo f = p.AddComponent<ControlFijo>();
-        f.objeto = o;
-        f.materialFijo = new Material { name = "Fijo" };
+        if (t == null) o.AddComponent<Renderer>();
         if (name.Contains("Cub"))
         {
             Host.Obj("cubfuen", p.transform).tag = "Map";
             Host.Obj("cubbox", p.transform).tag = "Map";
         }
+        Engine.building = b0;
         return Engine.Asset(p);
     }
 
+    static GameObject[] piezas;
+
     /// <summary>
-    /// The pieces the editor spawns by name: a plain stone, and a block and a basin of each colour
-    /// (IncluirPiezaColor "Bloque" and "Cubeta").
+    /// The pieces, one set for the editors, the boards and the hints, by the panel that holds them
+    /// (no name holds another, as IncluirPieza spawns each whose name is inside the one asked for;
+    /// a colour's name follows for IncluirPiezaColor). Normales: "Normal" and its open sides
+    /// (ControlPieza; 5 takes a fall at the centre). Laterales: "Lateral13", "Lateral24"
+    /// (ControlPiezaC, side planes). CubetasB, CubetasC: "CubetaB", "CubetaC" and a colour, basins
+    /// open at every side and above. FuentesH: "FuenteH" and a colour (ControlPiezaFuente, falls
+    /// on four sides). FuentesP, FuentesT: "FuenteP", "FuenteT" and a colour, fountains on top
+    /// (CascadaTest1, CascadaTest3). LateralesFuente: "LateralFuenteB", "LateralFuente4" and a
+    /// colour, a fall at side 3 (CascadaTestB, CascadaTest4). PFuentes: "PFuente" (open at every
+    /// side). Piedras: "Piedra" (ControlFijo). Tierras: "FuenSuelo" (ControlFuenSuelo). Hierbas:
+    /// "Grifo" (a tap, sides 1 and 3) and "Bloque" (sides 2 and 4). Built once; a new run of the
+    /// engine builds them again.
     /// </summary>
-    static GameObject[] PiezasEditor() =>
-        new[] { "Piedra" }.Concat(coloresEditor.SelectMany(c => new[] { "Bloque" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
+    public static GameObject[] PiezasEditor()
+    {
+        if (piezas != null && piezas[0]) return piezas;
+        var set = new System.Collections.Generic.List<(string, GameObject)>();
+        foreach (string l in new[] { "13", "24", "12", "14", "23", "34", "15", "25", "35", "45" })
+            set.Add(("Normal" + l, Agua.Pieza(l.Select(c => c - '0').ToArray())));
+        set.Add(("Lateral13", Agua.Pieza(new[] { 1, 3 }, true, 1)));
+        set.Add(("Lateral24", Agua.Pieza(new[] { 2, 4 }, true, 1)));
+        for (int c = 1; c <= 6; c++)
+        {
+            string n = coloresEditor[c - 1];
+            set.Add(("CubetaB" + n, Agua.Cubeta(c, new[] { 1, 2, 3, 4, 5 })));
+            set.Add(("CubetaC" + n, Agua.Cubeta(c, new[] { 1, 2, 3, 4, 5 }, true)));
+            set.Add(("FuenteH" + n, Agua.Fuente(c, 1, 2, 3, 4)));
+            set.Add(("FuenteP" + n, Agua.Caida<CascadaTest1>(c)));
+            set.Add(("FuenteT" + n, Agua.Caida<CascadaTest3>(c)));
+            set.Add(("LateralFuenteB" + n, Agua.Caida<CascadaTestB>(c, 3)));
+            set.Add(("LateralFuente4" + n, Agua.Caida<CascadaTest4>(c, 3)));
+        }
+        set.Add(("PFuente", Agua.PFuente(1, 2, 3, 4)));
+        set.Add(("Piedra", Agua.Fijo()));
+        set.Add(("FuenSuelo", Agua.Fijo(true)));
+        set.Add(("Grifo", Agua.Grifo(false, 1, 3)));
+        set.Add(("Bloque", Agua.Grifo(true, 2, 4)));
+        return piezas = set.Select(x => PiezaEditor(x.Item1, x.Item2)).ToArray();
+    }
 
     /// <summary>Main Camera looking down at the board centre from d away, a child of the pivot it turns with.</summary>
     static GameObject CamaraEditor(GameObject pivote, Vector3 centro, float d)
@@ -129,9 +169,6 @@ public static partial class Escenas
         mb.mascara = LayerMask.GetMask("bloque");
         mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
     }
-
-    /// <summary>A board in design mode loads the editor's gm&lt;level&gt;: its pieces are found by name among these too.</summary>
-    static partial void TableroEditor(Tablero t) => t.slm.prefabPiezas = t.slm.prefabPiezas.Concat(PiezasEditor()).ToArray();
 
     /// <summary>Block moving on a board: MoveBloque and its guides; the cells it drops blocks on are tagged Map.</summary>
     static partial void TableroBloques(Tablero t)

@@ -3,9 +3,9 @@
 // clamps) and a bigger one grows toward negative x and z: 5x5 from cell 0, 6x6 from -1, 7x7 from -2
 // (as the editor's floors, its spawn corner one cell beyond). The camera looks straight down on
 // the board (screen up is +z, right is +x). The prefabs are blank placeholders named as the code
-// tests them, with the colliders, layers, tags and scripts the code looks for. Other parts add to a
-// board through the partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in
-// its own file.
+// tests them, with the colliders, layers, tags and scripts the code looks for; the pieces with
+// their water are the editor's set (PiezasEditor). Other parts add to a board through the partial
+// methods at the end (TableroSoluciones, ...), each implemented in its own file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +28,10 @@ public static partial class Escenas
         public AudioManager audio;
         /// <summary>Cells by column and row, counted from the first.</summary>
         public GameObject[,] casillas;
-        /// <summary>SaveLoadManager.prefabPiezas: circles Circulo1..6 (layer circulo), CirculoE1..6 (circulo1), basins Cub1..6.</summary>
+        /// <summary>
+        /// SaveLoadManager.prefabPiezas: circles Circulo1..6 (layer circulo), CirculoE1..6 (circulo1),
+        /// basins Cub1..6, and the pieces the editor lays (PiezasEditor).
+        /// </summary>
         public List<GameObject> prefabPiezas = new List<GameObject>();
     }
 
@@ -51,14 +54,14 @@ public static partial class Escenas
         Prefabs(t);
         Camara(t);
         Celdas(t);
+        // Blocks before lines: MoveBloque takes a pressed block off the rays (layer 2) before
+        // MoveLinea looks, so a block's drag is no line's.
+        TableroBloques(t);
         Audio(t);
         Canvas(t);
-        TableroAgua(t);
         TableroSoluciones(t);
         TableroAudio(t);
         TableroAnuncios(t);
-        TableroEditor(t);
-        TableroBloques(t);
         return t;
     }
 
@@ -107,13 +110,14 @@ public static partial class Escenas
         for (int i = 0; i < t.n; i++)
             for (int j = 0; j < t.n; j++)
             {
-                // The cell hit by a ray is "Suelo"; MoveLinea reads its parent's position.
+                // The cell hit by a ray is "Suelo"; MoveLinea reads its parent's position. Its top
+                // is at 0, as the editor's floor: a block dropped on it rests at 3.95.
                 GameObject cas = Host.Obj("Casilla" + i + j, tab.transform);
                 cas.transform.position = Celda(t.desde + i, t.desde + j);
                 GameObject s = Host.Obj("Suelo", cas.transform);
-                s.transform.localPosition = Vector3.zero;
+                s.transform.localPosition = new Vector3(0, -0.25f, 0);
                 s.layer = LayerMask.NameToLayer("Suelo");
-                s.AddComponent<BoxCollider>().size = new Vector3(paso, 1, paso);
+                s.AddComponent<BoxCollider>().size = new Vector3(paso, 0.5f, paso);
                 t.casillas[i, j] = s;
             }
     }
@@ -134,6 +138,7 @@ public static partial class Escenas
         for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Circulo("Circulo" + c, c, "circulo")));
         for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Circulo("CirculoE" + c, c, "circulo1")));
         for (int c = 1; c <= 6; c++) t.prefabPiezas.Add(Engine.Asset(Cubeta(c)));
+        t.prefabPiezas.AddRange(PiezasEditor());
         t.objComplete1 = Engine.Asset(Prefab("objComplete1"));
         t.objComplete1.AddComponent<LevelComplete>();
     }
@@ -150,7 +155,6 @@ public static partial class Escenas
         ControlFijo f = g.AddComponent<ControlFijo>();
         f.objeto = g;
         f.materialFijo = new Material { name = "materialFijo" };
-        CirculoAgua(g, c);
         return g;
     }
 
@@ -179,20 +183,20 @@ public static partial class Escenas
         cp.color = c;
         cp.tipoFuente = 1;
         cp.prefabAguaControl = Agua.AguaCubeta(false, alturaPieza);
-        CubetaAgua(g, c);
         return g;
     }
 
     /// <summary>
     /// A pipe piece MoveLinea lays: the root (tagged colorN when laid, layer Objeto) reaches out of
     /// each open side with a trigger arm, which a basin's source at that side feels; its child
-    /// "Bloque" (layer bloque) is what a ray hits. Sides: 1 -x, 2 +z, 3 +x, 4 -z.
+    /// "esferacentro" (layer Suelo) is what a ray hits, which MoveLinea takes for a laid piece and
+    /// MoveBloque, which lifts only blocks (layer bloque), leaves. Sides: 1 -x, 2 +z, 3 +x, 4 -z.
     /// </summary>
     public static GameObject PiezaLinea(string name, params int[] lados)
     {
         GameObject g = Prefab(name, "Untagged", "Objeto");
-        GameObject bl = Host.Obj("Bloque", g.transform);
-        bl.layer = LayerMask.NameToLayer("bloque");
+        GameObject bl = Host.Obj("esferacentro", g.transform);
+        bl.layer = LayerMask.NameToLayer("Suelo");
         bl.AddComponent<BoxCollider>().size = new Vector3(16, 2, 16);
         bl.AddComponent<Renderer>();
         foreach (int l in lados)
@@ -200,11 +204,10 @@ public static partial class Escenas
             BoxCollider b = g.AddComponent<BoxCollider>();
             b.isTrigger = true;
             float h = paso / 4;
-            // Below the top of Bloque, so a ray that hits triggers still meets Bloque first.
+            // Below the top of esferacentro, so a ray that hits triggers still meets it first.
             b.center = l == 1 ? new Vector3(-h, -0.5f, 0) : l == 2 ? new Vector3(0, -0.5f, h) : l == 3 ? new Vector3(h, -0.5f, 0) : new Vector3(0, -0.5f, -h);
             b.size = l % 2 == 1 ? new Vector3(paso / 2, 1, 2) : new Vector3(2, 1, paso / 2);
         }
-        PiezaAgua(g, lados);
         return Engine.Asset(g);
     }
 
@@ -341,14 +344,8 @@ public static partial class Escenas
     }
 
     // Other parts hook onto the board here, each in its own Escenas*.cs file.
-    static partial void TableroAgua(Tablero t);
     static partial void TableroSoluciones(Tablero t);
     static partial void TableroAudio(Tablero t);
     static partial void TableroAnuncios(Tablero t);
-    static partial void TableroEditor(Tablero t);
     static partial void TableroBloques(Tablero t);
-    /// <summary>Water parts of a laid pipe piece (sides 1 -x, 2 +z, 3 +x, 4 -z), before it becomes a prefab.</summary>
-    static partial void PiezaAgua(GameObject pieza, int[] lados);
-    static partial void CirculoAgua(GameObject circulo, int color);
-    static partial void CubetaAgua(GameObject cubeta, int color);
 }

@@ -64,21 +64,21 @@ public class EditorTests
         Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
         Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
 
-        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
-        GameObject f = Juego.Obj("BloqueRojo(Clone)");
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPieza Piedra");
+        GameObject f = Juego.Obj("Piedra(Clone)");
         Assert.Equal(7, UIManagerSelScript0.parte);
         Assert.Equal(-40f, MoveBloqueDesign2.minX2);
         Assert.True(ui.suelo6x6.activeSelf && !ui.suelo5x5.activeSelf);
         Assert.Equal((-40f, -40f), (f.transform.position.x, f.transform.position.z));
         Assert.True(f.GetComponent<ControlFijo>().esPiezaFija);
-        Assert.Equal("Fijo", f.transform.Find("objeto").GetComponent<Renderer>().material.name);
+        Assert.Equal("fijo", f.transform.Find("Objeto").GetComponent<Renderer>().material.name);
 
         Juego.Run("tap UIManagerScriptDesign.RotacionDerecha", "wait 2");
         Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
         Assert.False(UIManagerScriptDesign.giroDerecha);
 
-        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor Cubeta", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
-        GameObject c = Juego.Obj("CubetaRojo(Clone)");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
+        GameObject c = Juego.Obj("CubetaBRojo(Clone)");
         Assert.False(c.transform.Find("cubfuen").gameObject.activeSelf);
         Assert.Equal(13, c.transform.Find("cubbox").gameObject.layer);
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "so5.bytes")));
@@ -129,7 +129,7 @@ public class EditorTests
     public void OlderEditorLoadsTheImportedLayoutDragsAndSavesLayoutAndSolution()
     {
         Editor(5);
-        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta", "tap UIManagerScriptDesign.salvarEscena");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.salvarEscena");
         string cwd = Environment.CurrentDirectory, dir = Carpeta(true);
         string capa = Importar(Path.Combine(Application.persistentDataPath, "gm5.bytes"), "gamesave5.bytes"), solu = null;
         try
@@ -139,8 +139,7 @@ public class EditorTests
             Juego.Nuevo("Levelz5");
             Assert.NotNull(Juego.Obj("Tablero(Clone)"));
             GameObject c = Piezas().Single();
-            Assert.Equal("CubetaAzul(Clone)", c.name);
-            Assert.True(c.GetComponent<ControlFijo>().esPiezaFija);
+            Assert.Equal("CubetaBAzul(Clone)", c.name);
             Assert.Equal(1, ControladorJuego.requiredFuentes);
 
             Arrastrar(c.transform.position, 20, 0);
@@ -186,14 +185,14 @@ public class EditorTests
 
     /// <summary>The pieces on the board, as "name@x,z fixed".</summary>
     static string Tablero() => string.Join(" ", Piezas().OrderBy(p => p.name).Select(p =>
-        p.name + "@" + p.transform.position.x + "," + p.transform.position.z + (p.GetComponent<ControlFijo>().esPiezaFija ? " fija" : "")));
+        p.name + "@" + p.transform.position.x + "," + p.transform.position.z + (p.GetComponent<ControlPiezaCubetaB>()?.esPiezaFija == true ? " fija" : "")));
 
-    /// <summary>In the editor: a green block dragged two cells in from the corner, a fixed red basin left at the corner.</summary>
+    /// <summary>In the editor: a pipe block dragged two cells in from the corner, a fixed red basin left at the corner.</summary>
     static void DosPiezas()
     {
-        Juego.Run("tap UIManagerScriptDesign.PiezaColor 2", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Normal13");
         Arrastrar(Piezas().Single().transform.position, 20, 20);
-        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.PiezaColor 4", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta");
+        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.PiezaColor 4", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB");
     }
 
     [Fact]
@@ -207,7 +206,7 @@ public class EditorTests
         Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
 
         Assert.Equal("Levely5_basic", Juego.Escena);
-        Assert.Equal("BloqueVerde(Clone)@20,20 CubetaRojo(Clone)@-20,-20 fija", Tablero());
+        Assert.Equal("CubetaBRojo(Clone)@-20,-20 fija Normal13(Clone)@20,20", Tablero());
         Assert.Equal(1, ControladorJuego.requiredFuentes);
 
         // The editor opens empty (it reads no layout back): lay both again, delete the one at the corner, save.
@@ -215,7 +214,7 @@ public class EditorTests
         Assert.Empty(Piezas());
         DosPiezas();
         Juego.Run("tap UIManagerScriptDesign.BorrarPieza", "tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
-        Assert.Equal("BloqueVerde(Clone)@20,20", Tablero());
+        Assert.Equal("Normal13(Clone)@20,20", Tablero());
         Assert.Equal(0, ControladorJuego.requiredFuentes);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
@@ -228,11 +227,11 @@ public class EditorTests
         UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
         Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
         Assert.Equal("Levely5_basic", Juego.Escena);
-        GameObject verde = Juego.Obj("BloqueVerde(Clone)"), rojo = Juego.Obj("CubetaRojo(Clone)");
+        GameObject verde = Juego.Obj("Normal13(Clone)"), rojo = Juego.Obj("CubetaBRojo(Clone)");
         var mb = Juego.Get<MoveBloque>();
 
         Arrastrar(verde.transform.position, 60, 20);
-        Assert.Equal(new Vector3(60, 4.2f, 20).ToString(), verde.transform.position.ToString());
+        Assert.Equal(new Vector3(60, 3.95f, 20).ToString(), verde.transform.position.ToString());
         Assert.False(MoveBloque.MoviendoBloque || mb.planoGuia.activeSelf);
 
         // A fixed piece is off the block layer; while the solution box is up pieces are locked.
@@ -240,10 +239,10 @@ public class EditorTests
         Juego.Run("tap SaveLoadManager.showSolution");
         Arrastrar(verde.transform.position, 0, 0);
         Assert.Equal(new Vector3(-20, 3.95f, -20).ToString(), rojo.transform.position.ToString());
-        Assert.Equal(new Vector3(60, 4.2f, 20).ToString(), verde.transform.position.ToString());
+        Assert.Equal(new Vector3(60, 3.95f, 20).ToString(), verde.transform.position.ToString());
         Juego.Run("tap SaveLoadManager.cancelSolution");
         Arrastrar(verde.transform.position, 0, 0);
-        Assert.Equal(new Vector3(0, 4.2f, 0).ToString(), verde.transform.position.ToString());
+        Assert.Equal(new Vector3(0, 3.95f, 0).ToString(), verde.transform.position.ToString());
     }
 
     /// <summary>A board level of the EASY pack, design mode on or off.</summary>

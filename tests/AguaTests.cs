@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using A = Escenas.Agua;
 
@@ -46,6 +47,101 @@ public class AguaTests : System.IDisposable
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
+    /// <summary>A level of EASY opened from the list by a player who has solved the levels before it.</summary>
+    static void Nivel(int n)
+    {
+        UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = SaveLoadManager.accesoStore = 0;
+        Juego.Nuevo("Portada");
+        PlayerPrefs.SetInt("levelMaxP9", 400 + n - 1);
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        Juego.Run("tap UIManagerPortScript.botonPlayDown", "tap UIManagerSelScript0.botonPartDown 9", "tap UIManagerSelScript.Level " + n);
+        Assert.Equal(("Levely5_basic", 400 + n), (Juego.Escena, ControladorJuego.nivelActual));
+    }
+
+    static GameObject Pieza(string name, int c, int f, int n = 0) => GameObject.FindGameObjectsWithTag("Pieza")
+        .Single(p => p.name == name + "(Clone)" && p.transform.position.x == c * 20 && p.transform.position.z == f * 20 && p.transform.position.y > 8 == n > 0);
+
+    static string Pantalla(Vector3 w) { Vector3 p = Camera.main.WorldToScreenPoint(w); return System.FormattableString.Invariant($"{p.x:0} {p.y:0}"); }
+
+    /// <summary>
+    /// Drags a piece by its block onto cell (c, f), over the cells between, one move each: released
+    /// where the drag's ray (cast 20 pixels left of and above the pointer) meets the cell's edge,
+    /// beside what stands on it.
+    /// </summary>
+    static void Mover(GameObject g, int c, int f)
+    {
+        Vector3 a = g.transform.position * 0.05f;
+        Juego.Run("mouse down " + Pantalla(g.transform.position));
+        for (int i = 1; i <= 3; i++)
+        {
+            Vector3 b = Camera.main.WorldToScreenPoint(Vector3.Lerp(a, new Vector3(c, 0, f), i / 3f) * 20 + new Vector3(8, 0, -8));
+            Juego.Run(System.FormattableString.Invariant($"mouse move {b.x + 20:0} {b.y - 20:0}"));
+        }
+        Juego.Run(System.FormattableString.Invariant($"mouse up {Input.mousePosition.x} {Input.mousePosition.y}"), "frames 40");
+    }
+
+    [Fact]
+    public void Level3TheBlocksCarryTheFountainsWaterToItsBasinAndTheLevelCompletes()
+    {
+        Nivel(3);
+        GameObject a = Pieza("Normal13", 1, 0), b = Pieza("Normal13", 3, 0), cub = Pieza("CubetaBAzul", 3, 2);
+        Juego.Run("wait 1");
+        Mover(a, 1, 2);
+        Juego.Run("wait 1");
+        Assert.Equal(new Vector3(20, 11.95f, 40).ToString(), a.transform.position.ToString());
+        Assert.Equal("color1", S<FuenteTest1>(a).tagReceived);
+        Assert.Equal(0, ControladorJuego.numFuentes);
+        Mover(b, 2, 2);
+        Juego.Run("wait 1");
+        CascadaTest caida = O(b, "Cascada3").GetComponent<CascadaTest>();
+        Assert.Equal((true, 1), (caida.gameObject.activeInHierarchy, caida.altura));
+        Assert.Equal(5, S<AguasControlB>(cub).hayOrigen);
+        Assert.Equal(1, ControladorJuego.numFuentes);
+        Juego.Run("wait 6");
+        Assert.Equal(403, PlayerPrefs.GetInt("levelMaxP9"));
+        Assert.Equal("LEVEL 3", Juego.Obj("labelLevel1").GetComponent<Text>().text);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
+
+    [Fact]
+    public void Level4AWrongColourIsBlockedAndTheHintMovesAMisplacedBlock()
+    {
+        Nivel(4);
+        Juego.Run("wait 1");
+        GameObject verde = Pieza("CubetaCVerde", 3, 3), bz = Pieza("LateralFuenteBZ", 1, 3, 1);
+        GameObject plano = O(verde, "PlanoNoEntra");
+        Assert.True(plano.activeInHierarchy);
+        Assert.Equal("color3", plano.GetComponent<Renderer>().material.name);
+        Assert.Equal(0, ControladorJuego.numFuentes);
+
+        Juego.Run("tap ControladorHints.ControlHint", "wait 5");
+        Assert.Equal(new Vector3(0, 11.95f, 20).ToString(), bz.transform.position.ToString());
+        Juego.Run("wait 1");
+        Assert.Equal((5, 1), (S<AguasControlB>(Pieza("CubetaBZ", 1, 1)).hayOrigen, ControladorJuego.numFuentes));
+        Mover(Pieza("Normal14", 4, 2), 3, 4);
+        Juego.Run("wait 1");
+        Assert.Equal((2, 2), (S<AguasControlB>(verde).hayOrigen, ControladorJuego.numFuentes));
+        Assert.False(plano.activeInHierarchy);
+    }
+
+    [Fact]
+    public void EveryWaterScriptRunsInLevel3Or4()
+    {
+        var vistos = new System.Collections.Generic.HashSet<string>();
+        foreach (int n in new[] { 3, 4 })
+        {
+            Nivel(n);
+            Juego.Run("wait 1");
+            foreach (GameObject g in Engine.SceneObjects.Where(g => g.activeInHierarchy))
+                foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>()) vistos.Add(m.GetType().Name);
+        }
+        string[] agua = { "ControlPieza", "ControlPiezaC", "ControlPiezaCubetaB", "ControlPiezaCubetaC", "ControlPiezaFuente", "ControlPiezaPfuente",
+            "ControlFuenSuelo", "ControlFijo", "AguaControl", "AguaControlC", "AguaControlCubB", "AguaControlCubC", "AguaControlFuente",
+            "AguaControlPFuente", "AguasControl", "AguasControl3", "AguasControlB", "FuenteTest1", "FuenteTest3", "FuenteCubetaB", "CascadaTest",
+            "CascadaTest1", "CascadaTest2", "CascadaTest3", "CascadaTest4", "CascadaTestB", "ControlGrifo", "ControlBloque" };
+        Assert.Equal("", string.Join(" ", agua.Where(a => !vistos.Contains(a))));
+    }
+
     [Fact]
     public void FuenteBesideBasinOfItsColourFillsItAndEmptiesWhenRemoved()
     {
@@ -70,45 +166,6 @@ public class AguaTests : System.IDisposable
         Assert.Equal(0, ControladorJuego.numFuentes);
         Assert.Contains("sound stop SonidoFuente", Engine.log);
         Assert.False(esfera3.activeInHierarchy);
-    }
-
-    [Fact]
-    public void FuenteBesideBasinOfAnotherColourShowsTheBlockingPlaneTinted()
-    {
-        Nuevo();
-        GameObject fuente = A.Poner(A.Fuente(2, 3), 0, 0);
-        GameObject cub = A.Poner(A.Cubeta(1, new[] { 1 }), 1, 0);
-        Engine.Frames(2);
-        GameObject plano = O(cub, "PlanoNoEntra");
-        Assert.True(plano.activeInHierarchy);
-        Assert.Equal("color2", plano.GetComponent<Renderer>().material.name);
-        Assert.Equal(0, S<AguasControlB>(cub).hayOrigen);
-        Assert.Equal(0, ControladorJuego.numFuentes);
-        fuente.transform.position = new Vector3(0, 0, 100);
-        Engine.Frames(1);
-        Assert.False(plano.activeInHierarchy);
-    }
-
-    [Fact]
-    public void PiezaPassesTheColourOnAndItsFallOverTwoLevelsLandsOnTheCentreBelow()
-    {
-        Nuevo();
-        A.Poner(A.Fuente(2, 3), 0, 0, 2);
-        GameObject pieza = A.Poner(A.Pieza(new[] { 1, 3 }), 1, 0, 2);
-        GameObject abajo = A.Poner(A.Pieza(new[] { 5 }), 2, 0, 0);
-        Engine.Frames(2);
-        Assert.Equal(1, S<AguasControl>(pieza).hayOrigen);
-        Assert.Equal("color2", S<FuenteTest1>(pieza).tagReceived);
-        Assert.DoesNotContain(Engine.All(pieza.transform), t => t.name == "Origen2");
-        Engine.Wait(A.espera + 0.1f);
-        CascadaTest caida = O(pieza, "Cascada3").GetComponent<CascadaTest>();
-        Assert.True(caida.gameObject.activeInHierarchy);
-        Assert.Equal(2, caida.altura);
-        Assert.NotNull(O(pieza, "Cascada2_1(Clone)"));
-        Assert.Equal("color2", O(pieza, "Esfera3").tag);
-        Engine.Wait(1.1f);
-        Assert.Equal("color2", caida.esferaSalida.tag);
-        Assert.Equal(5, S<AguasControl>(abajo).hayOrigen);
     }
 
     [Fact]
@@ -167,18 +224,6 @@ public class AguaTests : System.IDisposable
         Assert.Equal(90f, plano1.transform.localRotation.eulerAngles.y, 2);
         Assert.False(O(pieza, "Plano4").activeSelf);
         Assert.Equal("color3", O(pieza, "Esfera2").tag);
-    }
-
-    [Fact]
-    public void BasinCTakesItsColourFromControlPiezaCubetaC()
-    {
-        Nuevo();
-        A.Poner(A.Fuente(4, 1), 1, 0);
-        GameObject cub = A.Poner(A.Cubeta(4, new[] { 3 }, true), 0, 0);
-        Engine.Frames(2);
-        Assert.Equal(4, Lado(cub, 3).colorCubeta);
-        Assert.Equal(3, S<AguasControlB>(cub).hayOrigen);
-        Assert.Equal(1, ControladorJuego.numFuentes);
     }
 
     [Fact]

@@ -162,8 +162,8 @@ public class SolucionesTests
     [Fact]
     public void LaPistaLlevaUnaPiezaMalPuestaASuSitio()
     {
-        // Level 403 has no files: the board and its solution are the test's.
-        Nivel(403, 2);
+        // Level 405 has no files: the board and its solution are the test's.
+        Nivel(405, 2);
         Transform P(string n, int c, int f) { var g = new GameObject(n) { tag = "Pieza" }; g.transform.position = Escenas.Celda(c, f); return g.transform; }
         // Two pieces out of place, listed on the board in another order than in the solution; one in place; a side brick, fixed in the solution.
         Transform b = P("Curva1t", 0, 0), a = P("Recta1t", 4, 4), c = P("Recta2t", 2, 2), l = P("LadrilloLat", 0, 4);

@@ -83,6 +83,19 @@ public class TableroTests
     }
 
     [Fact]
+    public void UnaPiezaPuestaNoSeLevantaComoUnBloque()
+    {
+        Nivel(401);
+        Arrastrar((1, 1), (1, 2), (1, 3));
+        // Pressed on a laid piece and released three cells away: the line is cut there, nothing moves.
+        Arrastrar((1, 2), (4, 2));
+        Juego.Run("frames 40");
+        Assert.Equal("Recta6t_2@1,1 Recta2t@1,2", Linea(1));
+        Assert.Equal(3.95f, Juego.Obj("Recta2t(Clone)").transform.position.y);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
+
+    [Fact]
     public void OtroColorUnaDiagonalOUnSaltoParanElArrastre()
     {
         Nivel(402);

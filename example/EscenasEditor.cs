@@ -63,6 +63,33 @@ public static partial class Escenas
     static GameObject[] PiezasEditor() =>
         new[] { "Piedra" }.Concat(coloresEditor.SelectMany(c => new[] { "Bloque" + c, "Cubeta" + c })).Select(PiezaEditor).ToArray();
 
+    /// <summary>
+    /// The board's circles as the editor adds them by name (IncluirPieza Circulo2, CirculoE2): a piece
+    /// tagged Pieza, so the layout lists it and a board places its own circle of that name, whose block
+    /// "objeto" (layer bloque) MoveBloqueDesign2 drags, with the board's circle, a quarter across, on
+    /// top: MoveLinea starts that colour's line there. Not among the pieces a board loads (it has its own).
+    /// </summary>
+    static GameObject[] CirculosEditor() =>
+        Enumerable.Range(1, 6).SelectMany(c => new[] { CirculoEditor("Circulo", c, "circulo"), CirculoEditor("CirculoE", c, "circulo1") }).ToArray();
+
+    static GameObject CirculoEditor(string nombre, int c, string capa)
+    {
+        GameObject p = Host.Obj(nombre + c);
+        p.tag = "Pieza";
+        GameObject o = Host.Obj("objeto", p.transform);
+        o.layer = LayerMask.NameToLayer("bloque");
+        o.AddComponent<BoxCollider>().size = new Vector3(14, 8, 14);
+        o.AddComponent<Renderer>();
+        ControlFijo f = p.AddComponent<ControlFijo>();
+        f.objeto = o;
+        f.materialFijo = new Material { name = "Fijo" };
+        Transform circulo = Circulo(nombre + c, c, capa).transform;
+        circulo.parent = p.transform;
+        circulo.localPosition = new Vector3(0, 4, 0);
+        circulo.localScale = new Vector3(0.25f, 1, 0.25f);
+        return Engine.Asset(p);
+    }
+
     /// <summary>Main Camera looking down at the board centre from d away, a child of the pivot it turns with.</summary>
     static GameObject CamaraEditor(GameObject pivote, Vector3 centro, float d)
     {
@@ -106,6 +133,13 @@ public static partial class Escenas
         mb.mascara = mb.mascaraSuelo = LayerMask.GetMask("bloque");
         mb.mascaraSuelo1 = LayerMask.GetMask("Suelo1");
         mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
+
+        // Drawing the colours' lines, after MoveBloqueDesign2 in the frame (a block it lifts is out of
+        // MoveLinea's ray): the pipes on layer bloque, where the editor's save looks for them, the
+        // board's circles to start from, and ControladorJuego (no completion in design).
+        foreach (GameObject p in Tuberias(Linea())) p.layer = LayerMask.NameToLayer("bloque");
+        ui.prefabPiezas = ui.prefabPiezas.Concat(CirculosEditor()).ToArray();
+        Host.Fill(Host.Script<ControladorJuego>());
     }
 
     static void Levelz5()

@@ -218,7 +218,20 @@ public static partial class Escenas
 
     static void Linea(Tablero t)
     {
-        MoveLinea ml = t.linea = Host.Script<MoveLinea>("MoveLinea");
+        t.linea = Linea();
+        // SaveLoadManager places the pipes it lays by name too, so a saved board comes back with its lines.
+        t.prefabPiezas.AddRange(Tuberias(t.linea));
+    }
+
+    /// <summary>The pipe prefabs MoveLinea lays.</summary>
+    static GameObject[] Tuberias(MoveLinea ml) => new[] { ml.prefabRecta6j1, ml.prefabRecta6j2, ml.prefabRecta6j3, ml.prefabRecta6j4,
+        ml.prefabRecta5t1, ml.prefabRecta5t2, ml.prefabRecta5t3, ml.prefabRecta5t4, ml.prefabRecta1j, ml.prefabRecta2j,
+        ml.prefabCurva1h, ml.prefabCurva2h, ml.prefabCurva3h, ml.prefabCurva4h };
+
+    /// <summary>MoveLinea with its pipe prefabs and guides.</summary>
+    static MoveLinea Linea()
+    {
+        MoveLinea ml = Host.Script<MoveLinea>("MoveLinea");
         ml.prefabRecta6j1 = PiezaLinea("Recta6t_1", 1);
         ml.prefabRecta6j2 = PiezaLinea("Recta6t_2", 2);
         ml.prefabRecta6j3 = PiezaLinea("Recta6t_3", 3);
@@ -240,6 +253,7 @@ public static partial class Escenas
         ml.esfera1 = Host.Obj("esfera1", ml.transform);
         Material[] m = Materiales("linea");
         ml.mat1 = m[0]; ml.mat2 = m[1]; ml.mat3 = m[2]; ml.mat4 = m[3]; ml.mat5 = m[4]; ml.mat6 = m[5];
+        return ml;
     }
 
     // ---- managers and interface ----

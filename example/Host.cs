@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -17,9 +18,15 @@ public static class Host
     /// <summary>Buttons of the scene by the "Script.method" their On Click calls.</summary>
     static readonly Dictionary<string, Button> wiring = new Dictionary<string, Button>();
 
-    /// <summary>A new run: a clean engine, then the first scene (Portada unless told).</summary>
+    /// <summary>
+    /// A new run: a clean engine, then the first scene (Portada unless told). The game works in the
+    /// data folder laid out as its project folder, where the editors' saves into the relative
+    /// Assets/Resources/ land (as in the Unity editor, whose asset folder Resources.Load also reads).
+    /// </summary>
     public static void Start(string scene = "Portada")
     {
+        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Assets", "Resources"));
+        Environment.CurrentDirectory = Application.persistentDataPath;
         Engine.Reset();
         Engine.scenes = scenes;
         Engine.buildScene = Build;

@@ -566,6 +566,10 @@ public class SaveLoadManager : MonoBehaviour
                         }
 
                     }
+                    if (fijo != "Y" && fijo != "N")
+                    {
+                        objeto.tag = "color" + fijo;
+                    }
                 }
                 j++;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -108,80 +109,43 @@ public class EditorTests
         Assert.Equal(new Vector3(0, 11.95f, 0).ToString(), b.transform.position.ToString());
     }
 
-    /// <summary>A fresh working folder, with Assets/Resources in it or not, for the saves that write there.</summary>
-    static string Carpeta(bool resources)
+    [Fact]
+    public void OlderEditorOpensTheBoardsSaveFromAssetsResourcesAndKeepsADroppedBlock()
     {
-        string d = Path.Combine(Path.GetTempPath(), "tuberias-cwd-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(resources ? Path.Combine(d, "Assets", "Resources") : d);
-        return d;
-    }
+        Editor(405);
+        DosPiezas();
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5",
+            "tap SaveLoadManager.salvarEscena");
 
-    /// <summary>Puts a saved file among the game's Resources, as importing it into the project would.</summary>
-    static string Importar(string fichero, string nombre)
-    {
-        string r = Path.Combine(AppContext.BaseDirectory, "Resources");
-        Directory.CreateDirectory(r);
-        File.Copy(fichero, Path.Combine(r, nombre), true);
-        return Path.Combine(r, nombre);
+        // The board wrote gamesave405 into the project's Assets/Resources, which the older editor reads.
+        ControladorJuego.nivelActual = 405;
+        Host.Start("Levelz5");
+        Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+        Assert.Equal("BloqueVerde(Clone)@20,20 CubetaRojo(Clone)@-20,-20 fija", Tablero());
+        Assert.Equal(1, ControladorJuego.requiredFuentes);
+        Arrastrar(Juego.Obj("BloqueVerde(Clone)").transform.position, 40, 40);
+        Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap SaveLoadManagerDesign.salvarEscenaSolucion");
+
+        Host.Start("Levelz5");
+        Assert.Equal("BloqueVerde(Clone)@40,40 CubetaRojo(Clone)@-20,-20 fija", Tablero());
+        Arrastrar(Juego.Obj("BloqueVerde(Clone)").transform.position, 0, 0);
+        Assert.Equal("BloqueVerde(Clone)@0,0 CubetaRojo(Clone)@-20,-20 fija", Tablero());
+        UIManagerSelScript.var_solucion = 1;
+        Host.Start("Levelz5");
+        UIManagerSelScript.var_solucion = 0;
+        Assert.Equal("BloqueVerde(Clone)@40,40 CubetaRojo(Clone)@-20,-20 fija", Tablero());
     }
 
     [Fact]
-    public void OlderEditorLoadsTheImportedLayoutDragsAndSavesLayoutAndSolution()
+    public void OlderEditorWithNoLevelFileIsEmpty()
     {
-        Editor(5);
-        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta", "tap UIManagerScriptDesign.salvarEscena");
-        string cwd = Environment.CurrentDirectory, dir = Carpeta(true);
-        string capa = Importar(Path.Combine(Application.persistentDataPath, "gm5.bytes"), "gamesave5.bytes"), solu = null;
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            UIManagerSelScript.var_solucion = 0;
-            Juego.Nuevo("Levelz5");
-            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
-            GameObject c = Piezas().Single();
-            Assert.Equal("CubetaAzul(Clone)", c.name);
-            Assert.True(c.GetComponent<ControlFijo>().esPiezaFija);
-            Assert.Equal(1, ControladorJuego.requiredFuentes);
-
-            Arrastrar(c.transform.position, 20, 0);
-            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), c.transform.position.ToString());
-            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap SaveLoadManagerDesign.salvarEscenaSolucion");
-            Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave5.bytes")));
-
-            solu = Importar(Path.Combine(dir, "Assets/Resources/solu5.bytes"), "solu5.bytes");
-            UIManagerSelScript.var_solucion = 1;
-            Juego.Nuevo("Levelz5");
-            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), Piezas().Single().transform.position.ToString());
-        }
-        finally
-        {
-            UIManagerSelScript.var_solucion = 0;
-            Environment.CurrentDirectory = cwd;
-            File.Delete(capa);
-            if (solu != null) File.Delete(solu);
-        }
-    }
-
-    [Fact]
-    public void OlderEditorWithNoLevelFileIsEmptyAndASaveWithNoFolderIsLoggedAndTheGameGoesOn()
-    {
-        string cwd = Environment.CurrentDirectory;
-        try
-        {
-            Environment.CurrentDirectory = Carpeta(false);
-            ControladorJuego.nivelActual = 6; UIManagerSelScript.var_solucion = 0;
-            Juego.Nuevo("Levelz5");
-            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
-            Assert.Empty(Piezas());
-            Assert.Equal(0, ControladorJuego.requiredFuentes);
-
-            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap UIManagerScript1.salvarEscena");
-            Assert.Contains("error tap SaveLoadManagerDesign.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
-            Assert.Contains("error tap UIManagerScript1.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
-            Juego.Run("tap UIManagerScript1.botonMenuDown");
-            Assert.Equal("SelLevel1", Juego.Escena);
-        }
-        finally { Environment.CurrentDirectory = cwd; }
+        ControladorJuego.nivelActual = 6; UIManagerSelScript.var_solucion = 0;
+        Juego.Nuevo("Levelz5");
+        Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+        Assert.Empty(Piezas());
+        Assert.Equal(0, ControladorJuego.requiredFuentes);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     /// <summary>The pieces on the board, as "name@x,z fixed".</summary>
@@ -218,6 +182,39 @@ public class EditorTests
         Assert.Equal("BloqueVerde(Clone)@20,20", Tablero());
         Assert.Equal(0, ControladorJuego.requiredFuentes);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
+
+    /// <summary>A saved level file's entries of a colour, as "name@x,z".</summary>
+    static string Entradas(string fichero, string color)
+    {
+        using FileStream f = File.OpenRead(Path.Combine(Application.persistentDataPath, fichero));
+        Save s = (Save)new BinaryFormatter().Deserialize(f);
+        return string.Join(" ", Enumerable.Range(0, s.pieza.Count).Where(i => s.fijo[i] == color).Select(i => s.pieza[i] + "@" + s.positionx[i] + "," + s.positionz[i]));
+    }
+
+    static string Donde(params string[] nombres) => string.Join(" ", nombres.Select(Juego.Obj).Select(g => g.name + "@" + g.transform.position.x + "," + g.transform.position.z));
+
+    [Fact]
+    public void DesignerDrawsALineSavesItAsTheSolutionAndTheBulbShowsItInPlay()
+    {
+        Editor(405);
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Circulo2", "tap UIManagerScriptDesign.PiezaColor 2", "tap UIManagerScriptDesign.IncluirPiezaColor Cubeta");
+        GameObject circulo = Juego.Obj("Circulo2(Clone)");
+        Arrastrar(circulo.transform.position, 0, 0);
+        Arrastrar(Juego.Obj("CubetaVerde(Clone)").transform.position, 40, 20);
+        // From the circle on top of its block, up one cell and right to the basin.
+        string[] raton = { "down", "move", "move", "move", "up" };
+        Vector3[] puntos = { circulo.transform.Find("Circulo2").position, new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 20), new Vector3(40, 0, 20) };
+        Juego.Run(puntos.Select((w, i) => FormattableString.Invariant($"mouse {raton[i]} {Pantalla(w).x} {Pantalla(w).y}")).ToArray());
+        Juego.Run("tap UIManagerScriptDesign.salvarSolucion", "tap UIManagerScriptDesign.RestartColors");
+        Assert.Equal("Recta6t_2(Clone)@0,0 Curva3t(Clone)@0,20 Recta1t(Clone)@20,20", Entradas("so405.bytes", "2"));
+        Assert.Equal("", Tuberias());
+
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
+        Assert.Equal("Circulo2(Clone)@0,0 CubetaVerde(Clone)@40,20", Donde("Circulo2(Clone)", "CubetaVerde(Clone)"));
+        Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.okSolution");
+        Assert.Equal("Circulo3c2(Clone)@0,0 Curvac2(Clone)@0,20 Rectac2(Clone)@20,20", Donde("Circulo3c2(Clone)", "Curvac2(Clone)", "Rectac2(Clone)"));
     }
 
     [Fact]
@@ -258,44 +255,41 @@ public class EditorTests
     static string Colores() => string.Join(" ", Engine.SceneObjects.Where(g => g.tag.StartsWith("color") && g.transform.parent == null)
         .Select(g => g.name + "@" + g.transform.position));
 
+    /// <summary>The laid pipes, as "name@x,z tag".</summary>
+    static string Tuberias() => string.Join(" ", Engine.SceneObjects.Where(g => g.transform.parent == null && (g.name.StartsWith("Recta") || g.name.StartsWith("Curva")))
+        .Select(g => g.name + "@" + g.transform.position.x + "," + g.transform.position.z + " " + g.tag));
+
     [Fact]
-    public void BoardFilesSaveTheBoardAndLoadItBackAndWriteTheLevelFiles()
+    public void ABoardSavedWithItsLineComesBackInTheNextRunAndFillsTheBasin()
     {
         Tablero(401, 0);
-        string antes = Colores(), cwd = Environment.CurrentDirectory, dir = Carpeta(true);
-        Assert.NotEqual("", antes);
-        Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.doBorradoPiezas");
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "gs0.bytes")));
-        Assert.Equal("", Colores());
+        Juego.Run("mouse down 261 541", "mouse move 261 640", "mouse move 261 739", "mouse move 360 739", "mouse move 459 739", "mouse up 459 739");
+        string linea = Tuberias();
+        Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
+        string r = Path.Combine(Application.persistentDataPath, "Assets", "Resources");
+        Assert.True(File.Exists(Path.Combine(r, "gamesave401.bytes")) && File.Exists(Path.Combine(r, "so401.bytes")));
+
+        // The next run: the level as shipped, then the saved board over it, its line in its colour.
+        Host.Start("Levely5_basic");
+        Assert.Equal("", Tuberias());
         Juego.Run("tap SaveLoadManager.doCargarTablero");
-        Assert.Equal(antes, Colores());
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            Juego.Run("tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
-        }
-        finally { Environment.CurrentDirectory = cwd; }
-        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave401.bytes")));
-        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/so401.bytes")));
+        Assert.Equal("Recta6t_2(Clone)@20,20 color1 Recta2t(Clone)@20,40 color1 Curva3t(Clone)@20,60 color1 Recta1t(Clone)@40,60 color1", linea);
+        Assert.Equal(linea, Tuberias());
+        Juego.Run("wait 6");
+        Assert.True(Juego.Obj("cajaComplete").activeSelf);
     }
 
     [Fact]
-    public void BoardWithNoLevelFileNoBoardFileOrNoFolderStaysAsItIs()
+    public void BoardWithNoLevelFileOrNoBoardFileStaysAsItIs()
     {
         // Design mode, a level with no file of the editor's nor in Resources: an empty board.
         SaveLoadManager s = Tablero(406, 1);
         Assert.Equal(("RE", "", 0), (s.origenFile.text, Colores(), ControladorJuego.requiredFuentes));
 
         Tablero(401, 0);
-        string antes = Colores(), cwd = Environment.CurrentDirectory;
+        string antes = Colores();
         Juego.Run("tap SaveLoadManager.doCargarTablero");
-        try
-        {
-            Environment.CurrentDirectory = Carpeta(false);
-            Juego.Run("tap SaveLoadManager.salvarEscena");
-        }
-        finally { Environment.CurrentDirectory = cwd; }
         Assert.Equal(antes, Colores());
-        Assert.StartsWith("error tap SaveLoadManager.salvarEscena: DirectoryNotFoundException", Engine.log.Single(l => l.StartsWith("error")));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 }

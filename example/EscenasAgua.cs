@@ -350,16 +350,5 @@ public static partial class Escenas
                 f.SetValue(s, f.FieldType == typeof(Material) ? (object)colores[f.Name.Last() - '1'] : Engine.Asset(Visible(f.Name.Substring(6), null, Vector3.zero)));
             return Hecho(g, b0);
         }
-
-        /// <summary>The floor of a level (ConfigSuelo): its grid lines, plane and cameras.</summary>
-        public static ConfigSuelo Suelo()
-        {
-            ConfigSuelo s = new GameObject("ConfigSuelo").AddComponent<ConfigSuelo>();
-            Serie(s, "linea{0}", Enumerable.Range(1, 5).Select(i => Visible("Linea" + i, s.transform, new Vector3(0, 0, 20 * i))).ToArray());
-            s.custom_plane = Visible("custom_plane", s.transform, Vector3.zero);
-            s.SphereCamera = Obj("SphereCamera", s.transform, Vector3.zero);
-            s.camera = Obj("Camera", s.SphereCamera.transform, new Vector3(0, 100, 0));
-            return s;
-        }
     }
 }

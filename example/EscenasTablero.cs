@@ -1,8 +1,8 @@
 // Board scenes: Levely5_basic, Levely5 (5x5), Levely5_6x6 and Levely5_7x7. Cells are 20 units
 // apart, cell (c, f) at x = 20c, z = 20f; every board ends at cell 4 (x, z = 80, where MoveBloque
 // clamps) and a bigger one grows toward negative x and z: 5x5 from cell 0, 6x6 from -1, 7x7 from -2
-// (as the editor's floors, its spawn corner one cell beyond). The camera looks straight down on
-// the board (screen up is +z, right is +x). The prefabs are blank placeholders named as the code
+// (as the editor's floors, its spawn corner one cell beyond). The camera looks down on the board
+// from a corner, at 45 degrees. The prefabs are blank placeholders named as the code
 // tests them, with the colliders, layers, tags and scripts the code looks for. Other parts add to a
 // board through the partial methods at the end (TableroAgua, PiezaAgua, ...), each implemented in
 // its own file.
@@ -70,14 +70,34 @@ public static partial class Escenas
     static void Camara(Tablero t)
     {
         float centro = (t.desde + (t.n - 1) / 2f) * paso;
-        // EsferaCamera: the pivot the rotation scripts turn; the camera is its child, straight above.
+        string escena = Application.loadedLevelName;
+        // EsferaCamera (ConfigSuelo's SphereCamera): the pivot at the board's centre that the turners
+        // turn, scaled 7, so that the camera's place for levels 401-404, (14.9, 23, -16.9), stands
+        // about 225 from it, where MoveLinea's guide circle (distance_to_screen 220) meets the board.
         t.esferaCamara = Host.Obj("EsferaCamera");
         t.esferaCamara.transform.position = new Vector3(centro, 0, centro);
+        t.esferaCamara.transform.localScale = new Vector3(7, 7, 7);
         t.camara = Host.Obj("Main Camera", t.esferaCamara.transform);
         t.camara.tag = "MainCamera";
         t.camara.AddComponent<Camera>();
-        t.camara.transform.localPosition = new Vector3(0, 45 * t.n, 0);
-        t.camara.transform.rotation = Quaternion.Euler(90, 0, 0);
+        // From the front right, looking down at the pivot along that line: n/4 of the way from 401's
+        // place, so further back on bigger boards.
+        t.camara.transform.localPosition = new Vector3(14.9f, 23f, -16.9f) * (t.n / 4f);
+        t.camara.transform.localRotation = Quaternion.Euler(45.59f, -41.4f, 0);
+        // The view's start turn: a quarter turn about the pivot in the level's first second, left
+        // (its negative angle), ending with the board's first cell nearest.
+        RotateCamera1 r1 = t.camara.AddComponent<RotateCamera1>();
+        r1.targetObject = t.esferaCamara;
+        r1.targetAngle = -90;
+        if (escena == "Levely5_basic") Suelo(t);
+        if (escena != "Levely5")
+        {
+            // The scenes of the 6x6, 7x7 and 9-10 packs, the boards the editor (RotateCamera4, the
+            // twin of RotateCamera3) designs for: the rotate buttons set the pivot's turn outright.
+            // SwipeHandler2 sets it too, so these hold no flick.
+            t.esferaCamara.AddComponent<RotateCamera3>().speed = 5;
+            return;
+        }
         SwipeHandler2 sw = t.esferaCamara.AddComponent<SwipeHandler2>();
         sw.EsferaCamera = t.esferaCamara.transform;
         sw.flickType = SwipeHandler2.FlickType.MoveOne;
@@ -95,9 +115,27 @@ public static partial class Escenas
         area.transform.localPosition = new Vector3(0, -44, 100);
         area.transform.localRotation = Quaternion.identity;
         area.AddComponent<BoxCollider>().size = new Vector3(66, 18, 1);
-        Host.Fill(Host.Script<RotateCamera1>("RotateCamera1"));
-        // Off: together with RotateCamera it would clear a turn the other way before it starts.
-        Host.Fill(Host.Script<RotateCamera3>("RotateCamera3")).enabled = false;
+    }
+
+    /// <summary>
+    /// The floor of the EASY levels' scene (ConfigSuelo): the five grid lines along the rows z = 0
+    /// to 80 and the plane under the cells, and the camera rig, which it narrows for levels 401-408.
+    /// </summary>
+    static void Suelo(Tablero t)
+    {
+        ConfigSuelo s = Host.Script<ConfigSuelo>("ConfigSuelo");
+        for (int i = 1; i <= 5; i++)
+        {
+            GameObject l = Host.Obj("Linea" + i, s.transform);
+            l.transform.localPosition = new Vector3(0, 0, (i - 1) * paso);
+            l.AddComponent<Renderer>();
+            typeof(ConfigSuelo).GetField("linea" + i).SetValue(s, l);
+        }
+        s.custom_plane = Host.Obj("custom_plane", s.transform);
+        s.custom_plane.transform.localScale = new Vector3(2, 1, 2);
+        s.custom_plane.AddComponent<Renderer>();
+        s.camera = t.camara;
+        s.SphereCamera = t.esferaCamara;
     }
 
     static void Celdas(Tablero t)

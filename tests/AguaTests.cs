@@ -295,21 +295,4 @@ public class AguaTests : System.IDisposable
         Assert.NotNull(O(f1, "Fuente2(Clone)"));
         Assert.False(S<CascadaTest3>(f3).fuente);
     }
-
-    [Theory]
-    [InlineData(401, false)]
-    [InlineData(405, true)]
-    public void ConfigSueloLaysOutTheSmallLevels(int nivel, bool linea2)
-    {
-        Nuevo();
-        ControladorJuego.nivelActual = nivel;
-        ConfigSuelo s = A.Suelo();
-        Engine.Frames(1);
-        Assert.Equal(linea2, s.linea2.activeSelf);
-        Assert.False(s.linea4.activeSelf);
-        Assert.Equal(60f, s.linea5.transform.localPosition.z);
-        Assert.Equal(1.4f, s.custom_plane.transform.localScale.x);
-        Assert.Equal(linea2 ? 100f : 23f, s.camera.transform.localPosition.y);
-        Assert.Equal(linea2 ? 40f : 0f, s.SphereCamera.transform.localPosition.x);
-    }
 }

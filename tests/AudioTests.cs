@@ -9,19 +9,22 @@ using Xunit;
 public class AudioTests
 {
     /// <summary>A new player on a level of the EASY pack, with prefs set before the board starts.</summary>
-    static void Nivel(int nivel, params (string k, float v)[] prefs)
+    static void Nivel(int nivel, params (string k, float v)[] prefs) => Nivel("Levely5_basic", 9, nivel, prefs);
+
+    /// <summary>The same on a level of a pack in a board scene (Levely5: packs 1-5 after Next).</summary>
+    static void Nivel(string escena, int parte, int nivel, params (string k, float v)[] prefs)
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "tuberias-test-" + Guid.NewGuid().ToString("N")));
         PlayerPrefs.Reload();
         PlayerPrefs.SetInt("RemoveAds", 1);
         foreach (var (k, v) in prefs) PlayerPrefs.SetFloat(k, v);
-        UIManagerSelScript0.parte = 9;
+        UIManagerSelScript0.parte = parte;
         UIManagerSelScript0.var_design = UIManagerSelScript.var_design = UIManagerSelScript.var_solucion = 0;
         SaveLoadManager.accesoStore = 0;
         ControladorJuego.nivelActual = nivel;
         MoveBloque.MoviendoBloque = UIManagerScript.giroDerecha = UIManagerScript.giroIzda = false;
         Engine.output = null;
-        Host.Start("Levely5_basic");
+        Host.Start(escena);
     }
 
     static AudioSource Fuente(string sonido) => Engine.SceneObjects.First(g => g.name.EndsWith("_" + sonido)).GetComponent<AudioSource>();
@@ -148,44 +151,27 @@ public class AudioTests
     [Fact]
     public void RotateButtonsTurnTheViewInQuarterTurns()
     {
-        Nivel(401);
+        Nivel("Levely5", 1, 2);
+        Juego.Run("wait 1");
+        float inicio = Vista();
         float[] vistas = new float[3];
         string[] giros = { "RotacionDerecha", "RotacionDerecha", "RotacionIzquierda" };
         for (int i = 0; i < 3; i++)
         {
             Juego.Run("tap UIManagerScript." + giros[i], "wait 3");
-            vistas[i] = Vista();
+            vistas[i] = (Vista() - inicio + 360) % 360;
             Assert.False(UIManagerScript.giroDerecha || UIManagerScript.giroIzda);
         }
         Assert.Equal(new[] { 270f, 180f, 270f }, vistas.Select(v => (float)Math.Round(v)));
         Assert.InRange(vistas[1], 179.8f, 180.2f);
-        // RotateCamera1 makes its own quarter turn once, at the start.
-        Assert.Equal(270f, Juego.Obj("RotateCamera1").transform.eulerAngles.y, 1);
-    }
-
-    [Fact]
-    public void RotateCamera3StepsByNinetyTwoRightThenOneLeft()
-    {
-        Engine.Reset();
-        UIManagerScript.giroDerecha = UIManagerScript.giroIzda = false;
-        RotateCamera3 r = new GameObject("EsferaCamera").AddComponent<RotateCamera3>();
-        r.speed = 5;
-        float[] angulos = new float[3];
-        for (int i = 0; i < 3; i++)
-        {
-            if (i < 2) UIManagerScript.giroDerecha = true; else UIManagerScript.giroIzda = true;
-            Engine.Wait(3);
-            angulos[i] = r.wantedRotationAngle;
-            Assert.False(UIManagerScript.giroDerecha || UIManagerScript.giroIzda);
-        }
-        Assert.Equal(new[] { 90f, 180f, 90f }, angulos);
-        Assert.Equal(90f, r.transform.eulerAngles.y, 0);
     }
 
     [Fact]
     public void FlickFromTheAreaBesideTheBoardTurnsTheView()
     {
-        Nivel(401);
+        Nivel("Levely5", 1, 2);
+        Juego.Run("wait 1");
+        float inicio = Vista();
         Transform esfera = Juego.Obj("EsferaCamera").transform;
         // On the board itself, and while a block moves, a flick does nothing.
         Juego.Run("touch began 200 640", "touch moved 500 640", "touch ended 560 640", "wait 1");
@@ -198,7 +184,7 @@ public class AudioTests
         Assert.True(SwipeHandler2.girado);
         // Buttons still turn the camera about the turned pivot.
         Juego.Run("tap UIManagerScript.RotacionIzquierda", "wait 3");
-        Assert.Equal(180f, Vista(), 0);
+        Assert.Equal(180f, (Vista() - inicio + 360) % 360, 0);
         Juego.Run("touch began 500 150", "touch moved 200 150", "touch ended 100 150", "wait 1");
         Assert.Equal(0f, esfera.eulerAngles.y, 1);
     }

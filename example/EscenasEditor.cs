@@ -75,6 +75,12 @@ public static partial class Escenas
         return cam;
     }
 
+    /// <summary>The editor's piece buttons: the panel that holds each, the method its On Click calls and the piece it names.</summary>
+    static readonly (string panel, string metodo, string pieza)[] botonesPiezas =
+    {
+        ("PanelNormales", "IncluirPieza", "Piedra"), ("PanelNormales", "IncluirPiezaColor", "Bloque"), ("PanelNormales", "IncluirPiezaColor", "Cubeta"),
+    };
+
     static void Levely5z() => EditorDesign(new Vector3(30, 0, 30), 300);
 
     static void Levely5z_7x7() => EditorDesign(new Vector3(20, 0, 20), 340);
@@ -91,12 +97,22 @@ public static partial class Escenas
         ui.suelo7x7 = SueloEditor("Suelo7x7", 7);
         ui.prefabPiezas = PiezasEditor();
         ui.mainCamera = cam;
-        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.FieldType == typeof(Button)))
-            f.SetValue(ui, Host.Boton(f.Name, null, null, ui.transform).GetComponent<Button>());
+        // The colour buttons (PiezaColor 1..6) and the fixed toggle.
+        string[] colores = { "botonPAzul", "botonPVerde", "botonPZ", "botonPRojo", "botonPAmarillo", "botonPNaranja" };
+        for (int c = 1; c <= 6; c++) typeof(UIManagerScriptDesign).GetField(colores[c - 1]).SetValue(ui, Host.Boton(colores[c - 1], ui, "PiezaColor", ui.transform, c).GetComponent<Button>());
+        ui.botonPFija = Host.Boton("botonPFija", ui, "PiezaFija", ui.transform).GetComponent<Button>();
         Host.Fill(ui);
-        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.Name.StartsWith("Panel") && f.Name != "PanelNormales"))
-            ((GameObject)f.GetValue(ui)).SetActive(false);
-        Host.Wire(ui.botonPFija, ui, "PiezaFija");
+        // Each panel has its button (the method named as the panel shows it); only PanelNormales starts shown.
+        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.Name.StartsWith("Panel")))
+        {
+            Host.Boton(f.Name.Substring(5), ui, f.Name.Substring(5), ui.transform);
+            ((GameObject)f.GetValue(ui)).SetActive(f.Name == "PanelNormales");
+        }
+        foreach (var (panel, metodo, pieza) in botonesPiezas)
+            Host.Boton(metodo + pieza, ui, metodo, ((GameObject)typeof(UIManagerScriptDesign).GetField(panel).GetValue(ui)).transform, pieza);
+        foreach (string m in new[] { "board5x5", "board6x6", "board7x7", "salvarEscena", "salvarSolucion", "RestartColors", "changeFuentes", "BorrarPieza", "BorrarPieza6x6", "BorrarPieza7x7",
+            "RotacionDerecha", "RotacionIzquierda", "botonMenuDown", "botonNextDown", "botonHomeDown" })
+            Host.Boton(m, ui, m, ui.transform);
 
         MoveBloqueDesign2 mb = Host.Script<MoveBloqueDesign2>("MoveBloque");
         mb.esferaGuia = Host.Obj("esferaGuia");
@@ -115,12 +131,17 @@ public static partial class Escenas
         // UIManagerScript2 places the level's board, a prefab a level.
         GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));
         Host.Script<UIManagerScript2>("Nivel").prefabLevel = Enumerable.Repeat(tablero, 500).ToArray();
-        Host.Script<SaveLoadManagerDesign>("SaveLoadManager").prefabPiezas = PiezasEditor();
+        SaveLoadManagerDesign sd = Host.Script<SaveLoadManagerDesign>("SaveLoadManager");
+        sd.prefabPiezas = PiezasEditor();
         // The pieces are SaveLoadManagerDesign's to place; this one loads the same file with none.
         UIManagerScript1 ui = Host.Script<UIManagerScript1>("Canvas");
         ui.prefabPiezas = new GameObject[0];
         ui.mainCamera = Camera.main?.gameObject;
         Host.Fill(ui);
+        foreach (string m in new[] { "salvarEscena", "cargarEscena", "doTest1", "RotacionDerecha", "RotacionIzquierda", "botonMenuDown" })
+            Host.Boton(m, ui, m, ui.transform);
+        foreach (string m in new[] { "salvarEscena", "salvarEscenaSolucion", "doCargarEscena", "doCargarEscenaSolucion" })
+            Host.Boton(m, sd, m, ui.transform);
 
         MoveBloqueDesign mb = Host.Script<MoveBloqueDesign>("MoveBloque");
         mb.esferaGuia = Host.Obj("esferaGuia");

@@ -23,6 +23,7 @@ public static partial class Escenas
         Host.Wire(ui.PlayButton.GetComponent<Button>(), ui, "botonPlayDown");
         Host.Wire(ui.SettingsButton.GetComponent<Button>(), ui, "botonOptionsDown");
         Host.Wire(ui.ExitButton.GetComponent<Button>(), ui, "botonExitDown");
+        Host.Boton("EasyButton", ui, "doCallLevel", ui.PanelButtons.transform);
         Host.Boton("OkButton", ui, "botonCheckOkDown", ui.panelExit.transform);
         Host.Boton("CancelButton", ui, "botonCancelDown", ui.panelExit.transform);
     }
@@ -48,7 +49,8 @@ public static partial class Escenas
         Host.Fill(ui);
         // Each pack button's On Click calls botonPartDown with its pack: basic 1, hard 2, master 3,
         // genius 4, 6x6 6, maniac 8, easy 9; the padlocks sit on the locked ones.
-        Host.Wire(ui.easyButton.GetComponent<Button>(), ui, "botonPartDown");
+        var packs = new[] { (ui.basicButton, 1), (ui.hardButton, 2), (ui.masterButton, 3), (ui.geniusButton, 4), (ui.bigButton, 6), (ui.maniacButton, 8), (ui.easyButton, 9) };
+        foreach (var (boton, parte) in packs) Host.Wire(boton.GetComponent<Button>(), ui, "botonPartDown", parte);
         Host.Wire(ui.backButton.GetComponent<Button>(), ui, "botonMenuDown");
         GameObject[] conCandado = { ui.hardButton, ui.bigButton, ui.masterButton, ui.geniusButton, ui.maniacButton };
         GameObject[] candados = { ui.candado1, ui.candado2, ui.candado3, ui.candado4, ui.candado5 };
@@ -109,11 +111,10 @@ public static partial class Escenas
                 if (n == 10) sw.panel2 = page;
             }
             Transform cuadro = Host.Obj("Cuadro" + (n + 1), page).transform;
-            int num = n + 1;
-            sel.cuadroActivo[n] = Host.Boton("CuadroActivo", null, null, cuadro);
-            sel.cuadroActivo[n].GetComponent<Button>().onClick.AddListener(() => ui.Level(num));
+            sel.cuadroActivo[n] = Host.Boton("CuadroActivo", ui, "Level", cuadro, n + 1);
             Host.Label("Num", sel.cuadroActivo[n].transform).text = "" + (n + 1);
-            sel.candados[n] = Host.Obj("Candado", cuadro);
+            // A locked square is pressed too: Level lets it open only in design mode.
+            sel.candados[n] = Host.Boton("Candado", ui, "Level", cuadro, n + 1);
             sel.checkOk[n] = Host.Obj("CheckOk", cuadro);
             sel.checkOk[n].SetActive(false);
         }

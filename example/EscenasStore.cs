@@ -22,6 +22,8 @@ public static partial class Escenas
         GameObject test = Host.Obj("panelTest", ui.transform);
         foreach (string m in new[] { "testBuyConsumable1", "testBuyNonConsumable1", "testBuyNonConsumable2", "testBuyNonConsumable3", "testBuyNonConsumable4", "testBuyNonConsumable5" })
             Host.Boton(m, p, m, test.transform);
+        // Nothing in the code shows the MANUAL test panel: a shipped store holds it hidden.
+        test.SetActive(false);
         Host.Fill(p);
         p.cajaErrorIAP.SetActive(false);
     }

@@ -293,14 +293,17 @@ public static partial class Escenas
         Boton("RotarDerecha", p, ui, "RotacionDerecha");
         Boton("RotarIzquierda", p, ui, "RotacionIzquierda");
         j.helpRotate = Host.Obj("helpRotate", p);
+        // The board file buttons: save and load the board (gs0), write the level files, clear the colours.
+        foreach (string m in new[] { "doSalvarTablero", "doCargarTablero", "salvarEscena", "salvarEscenaSolucion", "doBorradoPiezas" })
+            Boton(m, p, s, m);
 
         // The complete box, shown 5 s after the last basin fills.
         GameObject caja = t.cajaComplete = s.cajaComplete = j.cajaComplete = Host.Obj("cajaComplete", p);
         CajaComplete cc = caja.AddComponent<CajaComplete>();
         cc.buttonNext = Boton("ButtonNext", caja.transform, ui, "botonNextDown");
         cc.buttonHome = Boton("ButtonHome", caja.transform, ui, "botonHomeDown");
-        cc.buttonHome1 = Boton("ButtonHome1", caja.transform);
-        cc.buttonHome1.GetComponent<Button>().onClick.AddListener(ui.botonHomeDown);
+        cc.buttonHome1 = Boton("ButtonHome1", caja.transform, ui, "botonHomeDown");
+        Boton("CloseButton", caja.transform, s, "botonCompleteOff");
         for (int i = 1; i <= 11; i++) typeof(CajaComplete).GetField("labelLevel" + i).SetValue(cc, Host.Label("labelLevel" + i, caja.transform));
         Host.Fill(caja.AddComponent<Leveltexto1>());
         caja.SetActive(false);

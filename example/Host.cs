@@ -14,8 +14,8 @@ public static class Host
     /// <summary>Scenes in build order (the index OnLevelWasLoaded receives).</summary>
     public static readonly string[] scenes = { "Portada", "Settings", "SelLevel0", "SelLevel1", "Levely5", "Levely5_basic", "Levely5_6x6", "Levely5_7x7", "Store", "Levely5z", "Levely5z_7x7", "Levelz5" };
 
-    /// <summary>Buttons of the scene by the "Script.method" their On Click calls.</summary>
-    static readonly Dictionary<string, Button> wiring = new Dictionary<string, Button>();
+    /// <summary>Buttons of the scene by the "Script.method" their On Click calls, each with the argument it passes.</summary>
+    static readonly Dictionary<string, List<(Button b, object arg)>> wiring = new Dictionary<string, List<(Button, object)>>();
 
     /// <summary>A new run: a clean engine, then the first scene (Portada unless told).</summary>
     public static void Start(string scene = "Portada")
@@ -53,21 +53,24 @@ public static class Host
 
     public static Text Label(string name, Transform parent = null) => Obj(name, parent).AddComponent<Text>();
 
-    /// <summary>A button (Image + Button) whose On Click calls script.method.</summary>
-    public static GameObject Boton(string name, MonoBehaviour script, string method, Transform parent = null)
+    /// <summary>A button (Image + Button) whose On Click calls script.method (with arg, when it carries one).</summary>
+    public static GameObject Boton(string name, MonoBehaviour script, string method, Transform parent = null, object arg = null)
     {
         GameObject g = Obj(name, parent);
         g.AddComponent<Image>();
         Button b = g.AddComponent<Button>();
-        if (script != null) Wire(b, script, method);
+        if (script != null) Wire(b, script, method, arg);
         return g;
     }
 
-    public static void Wire(Button b, MonoBehaviour script, string method)
+    /// <summary>Adds script.method (with arg, as Unity's On Click holds it) to the button's On Click.</summary>
+    public static void Wire(Button b, MonoBehaviour script, string method, object arg = null)
     {
-        wiring[script.GetType().Name + "." + method] = b;
-        MethodInfo m = script.GetType().GetMethod(method);
-        if (m != null && m.GetParameters().Length == 0) b.onClick.AddListener(() => m.Invoke(script, null));
+        string key = script.GetType().Name + "." + method;
+        if (!wiring.TryGetValue(key, out var botones)) wiring[key] = botones = new List<(Button, object)>();
+        botones.Add((b, arg));
+        MethodInfo m = script.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+        b.onClick.AddListener(() => m.Invoke(script, arg == null ? null : new[] { arg }));
     }
 
     /// <summary>
@@ -145,21 +148,24 @@ public static class Host
     static MonoBehaviour Find(string script) =>
         Engine.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == script);
 
-    /// <summary>Taps the button whose On Click calls script.method (with its argument), then runs a frame.</summary>
+    /// <summary>
+    /// Presses a button of the scene whose On Click calls script.method with that argument; its On
+    /// Click runs in the next frame, at Update time, as Unity's event system handles a click. Any
+    /// other method answers "no button"; a hidden or greyed button, "not interactable".
+    /// </summary>
     public static void Tap(string target, string arg = null)
     {
-        string[] sm = target.Split('.');
-        MonoBehaviour s = sm.Length == 2 ? Find(sm[0]) : null;
-        MethodInfo m = s?.GetType().GetMethods().FirstOrDefault(x => x.Name == sm[1] && x.GetParameters().Length == (arg == null ? 0 : 1));
-        if (m == null) { Console.WriteLine("no button for " + target + " in this scene"); return; }
-        if (wiring.TryGetValue(target, out Button b) && b && (!b.interactable || !b.gameObject.activeInHierarchy))
+        var botones = wiring.TryGetValue(target, out var todos) ? todos.Where(x => x.b && (x.arg == null ? arg == null : Convert.ToString(x.arg, CultureInfo.InvariantCulture) == arg)).ToList() : null;
+        if (botones == null || botones.Count == 0) { Console.WriteLine("no button for " + target + (arg == null ? "" : " " + arg) + " in this scene"); return; }
+        Button b = botones.Select(x => x.b).FirstOrDefault(x => x.interactable && x.gameObject.activeInHierarchy);
+        if (b == null)
         {
             Console.WriteLine(target + ": button not interactable");
             return;
         }
-        object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-        m.Invoke(s, args);
-        Engine.Frame();
+        Engine.Click("tap " + target + (arg == null ? "" : " " + arg), b.onClick.Invoke);
+        // The frame of the click, and the next, where what it showed starts (a finger's tap lasts longer).
+        Engine.Frames(2);
     }
 
     /// <summary>Moves the slider held in script.field to a value; its On Value Changed runs.</summary>
@@ -189,11 +195,16 @@ public static class Host
         if (g.GetComponent<Text>() is Text tx && tx) line += " \"" + tx.text + "\"";
         if (g.GetComponent<Button>() is Button b && b && !b.interactable) line += " (not interactable)";
         if (g.GetComponent<Slider>() is Slider sl && sl) line += " value " + sl.value.ToString("0.00", CultureInfo.InvariantCulture);
-        if (g.GetComponent<Collider>() is Collider c && c && Camera.main is Camera cam && cam)
+        // Where it is on screen: what has a collider, and a script's object once off the origin;
+        // a script's object turned, by its angles.
+        bool script = g.components.OfType<MonoBehaviour>().Any();
+        if ((g.GetComponent<Collider>() is Collider c && c || script && t.position.magnitude > 1e-3f) && Camera.main is Camera cam && cam)
         {
             Vector3 p = cam.WorldToScreenPoint(t.position);
             if (p.z > 0) line += $" at screen {p.x:0} {p.y:0}";
         }
+        Vector3 e = t.eulerAngles;
+        if (script && e.magnitude > 1e-3f) line += FormattableString.Invariant($" turned {e.x:0.#} {e.y:0.#} {e.z:0.#}");
         Console.WriteLine(line);
         foreach (Transform child in t)
             if (child.gameObject.activeInHierarchy) Show(child, depth + 1);

@@ -64,7 +64,10 @@ public class EditorTests
         Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
         Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
 
-        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        // A piece button of a hidden panel can't be pressed.
+        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        Assert.Empty(Piezas());
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.Normales", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
         GameObject f = Juego.Obj("BloqueRojo(Clone)");
         Assert.Equal(7, UIManagerSelScript0.parte);
         Assert.Equal(-40f, MoveBloqueDesign2.minX2);

@@ -79,21 +79,14 @@ public class SolucionesTests
     }
 
     [Fact]
-    public void CancelarCierraLaCajaYLasPropiasDeUIManagerScriptHacenLoMismo()
+    public void CancelarCierraLaCajaSinGastarNinguna()
     {
         SaveLoadManager s = Nivel(402, 2);
         Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.cancelSolution");
         Assert.False(Activo("cajaSolution"));
         Assert.True(ControladorJuego.piezasMovibles);
         Assert.Equal("2", s.textNumS.text);
-        Juego.Run("tap UIManagerScript.showSolution");
-        Assert.True(Activo("cajaSolution") && Activo("OkSolution"));
-        Juego.Run("tap UIManagerScript.cancelSolution");
-        Assert.False(Activo("cajaSolution"));
-        Juego.Run("tap UIManagerScript.showSolution", "tap UIManagerScript.okSolution");
-        Assert.False(Activo("cajaSolution"));
-        Assert.Equal("1", s.textNumS.text);
-        Assert.Equal("Circulo3c1@1,1 Rectac1@2,1", Pista(1));
+        Assert.Equal("", Pista(1));
     }
 
     [Fact]

@@ -35,6 +35,9 @@ public class StoreTests
         Assert.True(Log("billing purchase com.zaltarix.flowfountain.removeads unpaid"));
         Assert.True(Log("billing purchase com.zaltarix.flowfountain.extrahints unpaid"));
         Assert.False(Log("billing restore"));
+        // Only the scene's buttons are pressed: no button calls these, the test panel is hidden.
+        Juego.Run("tap Purchaser.doActiveAll", "tap Purchaser.ProcessPurchase x", "tap Purchaser.testBuyNonConsumable2");
+        Assert.Equal(0, PlayerPrefs.GetInt("Genius") + PlayerPrefs.GetInt("Master") + PlayerPrefs.GetInt("Maniac"));
         Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
         Assert.Equal(6, PlayerPrefs.GetInt("NumSoluciones", 6));
         Juego.Run("tap UIManagerStoreScript.botonBackDown");
@@ -80,6 +83,10 @@ public class StoreTests
     {
         Tienda(true, "SelLevel0", "tap UIManagerSelScript0.botonPartDown 3", "tap UIManagerSelScript0.botonOkUnlockDown");
         Assert.True(Log("banner banner"));
+        // The MANUAL test panel is hidden in the store; only a test shows it.
+        Juego.Run("tap Purchaser.testBuyNonConsumable3");
+        Assert.Equal(0, PlayerPrefs.GetInt("Master"));
+        Juego.Obj("panelTest").SetActive(true);
         Juego.Run("tap Purchaser.testBuyNonConsumable3", "frames 1");
         Assert.Equal(1, PlayerPrefs.GetInt("Master"));
         Assert.Equal(0, PlayerPrefs.GetInt("Genius"));
@@ -110,12 +117,6 @@ public class StoreTests
     }
 
     /// <summary>Home on a pack's last level (the complete box's only button), then a frame.</summary>
-    static void Home1()
-    {
-        Juego.Obj("ButtonHome1").GetComponent<Button>().onClick.Invoke();
-        Juego.Run("frames 1");
-    }
-
     [Fact]
     public void StoreFromALevelReturnsToItWithItsSounds()
     {
@@ -144,7 +145,7 @@ public class StoreTests
         // Once shown, the first interstitial object stays and shows the later ones; Home on the last level.
         Engine.log.Clear();
         Juego.Run("wait 6");
-        Home1();
+        Juego.Run("tap UIManagerScript.botonHomeDown");
         Assert.True(Log("ad video Finished"));
         Assert.Equal("SelLevel1", Juego.Escena);
         Assert.Single(Engine.SceneObjects, g => g.GetComponent<ControlInterstitialAppLovin>() != null);
@@ -156,7 +157,7 @@ public class StoreTests
     {
         Nivel(449, 1);
         Juego.Run("wait 6", "tap UIManagerScript.botonNextDown", "wait 6");
-        Home1();
+        Juego.Run("tap UIManagerScript.botonHomeDown");
         Juego.Run("tap UIManagerSelScript.botonMenuDown");
         Assert.Equal("SelLevel0", Juego.Escena);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("ad ") || l.StartsWith("banner"));

@@ -124,6 +124,17 @@ public class TableroTests
     }
 
     [Fact]
+    public void ReiniciarJustoTrasLaLineaNoCompletaElNivel()
+    {
+        // The click runs inside its frame: the pipes it destroys fill no basin afterwards.
+        Nivel(401);
+        Arrastrar((1, 1), (1, 2), (1, 3), (2, 3), (3, 3));
+        Juego.Run("tap SaveLoadManager.doRestartLevel", "wait 8");
+        Assert.Equal(0, ControladorJuego.numFuentes);
+        Assert.Equal(0, PlayerPrefs.GetInt("levelMaxP9"));
+    }
+
+    [Fact]
     public void UltimoNivelDelPackSoloHomeYConAnunciosElInterstitialVaAntes()
     {
         // Level 450 has no file, so with no basin it is complete at once.
@@ -131,10 +142,10 @@ public class TableroTests
         Juego.Run("wait 6");
         Assert.Equal("LEVEL 50", Juego.Obj("labelLevel1").GetComponent<Text>().text);
         Assert.True(!Activo("ButtonNext") && !Activo("ButtonHome") && Activo("ButtonHome1"));
-        Juego.Obj("ButtonHome1").GetComponent<Button>().onClick.Invoke();
-        Assert.True(Activo("interstitialAppLovin"));
+        Juego.Run("tap UIManagerScript.botonHomeDown");
         Assert.Equal(2, ControlInterstitialAppLovin.option);
-        Assert.Equal("Levely5_basic", Juego.Escena);
+        Assert.Contains("ad video Finished", Engine.log);
+        Assert.Equal("SelLevel1", Juego.Escena);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 

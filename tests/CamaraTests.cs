@@ -23,24 +23,25 @@ public class CamaraTests
         Nivel(1);
         Assert.False(Juego.Obj("Linea2").activeSelf || Juego.Obj("Linea4").activeSelf);
         Assert.Equal(20f, Juego.Obj("Linea1").transform.position.z);
-        Assert.Equal(new Vector3(14.9f, 23f, -16.9f), Camera.main.transform.localPosition);
+        // The camera's height over the pivot: the start turn keeps it.
+        Assert.Equal(23f, Camera.main.transform.localPosition.y, 3);
         Assert.Equal(new Vector3(40, 0, 40), Pivote.position);
         Nivel(5);
         Assert.True(Juego.Obj("Linea2").activeSelf);
         Assert.False(Juego.Obj("Linea4").activeSelf);
         Assert.Equal(60f, Juego.Obj("Linea5").transform.position.z);
         Assert.Equal(new Vector3(40, 10, 30), Pivote.position);
-        Assert.NotEqual(new Vector3(14.9f, 23f, -16.9f), Camera.main.transform.localPosition);
+        Assert.Equal(28.75f, Camera.main.transform.localPosition.y, 3);
     }
 
     [Fact]
     public void ViewTurnsAQuarterAboutThePivotAtTheStart()
     {
         Nivel(1);
-        Vector3 antes = Camera.main.transform.position - Pivote.position;
         Juego.Run("wait 1");
-        Vector3 despues = Camera.main.transform.position - Pivote.position;
-        Assert.True(Vector3.Distance(Quaternion.Euler(0, 90, 0) * antes, despues) < 0.01f);
+        // ConfigSuelo's place for level 1, turned a quarter about the pivot.
+        Vector3 lugar = Quaternion.Euler(0, 90, 0) * new Vector3(14.9f, 23f, -16.9f);
+        Assert.True(Vector3.Distance(lugar, Camera.main.transform.localPosition) < 0.01f);
     }
 
     [Fact]

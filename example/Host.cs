@@ -198,12 +198,12 @@ public static class Host
         // Where it is on screen: what has a collider, and a script's object once off the origin;
         // a script's object turned, by its angles.
         bool script = g.components.OfType<MonoBehaviour>().Any();
-        if ((g.GetComponent<Collider>() is Collider c && c || script && t.position.magnitude > 1e-3f) && Camera.main is Camera cam && cam)
+        if ((g.GetComponent<Collider>() is Collider c && c || script && t.position.magnitude > 1e-3f && !g.GetComponent<Camera>()) && Camera.main is Camera cam && cam)
         {
             Vector3 p = cam.WorldToScreenPoint(t.position);
             if (p.z > 0) line += $" at screen {p.x:0} {p.y:0}";
         }
-        Vector3 e = t.eulerAngles;
+        Vector3 e = t.eulerAngles + Vector3.zero;  // no "-0"
         if (script && e.magnitude > 1e-3f) line += FormattableString.Invariant($" turned {e.x:0.#} {e.y:0.#} {e.z:0.#}");
         Console.WriteLine(line);
         foreach (Transform child in t)

@@ -65,7 +65,10 @@ public class EditorTests
         Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
         Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
 
-        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        // A piece button of a hidden panel can't be pressed.
+        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
+        Assert.Empty(Piezas());
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.Normales", "tap UIManagerScriptDesign.IncluirPiezaColor Bloque");
         GameObject f = Juego.Obj("BloqueRojo(Clone)");
         Assert.Equal(7, UIManagerSelScript0.parte);
         Assert.Equal(-40f, MoveBloqueDesign2.minX2);
@@ -194,6 +197,10 @@ public class EditorTests
 
     static string Donde(params string[] nombres) => string.Join(" ", nombres.Select(Juego.Obj).Select(g => g.name + "@" + g.transform.position.x + "," + g.transform.position.z));
 
+    /// <summary>The mouse commands that press on the first point, move over the others and release on the last.</summary>
+    static string[] Linea(params Vector3[] w) => w.Select((x, i) => i == 0 ? "down" : "move").Append("up").Zip(w.Append(w.Last()),
+        (m, x) => FormattableString.Invariant($"mouse {m} {Pantalla(x).x} {Pantalla(x).y}")).ToArray();
+
     [Fact]
     public void DesignerDrawsALineSavesItAsTheSolutionAndTheBulbShowsItInPlay()
     {
@@ -203,9 +210,7 @@ public class EditorTests
         Arrastrar(circulo.transform.position, 0, 0);
         Arrastrar(Juego.Obj("CubetaVerde(Clone)").transform.position, 40, 20);
         // From the circle on top of its block, up one cell and right to the basin.
-        string[] raton = { "down", "move", "move", "move", "up" };
-        Vector3[] puntos = { circulo.transform.Find("Circulo2").position, new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 20), new Vector3(40, 0, 20) };
-        Juego.Run(puntos.Select((w, i) => FormattableString.Invariant($"mouse {raton[i]} {Pantalla(w).x} {Pantalla(w).y}")).ToArray());
+        Juego.Run(Linea(circulo.transform.Find("Circulo2").position, new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 20)));
         Juego.Run("tap UIManagerScriptDesign.salvarSolucion", "tap UIManagerScriptDesign.RestartColors");
         Assert.Equal("Recta6t_2(Clone)@0,0 Curva3t(Clone)@0,20 Recta1t(Clone)@20,20", Entradas("so405.bytes", "2"));
         Assert.Equal("", Tuberias());
@@ -263,7 +268,8 @@ public class EditorTests
     public void ABoardSavedWithItsLineComesBackInTheNextRunAndFillsTheBasin()
     {
         Tablero(401, 0);
-        Juego.Run("mouse down 261 541", "mouse move 261 640", "mouse move 261 739", "mouse move 360 739", "mouse move 459 739", "mouse up 459 739");
+        Juego.Run("wait 1");
+        Juego.Run(Linea(Escenas.Celda(1, 1, 4), Escenas.Celda(1, 2, 4), Escenas.Celda(1, 3, 4), Escenas.Celda(2, 3, 4), Escenas.Celda(3, 3, 4)));
         string linea = Tuberias();
         Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
         string r = Path.Combine(Application.persistentDataPath, "Assets", "Resources");

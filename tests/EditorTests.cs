@@ -271,6 +271,7 @@ public class EditorTests
         Juego.Run("wait 1");
         Juego.Run(Linea(Escenas.Celda(1, 1, 4), Escenas.Celda(1, 2, 4), Escenas.Celda(1, 3, 4), Escenas.Celda(2, 3, 4), Escenas.Celda(3, 3, 4)));
         string linea = Tuberias();
+        Assert.Equal("Recta6t_2(Clone)@20,20 color1 Recta2t(Clone)@20,40 color1 Curva3t(Clone)@20,60 color1 Recta1t(Clone)@40,60 color1", linea);
         Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
         string r = Path.Combine(Application.persistentDataPath, "Assets", "Resources");
         Assert.True(File.Exists(Path.Combine(r, "gamesave401.bytes")) && File.Exists(Path.Combine(r, "so401.bytes")));
@@ -279,7 +280,6 @@ public class EditorTests
         Host.Start("Levely5_basic");
         Assert.Equal("", Tuberias());
         Juego.Run("tap SaveLoadManager.doCargarTablero");
-        Assert.Equal("Recta6t_2(Clone)@20,20 color1 Recta2t(Clone)@20,40 color1 Curva3t(Clone)@20,60 color1 Recta1t(Clone)@40,60 color1", linea);
         Assert.Equal(linea, Tuberias());
         Juego.Run("wait 6");
         Assert.True(Juego.Obj("cajaComplete").activeSelf);

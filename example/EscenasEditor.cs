@@ -62,6 +62,9 @@ public static partial class Escenas
 
     static GameObject[] piezas;
 
+    /// <summary>The open sides of the Normal pieces.</summary>
+    static readonly string[] formasNormal = { "13", "24", "12", "14", "23", "34", "15", "25", "35", "45" };
+
     /// <summary>
     /// The pieces, one set for the editors, the boards and the hints, by the panel that holds them
     /// (no name holds another, as IncluirPieza spawns each whose name is inside the one asked for;
@@ -80,7 +83,7 @@ public static partial class Escenas
     {
         if (piezas != null && piezas[0]) return piezas;
         var set = new System.Collections.Generic.List<(string, GameObject)>();
-        foreach (string l in new[] { "13", "24", "12", "14", "23", "34", "15", "25", "35", "45" })
+        foreach (string l in formasNormal)
             set.Add(("Normal" + l, Agua.Pieza(l.Select(c => c - '0').ToArray())));
         set.Add(("Lateral13", Agua.Pieza(new[] { 1, 3 }, true, 1)));
         set.Add(("Lateral24", Agua.Pieza(new[] { 2, 4 }, true, 1)));
@@ -103,6 +106,33 @@ public static partial class Escenas
         return piezas = set.Select(x => PiezaEditor(x.Item1, x.Item2)).ToArray();
     }
 
+    /// <summary>
+    /// The board's circles as the editor adds them by name (IncluirPieza Circulo2, CirculoE2): a piece
+    /// tagged Pieza, so the layout lists it and a board places its own circle of that name, whose block
+    /// "objeto" (layer bloque) MoveBloqueDesign2 drags, with the board's circle, a quarter across, on
+    /// top: MoveLinea starts that colour's line there. Not among the pieces a board loads (it has its own).
+    /// </summary>
+    static GameObject[] CirculosEditor() =>
+        Enumerable.Range(1, 6).SelectMany(c => new[] { CirculoEditor("Circulo", c, "circulo"), CirculoEditor("CirculoE", c, "circulo1") }).ToArray();
+
+    static GameObject CirculoEditor(string nombre, int c, string capa)
+    {
+        GameObject p = Host.Obj(nombre + c);
+        p.tag = "Pieza";
+        GameObject o = Host.Obj("objeto", p.transform);
+        o.layer = LayerMask.NameToLayer("bloque");
+        o.AddComponent<BoxCollider>().size = new Vector3(14, 8, 14);
+        o.AddComponent<Renderer>();
+        ControlFijo f = p.AddComponent<ControlFijo>();
+        f.objeto = o;
+        f.materialFijo = new Material { name = "Fijo" };
+        Transform circulo = Circulo(nombre + c, c, capa).transform;
+        circulo.parent = p.transform;
+        circulo.localPosition = new Vector3(0, 4, 0);
+        circulo.localScale = new Vector3(0.25f, 1, 0.25f);
+        return Engine.Asset(p);
+    }
+
     /// <summary>Main Camera looking down at the board centre from d away, a child of the pivot it turns with.</summary>
     static GameObject CamaraEditor(GameObject pivote, Vector3 centro, float d)
     {
@@ -114,6 +144,17 @@ public static partial class Escenas
         cam.transform.localRotation = Quaternion.Euler(53.13f, 0, 0);
         return cam;
     }
+
+    /// <summary>The editor's piece buttons: the panel that holds each, the method its On Click calls and the piece it names.</summary>
+    static readonly (string panel, string metodo, string pieza)[] botonesPiezas = formasNormal.Select(l => ("PanelNormales", "IncluirPieza", "Normal" + l)).Concat(new[]
+    {
+        ("PanelLaterales", "IncluirPieza", "Lateral13"), ("PanelLaterales", "IncluirPieza", "Lateral24"),
+        ("PanelCubetasB", "IncluirPiezaColor", "CubetaB"), ("PanelCubetasC", "IncluirPiezaColor", "CubetaC"),
+        ("PanelFuentesH", "IncluirPiezaColor", "FuenteH"), ("PanelFuentesP", "IncluirPiezaColor", "FuenteP"), ("PanelFuentesT", "IncluirPiezaColor", "FuenteT"),
+        ("PanelLateralesFuente", "IncluirPiezaColor", "LateralFuenteB"), ("PanelLateralesFuente", "IncluirPiezaColor", "LateralFuente4"),
+        ("PanelPFuentes", "IncluirPieza", "PFuente"), ("PanelPiedras", "IncluirPieza", "Piedra"), ("PanelTierras", "IncluirPieza", "FuenSuelo"),
+        ("PanelHierbas", "IncluirPieza", "Grifo"), ("PanelHierbas", "IncluirPieza", "Bloque"),
+    }).ToArray();
 
     static void Levely5z() => EditorDesign(new Vector3(30, 0, 30), 300);
 
@@ -131,12 +172,22 @@ public static partial class Escenas
         ui.suelo7x7 = SueloEditor("Suelo7x7", 7);
         ui.prefabPiezas = PiezasEditor();
         ui.mainCamera = cam;
-        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.FieldType == typeof(Button)))
-            f.SetValue(ui, Host.Boton(f.Name, null, null, ui.transform).GetComponent<Button>());
+        // The colour buttons (PiezaColor 1..6) and the fixed toggle.
+        string[] colores = { "botonPAzul", "botonPVerde", "botonPZ", "botonPRojo", "botonPAmarillo", "botonPNaranja" };
+        for (int c = 1; c <= 6; c++) typeof(UIManagerScriptDesign).GetField(colores[c - 1]).SetValue(ui, Host.Boton(colores[c - 1], ui, "PiezaColor", ui.transform, c).GetComponent<Button>());
+        ui.botonPFija = Host.Boton("botonPFija", ui, "PiezaFija", ui.transform).GetComponent<Button>();
         Host.Fill(ui);
-        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.Name.StartsWith("Panel") && f.Name != "PanelNormales"))
-            ((GameObject)f.GetValue(ui)).SetActive(false);
-        Host.Wire(ui.botonPFija, ui, "PiezaFija");
+        // Each panel has its button (the method named as the panel shows it); only PanelNormales starts shown.
+        foreach (var f in typeof(UIManagerScriptDesign).GetFields().Where(f => f.Name.StartsWith("Panel")))
+        {
+            Host.Boton(f.Name.Substring(5), ui, f.Name.Substring(5), ui.transform);
+            ((GameObject)f.GetValue(ui)).SetActive(f.Name == "PanelNormales");
+        }
+        foreach (var (panel, metodo, pieza) in botonesPiezas)
+            Host.Boton(metodo + pieza, ui, metodo, ((GameObject)typeof(UIManagerScriptDesign).GetField(panel).GetValue(ui)).transform, pieza);
+        foreach (string m in new[] { "board5x5", "board6x6", "board7x7", "salvarEscena", "salvarSolucion", "RestartColors", "changeFuentes", "BorrarPieza", "BorrarPieza6x6", "BorrarPieza7x7",
+            "RotacionDerecha", "RotacionIzquierda", "botonMenuDown", "botonNextDown", "botonHomeDown" })
+            Host.Boton(m, ui, m, ui.transform);
 
         MoveBloqueDesign2 mb = Host.Script<MoveBloqueDesign2>("MoveBloque");
         mb.esferaGuia = Host.Obj("esferaGuia");
@@ -146,6 +197,15 @@ public static partial class Escenas
         mb.mascara = mb.mascaraSuelo = LayerMask.GetMask("bloque");
         mb.mascaraSuelo1 = LayerMask.GetMask("Suelo1");
         mb.distancia = 8; mb.arribay = 8; mb.subeRayo = 4.2f;
+
+        // Drawing the colours' lines, after MoveBloqueDesign2 in the frame (a block it lifts is out of
+        // MoveLinea's ray): the pipes on layer bloque, where the editor's save looks for them, the
+        // board's circles to start from, and ControladorJuego (no completion in design).
+        foreach (GameObject p in Tuberias(Linea())) p.layer = LayerMask.NameToLayer("bloque");
+        GameObject[] circulos = CirculosEditor();
+        ui.prefabPiezas = ui.prefabPiezas.Concat(circulos).ToArray();
+        foreach (GameObject c in circulos) Host.Boton("IncluirPieza" + c.name, ui, "IncluirPieza", ui.PanelNormales.transform, c.name);
+        Host.Fill(Host.Script<ControladorJuego>());
     }
 
     static void Levelz5()
@@ -155,12 +215,17 @@ public static partial class Escenas
         // UIManagerScript2 places the level's board, a prefab a level.
         GameObject tablero = Engine.Asset(SueloEditor("Tablero", 5));
         Host.Script<UIManagerScript2>("Nivel").prefabLevel = Enumerable.Repeat(tablero, 500).ToArray();
-        Host.Script<SaveLoadManagerDesign>("SaveLoadManager").prefabPiezas = PiezasEditor();
+        SaveLoadManagerDesign sd = Host.Script<SaveLoadManagerDesign>("SaveLoadManager");
+        sd.prefabPiezas = PiezasEditor();
         // The pieces are SaveLoadManagerDesign's to place; this one loads the same file with none.
         UIManagerScript1 ui = Host.Script<UIManagerScript1>("Canvas");
         ui.prefabPiezas = new GameObject[0];
         ui.mainCamera = Camera.main?.gameObject;
         Host.Fill(ui);
+        foreach (string m in new[] { "salvarEscena", "cargarEscena", "doTest1", "RotacionDerecha", "RotacionIzquierda", "botonMenuDown" })
+            Host.Boton(m, ui, m, ui.transform);
+        foreach (string m in new[] { "salvarEscena", "salvarEscenaSolucion", "doCargarEscena", "doCargarEscenaSolucion" })
+            Host.Boton(m, sd, m, ui.transform);
 
         MoveBloqueDesign mb = Host.Script<MoveBloqueDesign>("MoveBloque");
         mb.esferaGuia = Host.Obj("esferaGuia");

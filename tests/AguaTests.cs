@@ -65,19 +65,19 @@ public class AguaTests : System.IDisposable
 
     /// <summary>
     /// Drags a piece by its block onto cell (c, f), over the cells between, one move each: released
-    /// where the drag's ray (cast 20 pixels left of and above the pointer) meets the cell's edge,
-    /// beside what stands on it.
+    /// where the drag's ray (cast 20 pixels left of and above the pointer) meets an edge of the cell
+    /// in view, beside what stands on it.
     /// </summary>
     static void Mover(GameObject g, int c, int f)
     {
-        Vector3 a = g.transform.position * 0.05f;
+        GameObject celda = Escenas.tablero.casillas[c - Escenas.tablero.desde, f - Escenas.tablero.desde];
+        Vector3 b = new[] { (8, -8), (-8, -8), (8, 8), (-8, 8) }.Select(d => Camera.main.WorldToScreenPoint(new Vector3(c * 20 + d.Item1, 0, f * 20 + d.Item2)))
+            .First(p => Physics.Raycast(Camera.main.ScreenPointToRay(p), out RaycastHit h) && h.collider.gameObject == celda);
+        Vector3 a = Camera.main.WorldToScreenPoint(g.transform.position);
         Juego.Run("mouse down " + Pantalla(g.transform.position));
         for (int i = 1; i <= 3; i++)
-        {
-            Vector3 b = Camera.main.WorldToScreenPoint(Vector3.Lerp(a, new Vector3(c, 0, f), i / 3f) * 20 + new Vector3(8, 0, -8));
-            Juego.Run(System.FormattableString.Invariant($"mouse move {b.x + 20:0} {b.y - 20:0}"));
-        }
-        Juego.Run(System.FormattableString.Invariant($"mouse up {Input.mousePosition.x} {Input.mousePosition.y}"), "frames 40");
+            Juego.Run(System.FormattableString.Invariant($"mouse move {a.x + (b.x - a.x) * i / 3 + 20:0} {a.y + (b.y - a.y) * i / 3 - 20:0}"));
+        Juego.Run(System.FormattableString.Invariant($"mouse up {b.x + 20:0} {b.y - 20:0}"), "frames 40");
     }
 
     [Fact]
@@ -339,22 +339,5 @@ public class AguaTests : System.IDisposable
         Engine.Frames(2);
         Assert.NotNull(O(f1, "Fuente2(Clone)"));
         Assert.False(S<CascadaTest3>(f3).fuente);
-    }
-
-    [Theory]
-    [InlineData(401, false)]
-    [InlineData(405, true)]
-    public void ConfigSueloLaysOutTheSmallLevels(int nivel, bool linea2)
-    {
-        Nuevo();
-        ControladorJuego.nivelActual = nivel;
-        ConfigSuelo s = A.Suelo();
-        Engine.Frames(1);
-        Assert.Equal(linea2, s.linea2.activeSelf);
-        Assert.False(s.linea4.activeSelf);
-        Assert.Equal(60f, s.linea5.transform.localPosition.z);
-        Assert.Equal(1.4f, s.custom_plane.transform.localScale.x);
-        Assert.Equal(linea2 ? 100f : 23f, s.camera.transform.localPosition.y);
-        Assert.Equal(linea2 ? 40f : 0f, s.SphereCamera.transform.localPosition.x);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -43,7 +44,7 @@ public class EditorTests
         Juego.Run(modoDiseno);
         Juego.Run("tap UIManagerSelScript0.botonPartDown 8", "tap UIManagerSelScript.botonDesignDown2", "tap UIManagerSelScript.Level 5");
         Assert.Equal(("Levely5z_7x7", 355), (Juego.Escena, ControladorJuego.nivelActual));
-        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
+        Juego.Run("tap UIManagerScriptDesign.Piedras", "tap UIManagerScriptDesign.IncluirPieza Piedra");
         Assert.Equal((-60f, -60f), (Piezas()[0].transform.position.x, Piezas()[0].transform.position.z));
 
         // Back on the level list the choice is cleared; the design button of the test panel picks the older editor.
@@ -64,7 +65,10 @@ public class EditorTests
         Assert.Equal(Color.blue, ui.botonPRojo.GetComponent<Image>().color);
         Assert.Equal(Color.white, ui.botonPAzul.GetComponent<Image>().color);
 
-        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.IncluirPieza Piedra");
+        // A piece button of a hidden panel can't be pressed.
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
+        Assert.Empty(Piezas());
+        Juego.Run("tap UIManagerScriptDesign.board6x6", "tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.Piedras", "tap UIManagerScriptDesign.IncluirPieza Piedra");
         GameObject f = Juego.Obj("Piedra(Clone)");
         Assert.Equal(7, UIManagerSelScript0.parte);
         Assert.Equal(-40f, MoveBloqueDesign2.minX2);
@@ -77,7 +81,7 @@ public class EditorTests
         Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
         Assert.False(UIManagerScriptDesign.giroDerecha);
 
-        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
+        Juego.Run("tap UIManagerScriptDesign.CubetasB", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
         GameObject c = Juego.Obj("CubetaBRojo(Clone)");
         Assert.False(c.transform.Find("cubfuen").gameObject.activeSelf);
         Assert.Equal(13, c.transform.Find("cubbox").gameObject.layer);
@@ -93,7 +97,7 @@ public class EditorTests
     public void EditorDropOnABlockStacksAndACoveredBlockStaysPut()
     {
         Editor(5);
-        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
+        Juego.Run("tap UIManagerScriptDesign.Piedras", "tap UIManagerScriptDesign.IncluirPieza Piedra");
         GameObject a = Piezas().Single();
         Arrastrar(a.transform.position, 0, 0);
         Juego.Run("tap UIManagerScriptDesign.IncluirPieza Piedra");
@@ -108,79 +112,44 @@ public class EditorTests
         Assert.Equal(new Vector3(0, 11.95f, 0).ToString(), b.transform.position.ToString());
     }
 
-    /// <summary>A fresh working folder, with Assets/Resources in it or not, for the saves that write there.</summary>
-    static string Carpeta(bool resources)
+    [Fact]
+    public void OlderEditorOpensTheBoardsSaveFromAssetsResourcesAndKeepsADroppedBlock()
     {
-        string d = Path.Combine(Path.GetTempPath(), "tuberias-cwd-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(resources ? Path.Combine(d, "Assets", "Resources") : d);
-        return d;
-    }
+        Editor(405);
+        DosPiezas();
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5",
+            "tap SaveLoadManager.salvarEscena");
 
-    /// <summary>Puts a saved file among the game's Resources, as importing it into the project would.</summary>
-    static string Importar(string fichero, string nombre)
-    {
-        string r = Path.Combine(AppContext.BaseDirectory, "Resources");
-        Directory.CreateDirectory(r);
-        File.Copy(fichero, Path.Combine(r, nombre), true);
-        return Path.Combine(r, nombre);
+        // The board wrote gamesave405 into the project's Assets/Resources, which the older editor reads.
+        ControladorJuego.nivelActual = 405;
+        Host.Start("Levelz5");
+        Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+        // It sets a loaded piece fixed through ControlPieza or ControlFijo only, so the basin is not.
+        Assert.Equal("CubetaBRojo(Clone)@-20,-20 Normal13(Clone)@20,20", Tablero());
+        Assert.Equal(1, ControladorJuego.requiredFuentes);
+        Arrastrar(Juego.Obj("Normal13(Clone)").transform.position, 40, 40);
+        Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap SaveLoadManagerDesign.salvarEscenaSolucion");
+
+        Host.Start("Levelz5");
+        Assert.Equal("CubetaBRojo(Clone)@-20,-20 Normal13(Clone)@40,40", Tablero());
+        Arrastrar(Juego.Obj("Normal13(Clone)").transform.position, 0, 0);
+        Assert.Equal("CubetaBRojo(Clone)@-20,-20 Normal13(Clone)@0,0", Tablero());
+        UIManagerSelScript.var_solucion = 1;
+        Host.Start("Levelz5");
+        UIManagerSelScript.var_solucion = 0;
+        Assert.Equal("CubetaBRojo(Clone)@-20,-20 Normal13(Clone)@40,40", Tablero());
     }
 
     [Fact]
-    public void OlderEditorLoadsTheImportedLayoutDragsAndSavesLayoutAndSolution()
+    public void OlderEditorWithNoLevelFileIsEmpty()
     {
-        Editor(5);
-        Juego.Run("tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.salvarEscena");
-        string cwd = Environment.CurrentDirectory, dir = Carpeta(true);
-        string capa = Importar(Path.Combine(Application.persistentDataPath, "gm5.bytes"), "gamesave5.bytes"), solu = null;
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            UIManagerSelScript.var_solucion = 0;
-            Juego.Nuevo("Levelz5");
-            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
-            GameObject c = Piezas().Single();
-            Assert.Equal("CubetaBAzul(Clone)", c.name);
-            Assert.Equal(1, ControladorJuego.requiredFuentes);
-
-            Arrastrar(c.transform.position, 20, 0);
-            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), c.transform.position.ToString());
-            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap SaveLoadManagerDesign.salvarEscenaSolucion");
-            Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave5.bytes")));
-
-            solu = Importar(Path.Combine(dir, "Assets/Resources/solu5.bytes"), "solu5.bytes");
-            UIManagerSelScript.var_solucion = 1;
-            Juego.Nuevo("Levelz5");
-            Assert.Equal(new Vector3(20, 3.95f, 0).ToString(), Piezas().Single().transform.position.ToString());
-        }
-        finally
-        {
-            UIManagerSelScript.var_solucion = 0;
-            Environment.CurrentDirectory = cwd;
-            File.Delete(capa);
-            if (solu != null) File.Delete(solu);
-        }
-    }
-
-    [Fact]
-    public void OlderEditorWithNoLevelFileIsEmptyAndASaveWithNoFolderIsLoggedAndTheGameGoesOn()
-    {
-        string cwd = Environment.CurrentDirectory;
-        try
-        {
-            Environment.CurrentDirectory = Carpeta(false);
-            ControladorJuego.nivelActual = 6; UIManagerSelScript.var_solucion = 0;
-            Juego.Nuevo("Levelz5");
-            Assert.NotNull(Juego.Obj("Tablero(Clone)"));
-            Assert.Empty(Piezas());
-            Assert.Equal(0, ControladorJuego.requiredFuentes);
-
-            Juego.Run("tap SaveLoadManagerDesign.salvarEscena", "tap UIManagerScript1.salvarEscena");
-            Assert.Contains("error tap SaveLoadManagerDesign.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
-            Assert.Contains("error tap UIManagerScript1.salvarEscena: DirectoryNotFoundException", string.Join("\n", Engine.log));
-            Juego.Run("tap UIManagerScript1.botonMenuDown");
-            Assert.Equal("SelLevel1", Juego.Escena);
-        }
-        finally { Environment.CurrentDirectory = cwd; }
+        ControladorJuego.nivelActual = 6; UIManagerSelScript.var_solucion = 0;
+        Juego.Nuevo("Levelz5");
+        Assert.NotNull(Juego.Obj("Tablero(Clone)"));
+        Assert.Empty(Piezas());
+        Assert.Equal(0, ControladorJuego.requiredFuentes);
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 
     /// <summary>The pieces on the board, as "name@x,z fixed".</summary>
@@ -192,7 +161,7 @@ public class EditorTests
     {
         Juego.Run("tap UIManagerScriptDesign.IncluirPieza Normal13");
         Arrastrar(Piezas().Single().transform.position, 20, 20);
-        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.PiezaColor 4", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB");
+        Juego.Run("tap UIManagerScriptDesign.PiezaFija", "tap UIManagerScriptDesign.PiezaColor 4", "tap UIManagerScriptDesign.CubetasB", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB");
     }
 
     [Fact]
@@ -217,6 +186,41 @@ public class EditorTests
         Assert.Equal("Normal13(Clone)@20,20", Tablero());
         Assert.Equal(0, ControladorJuego.requiredFuentes);
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
+
+    /// <summary>A saved level file's entries of a colour, as "name@x,z".</summary>
+    static string Entradas(string fichero, string color)
+    {
+        using FileStream f = File.OpenRead(Path.Combine(Application.persistentDataPath, fichero));
+        Save s = (Save)new BinaryFormatter().Deserialize(f);
+        return string.Join(" ", Enumerable.Range(0, s.pieza.Count).Where(i => s.fijo[i] == color).Select(i => s.pieza[i] + "@" + s.positionx[i] + "," + s.positionz[i]));
+    }
+
+    static string Donde(params string[] nombres) => string.Join(" ", nombres.Select(Juego.Obj).Select(g => g.name + "@" + g.transform.position.x + "," + g.transform.position.z));
+
+    /// <summary>The mouse commands that press on the first point, move over the others and release on the last.</summary>
+    static string[] Linea(params Vector3[] w) => w.Select((x, i) => i == 0 ? "down" : "move").Append("up").Zip(w.Append(w.Last()),
+        (m, x) => FormattableString.Invariant($"mouse {m} {Pantalla(x).x} {Pantalla(x).y}")).ToArray();
+
+    [Fact]
+    public void DesignerDrawsALineSavesItAsTheSolutionAndTheBulbShowsItInPlay()
+    {
+        Editor(405);
+        Juego.Run("tap UIManagerScriptDesign.IncluirPieza Circulo2", "tap UIManagerScriptDesign.PiezaColor 2", "tap UIManagerScriptDesign.CubetasB", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB");
+        GameObject circulo = Juego.Obj("Circulo2(Clone)");
+        Arrastrar(circulo.transform.position, 0, 0);
+        Arrastrar(Juego.Obj("CubetaBVerde(Clone)").transform.position, 40, 20);
+        // From the circle on top of its block, up one cell and right to the basin.
+        Juego.Run(Linea(circulo.transform.Find("Circulo2").position, new Vector3(0, 0, 20), new Vector3(20, 0, 20), new Vector3(40, 0, 20)));
+        Juego.Run("tap UIManagerScriptDesign.salvarSolucion", "tap UIManagerScriptDesign.RestartColors");
+        Assert.Equal("Recta6t_2(Clone)@0,0 Curva3t(Clone)@0,20 Recta1t(Clone)@20,20", Entradas("so405.bytes", "2"));
+        Assert.Equal("", Tuberias());
+
+        UIManagerSelScript0.parte = 9; UIManagerSelScript0.var_design = 1;
+        Juego.Run("tap UIManagerScriptDesign.salvarEscena", "tap UIManagerScriptDesign.botonMenuDown", "tap UIManagerSelScript.Level 5");
+        Assert.Equal("Circulo2(Clone)@0,0 CubetaBVerde(Clone)@40,20", Donde("Circulo2(Clone)", "CubetaBVerde(Clone)"));
+        Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.okSolution");
+        Assert.Equal("Circulo3c2(Clone)@0,0 Curvac2(Clone)@0,20 Rectac2(Clone)@20,20", Donde("Circulo3c2(Clone)", "Curvac2(Clone)", "Rectac2(Clone)"));
     }
 
     [Fact]
@@ -257,44 +261,42 @@ public class EditorTests
     static string Colores() => string.Join(" ", Engine.SceneObjects.Where(g => g.tag.StartsWith("color") && g.transform.parent == null)
         .Select(g => g.name + "@" + g.transform.position));
 
+    /// <summary>The laid pipes, as "name@x,z tag".</summary>
+    static string Tuberias() => string.Join(" ", Engine.SceneObjects.Where(g => g.transform.parent == null && (g.name.StartsWith("Recta") || g.name.StartsWith("Curva")))
+        .Select(g => g.name + "@" + g.transform.position.x + "," + g.transform.position.z + " " + g.tag));
+
     [Fact]
-    public void BoardFilesSaveTheBoardAndLoadItBackAndWriteTheLevelFiles()
+    public void ABoardSavedWithItsLineComesBackInTheNextRunAndFillsTheBasin()
     {
         Tablero(401, 0);
-        string antes = Colores(), cwd = Environment.CurrentDirectory, dir = Carpeta(true);
-        Assert.NotEqual("", antes);
-        Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.doBorradoPiezas");
-        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "gs0.bytes")));
-        Assert.Equal("", Colores());
+        Juego.Run("wait 1");
+        Juego.Run(Linea(Escenas.Celda(1, 1, 4), Escenas.Celda(1, 2, 4), Escenas.Celda(1, 3, 4), Escenas.Celda(2, 3, 4), Escenas.Celda(3, 3, 4)));
+        string linea = Tuberias();
+        Assert.Equal("Recta6t_2(Clone)@20,20 color1 Recta2t(Clone)@20,40 color1 Curva3t(Clone)@20,60 color1 Recta1t(Clone)@40,60 color1", linea);
+        Juego.Run("tap SaveLoadManager.doSalvarTablero", "tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
+        string r = Path.Combine(Application.persistentDataPath, "Assets", "Resources");
+        Assert.True(File.Exists(Path.Combine(r, "gamesave401.bytes")) && File.Exists(Path.Combine(r, "so401.bytes")));
+
+        // The next run: the level as shipped, then the saved board over it, its line in its colour.
+        Host.Start("Levely5_basic");
+        Assert.Equal("", Tuberias());
         Juego.Run("tap SaveLoadManager.doCargarTablero");
-        Assert.Equal(antes, Colores());
-        try
-        {
-            Environment.CurrentDirectory = dir;
-            Juego.Run("tap SaveLoadManager.salvarEscena", "tap SaveLoadManager.salvarEscenaSolucion");
-        }
-        finally { Environment.CurrentDirectory = cwd; }
-        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/gamesave401.bytes")));
-        Assert.True(File.Exists(Path.Combine(dir, "Assets/Resources/so401.bytes")));
+        Assert.Equal(linea, Tuberias());
+        Juego.Run("wait 6");
+        Assert.True(Juego.Obj("cajaComplete").activeSelf);
     }
 
     [Fact]
-    public void BoardWithNoLevelFileNoBoardFileOrNoFolderStaysAsItIs()
+    public void BoardWithNoLevelFileOrNoBoardFileStaysAsItIs()
     {
         // Design mode, a level with no file of the editor's nor in Resources: an empty board.
         SaveLoadManager s = Tablero(406, 1);
         Assert.Equal(("RE", "", 0), (s.origenFile.text, Colores(), ControladorJuego.requiredFuentes));
 
         Tablero(401, 0);
-        string antes = Colores(), cwd = Environment.CurrentDirectory;
+        string antes = Colores();
         Juego.Run("tap SaveLoadManager.doCargarTablero");
-        try
-        {
-            Environment.CurrentDirectory = Carpeta(false);
-            Juego.Run("tap SaveLoadManager.salvarEscena");
-        }
-        finally { Environment.CurrentDirectory = cwd; }
         Assert.Equal(antes, Colores());
-        Assert.StartsWith("error tap SaveLoadManager.salvarEscena: DirectoryNotFoundException", Engine.log.Single(l => l.StartsWith("error")));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
 }

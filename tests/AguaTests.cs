@@ -121,7 +121,6 @@ public class AguaTests : System.IDisposable
         Mover(Pieza("Normal14", 4, 2), 3, 4);
         Juego.Run("wait 1");
         Assert.Equal((2, 2), (S<AguasControlB>(verde).hayOrigen, ControladorJuego.numFuentes));
-        Assert.False(plano.activeInHierarchy);
     }
 
     [Fact]

@@ -44,8 +44,6 @@ public static partial class Escenas
         p.name = name;
         p.tag = "Pieza";
         Transform t = p.transform.Find("Objeto") ?? p.transform.Find("Cubeta");
-        bool b0 = Engine.building;
-        Engine.building = true;
         GameObject o = t != null ? t.gameObject : Host.Obj("Objeto", p.transform);
         o.transform.localPosition = Vector3.zero;
         o.layer = LayerMask.NameToLayer("bloque");
@@ -56,7 +54,6 @@ public static partial class Escenas
             Host.Obj("cubfuen", p.transform).tag = "Map";
             Host.Obj("cubbox", p.transform).tag = "Map";
         }
-        Engine.building = b0;
         return Engine.Asset(p);
     }
 

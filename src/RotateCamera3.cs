@@ -24,7 +24,7 @@ public class RotateCamera3 : MonoBehaviour
                 UIManagerScript.giroIzda = false;
             } else
             {
-                if (wantedRotationAngle - currentRotationAngle < 3f)
+                if (wantedRotationAngle - currentRotationAngle < 3f && wantedRotationAngle >= currentRotationAngle)
                 {
                     UIManagerScript.giroDerecha = false;
                     check = true;
@@ -47,7 +47,7 @@ public class RotateCamera3 : MonoBehaviour
             }
             else
             {
-                if (wantedRotationAngle - currentRotationAngle > -3f)
+                if (wantedRotationAngle - currentRotationAngle > -3f && wantedRotationAngle <= currentRotationAngle)
                 {
                     UIManagerScript.giroIzda = false;
                     check = true;

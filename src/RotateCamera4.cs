@@ -35,7 +35,7 @@ public class RotateCamera4 : MonoBehaviour
             }
             else
             {
-                if (wantedRotationAngle - currentRotationAngle < 3)
+                if (wantedRotationAngle - currentRotationAngle < 3 && wantedRotationAngle >= currentRotationAngle)
                 {
                     UIManagerScriptDesign.giroDerecha = false;
                     check = true;
@@ -60,7 +60,7 @@ public class RotateCamera4 : MonoBehaviour
             }
             else
             {
-                if (wantedRotationAngle - currentRotationAngle > -3)
+                if (wantedRotationAngle - currentRotationAngle > -3 && wantedRotationAngle <= currentRotationAngle)
                 {
                     UIManagerScriptDesign.giroIzda = false;
                     check = true;

@@ -57,5 +57,8 @@ public class CamaraTests
             Assert.False(UIManagerScript.giroDerecha || UIManagerScript.giroIzda);
         }
         Assert.Equal(new[] { 90f, 180f, 90f }, System.Array.ConvertAll(giros, g => (float)System.Math.Round(g)));
+        // A turn pressed during a turn the other way follows it: right then left ends where it began.
+        Juego.Run("tap UIManagerScript.RotacionDerecha", "tap UIManagerScript.RotacionIzquierda", "wait 3");
+        Assert.Equal(90f, Pivote.eulerAngles.y, 0);
     }
 }

@@ -80,6 +80,9 @@ public class EditorTests
         Juego.Run("tap UIManagerScriptDesign.RotacionDerecha", "wait 2");
         Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
         Assert.False(UIManagerScriptDesign.giroDerecha);
+        // A turn pressed during a turn the other way follows it: left then right ends where it began.
+        Juego.Run("tap UIManagerScriptDesign.RotacionIzquierda", "tap UIManagerScriptDesign.RotacionDerecha", "wait 3");
+        Assert.Equal(90f, Juego.Obj("Pivote").transform.eulerAngles.y, 0);
 
         Juego.Run("tap UIManagerScriptDesign.CubetasB", "tap UIManagerScriptDesign.IncluirPiezaColor CubetaB", "tap UIManagerScriptDesign.changeFuentes", "tap UIManagerScriptDesign.salvarSolucion");
         GameObject c = Juego.Obj("CubetaBRojo(Clone)");

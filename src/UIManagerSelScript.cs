@@ -139,6 +139,10 @@ public class UIManagerSelScript : MonoBehaviour
         accesoPermitido = false;
 
             numlevel1 = numlevel;
+            if (UIManagerSelScript0.parte == 1)
+            {
+                level = numlevel;
+            }
             if (UIManagerSelScript0.parte == 2)
             {
                 level = numlevel + 50;
@@ -170,6 +174,10 @@ public class UIManagerSelScript : MonoBehaviour
             if (UIManagerSelScript0.parte == 9)
             {
                 level = numlevel + 400;
+            }
+            if (UIManagerSelScript0.parte == 10)
+            {
+                level = numlevel + 450;
             }
 
         doControlAcceso();

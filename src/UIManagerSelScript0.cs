@@ -96,11 +96,12 @@ public class UIManagerSelScript0 : MonoBehaviour
             candado5.SetActive(false);
         }
 
-        // The 6x6 pack opens once levelMaxP9 reaches 450, which means all of levels 400..449 are
+        // The HARD and 6x6 packs open once levelMaxP9 reaches 450, which means all of levels 400..449 are
         // solved.
         int lev1 = PlayerPrefs.GetInt("levelMaxP9");
         if (lev1 >= 450)
         {
+            accesoHard = 1;
             accesoMix = 1;
             candado2.SetActive(false);
         }

@@ -177,7 +177,7 @@ public class UnityAdsExample : MonoBehaviour
         }
         if (UIManagerSelScript0.parte == 5)
         {
-            packN = "NEW_I" + (ControladorJuego.nivelActual - 200);
+            packN = "NEW_I";
             level = ControladorJuego.nivelActual - 200;
         }
         if (UIManagerSelScript0.parte == 6)

@@ -63,6 +63,8 @@ public class MenusTests
         Assert.False(ui.candado2.activeSelf || ui.candado3.activeSelf);
         Juego.Run("tap UIManagerSelScript0.botonPartDown 6");
         Assert.Equal(6, UIManagerSelScript0.parte);
+        Juego.Run("tap UIManagerSelScript.botonMenuDown", "tap UIManagerSelScript0.botonPartDown 2");
+        Assert.Equal(2, UIManagerSelScript0.parte);
         Juego.Run("tap UIManagerSelScript.botonMenuDown", "tap UIManagerSelScript0.botonPartDown 4", "tap UIManagerSelScript0.botonOkUnlockDown");
         Assert.Equal("Store", Juego.Escena);
         Assert.Equal(1, UIManagerSelScript0.callingScene);
@@ -155,6 +157,21 @@ public class MenusTests
         Juego.Run(Easy, "tap UIManagerSelScript.Level 24");
         Assert.Equal(424, ControladorJuego.nivelActual);
         Assert.Equal("Levely5_basic", Juego.Escena);
+    }
+
+    [Fact]
+    public void FirstAndLastPacksCountTheirLevelsFromTheirStart()
+    {
+        Juego.Nuevo();
+        Juego.Run(Play, "tap UIManagerSelScript0.botonPartDown 1", "tap UIManagerSelScript.Level 2");
+        Assert.Equal("SelLevel1", Juego.Escena);
+        Juego.Run("tap UIManagerSelScript.Level 1");
+        Assert.Equal((1, "Levely5_basic"), (ControladorJuego.nivelActual, Juego.Escena));
+        // Pack 10, which no pack button opens yet.
+        UIManagerSelScript0.parte = 10;
+        UnityEngine.SceneManagement.SceneManager.LoadScene("SelLevel1");
+        Juego.Run("frames 1", "tap UIManagerSelScript.Level 1");
+        Assert.Equal(451, ControladorJuego.nivelActual);
     }
 
     [Fact]

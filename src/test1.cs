@@ -13,9 +13,9 @@ public class test1 : MonoBehaviour {
         Debug.DrawRay(rayon.origin, rayon.direction * 1000, Color.yellow);
 
         if (dragging) {
-            // The distance is measured from a point one unit above the object, so it keeps that
-            // depth from the camera while following the mouse ray.
-            distance = Vector3.Distance(new Vector3(this.transform.position.x, this.transform.position.y+1, this.transform.position.z), Camera.main.transform.position);
+            // The distance is measured from the object itself, so it keeps that depth from the
+            // camera while following the mouse ray.
+            distance = Vector3.Distance(new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z), Camera.main.transform.position);
 
             Ray rayon1 = Camera.main.ScreenPointToRay(Input.mousePosition);
             Debug.DrawRay(rayon1.origin, rayon1.direction * 1000, Color.red);

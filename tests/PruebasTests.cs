@@ -25,6 +25,10 @@ public class PruebasTests
         Juego.Obj("testDrag").SetActive(false);
         Juego.Run("mouse down 138 862", "mouse move 300 700");
         Cerca(300, 700, Pantalla("test1"));
+        // Held still, it keeps its depth.
+        float z = Pantalla("test1").z;
+        Juego.Run("frames 30");
+        Assert.Equal(z, Pantalla("test1").z, 3);
         Juego.Run("mouse up 300 700", "mouse up 500 500");
         Cerca(300, 700, Pantalla("test1"));
     }

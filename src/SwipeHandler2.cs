@@ -165,7 +165,9 @@ public class SwipeHandler2 : MonoBehaviour
                 }
                 if (Input.GetTouch(0).phase == TouchPhase.Canceled)
                 {
-                    SW = false;
+                    // No flick, and no Ended follows: the view settles as after a release.
+                    SW = true;
+                    hayClick = false;
                     finished = true;
 
                 }
@@ -203,13 +205,19 @@ public class SwipeHandler2 : MonoBehaviour
                             }
                         }
                     }
+                    else
+                    {
+                        // Released after a pause: no flick, but the view settles all the same.
+                        hayClick = false;
+                        SW = true;
+                    }
                     finished = true;
                 }
             }
             
         }
-        // LerpAngle takes the short way across 0/360. This runs after a moving release until the
-        // next Began clears `SW`, and it undoes any free drag that was not a flick.
+        // LerpAngle takes the short way across 0/360. This runs after a release until the next
+        // Began clears `SW`, and it undoes any free drag that was not a flick.
         if (SW& !hayClick)
         {
             EsferaCamera.eulerAngles = new Vector3(0, Mathf.LerpAngle(EsferaCamera.eulerAngles.y, rotationFinal.y, smoothSpeed * Time.deltaTime), 0);

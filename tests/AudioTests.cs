@@ -187,6 +187,14 @@ public class AudioTests
         Assert.Equal(180f, (Vista() - inicio + 360) % 360, 0);
         Juego.Run("touch began 500 150", "touch moved 200 150", "touch ended 100 150", "wait 1");
         Assert.Equal(0f, esfera.eulerAngles.y, 1);
+        // A drag held still before the release, or canceled, makes no flick: the view settles back.
+        foreach (TouchPhase[] fin in new[] { new[] { TouchPhase.Stationary, TouchPhase.Ended }, new[] { TouchPhase.Canceled } })
+        {
+            Juego.Run("touch began 200 150", "touch moved 300 150");
+            foreach (TouchPhase p in fin) { Engine.AddTouch(p, new Vector2(300, 150)); Engine.Frame(); }
+            Juego.Run("wait 1");
+            Assert.Equal(0f, esfera.eulerAngles.y, 1);
+        }
     }
 
     /// <summary>The level list of the EASY pack with its progress saved.</summary>

@@ -344,8 +344,7 @@ public class UIManagerScript : MonoBehaviour {
         }
 
         if (UIManagerSelScript0.parte == 5) {
-            // This label also carries the number, e.g. level 207 gives "NEW_I7" and 7.
-            dificultad = "NEW_I" + (ControladorJuego.nivelActual - 200) ;
+            dificultad = "NEW_I";
             numLevel = ControladorJuego.nivelActual - 200;
         }
 

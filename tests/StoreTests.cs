@@ -165,9 +165,9 @@ public class StoreTests
     }
 
     [Fact]
-    public void LevelStartAnalyticsOfThePackWithItsNumberInTheLabel()
+    public void LevelStartAnalyticsOfThePackWithItsNumber()
     {
         Nivel(207, 0, 5, "Levely5");
-        Assert.True(Log("analytics LevelStart NEW_I7 7"));
+        Assert.True(Log("analytics LevelStart NEW_I 7"));
     }
 }

@@ -60,6 +60,10 @@ public class SelectLevel1 : MonoBehaviour
 
         // levelMax holds an absolute level number. Each default equals the pack's first level, so
         // a pack with nothing stored shows only its first square open.
+        if (UIManagerSelScript0.parte == 1)
+        {
+            levelMax = PlayerPrefs.GetInt("levelMaxP1", 0);
+        }
         if (UIManagerSelScript0.parte == 2)
         {
             levelMax = PlayerPrefs.GetInt("levelMaxP2", 50);
@@ -92,6 +96,10 @@ public class SelectLevel1 : MonoBehaviour
         {
             levelMax = PlayerPrefs.GetInt("levelMaxP9", 400);
             levelMax_old = levelMax;
+        }
+        if (UIManagerSelScript0.parte == 10)
+        {
+            levelMax = PlayerPrefs.GetInt("levelMaxP10", 450);
         }
 
         // Pack N covers levels 50*(N-1) up to 50*N, end excluded. For example, parte 9 gives
@@ -139,6 +147,11 @@ public class SelectLevel1 : MonoBehaviour
         {
             indStart = 400;
             indEnd = 450;
+        }
+        if (UIManagerSelScript0.parte == 10)
+        {
+            indStart = 450;
+            indEnd = 500;
         }
 
         doCuadros();

@@ -163,15 +163,21 @@ public class MenusTests
     public void FirstAndLastPacksCountTheirLevelsFromTheirStart()
     {
         Juego.Nuevo();
-        Juego.Run(Play, "tap UIManagerSelScript0.botonPartDown 1", "tap UIManagerSelScript.Level 2");
+        PlayerPrefs.SetInt("levelMaxP1", 1);
+        Juego.Run(Play, "tap UIManagerSelScript0.botonPartDown 1", "tap UIManagerSelScript.Level 3");
         Assert.Equal("SelLevel1", Juego.Escena);
-        Juego.Run("tap UIManagerSelScript.Level 1");
-        Assert.Equal((1, "Levely5_basic"), (ControladorJuego.nivelActual, Juego.Escena));
+        var sel = Juego.Get<SelectLevel1>();
+        Assert.True(!sel.candados[1].activeSelf && sel.candados[2].activeSelf);
+        Juego.Run("tap UIManagerSelScript.Level 2");
+        Assert.Equal((2, "Levely5_basic"), (ControladorJuego.nivelActual, Juego.Escena));
         // Pack 10, which no pack button opens yet.
+        PlayerPrefs.SetInt("levelMaxP10", 451);
         UIManagerSelScript0.parte = 10;
         UnityEngine.SceneManagement.SceneManager.LoadScene("SelLevel1");
-        Juego.Run("frames 1", "tap UIManagerSelScript.Level 1");
-        Assert.Equal(451, ControladorJuego.nivelActual);
+        Juego.Run("frames 1");
+        Assert.False(Juego.Get<SelectLevel1>().candados[1].activeSelf);
+        Juego.Run("tap UIManagerSelScript.Level 2");
+        Assert.Equal(452, ControladorJuego.nivelActual);
     }
 
     [Fact]

@@ -263,9 +263,9 @@ public class CascadaTest : MonoBehaviour
 
     void doDesactivarPlanoFin()
     {
-        if (desactivar)
+        if (desactivar && planoFin != null)
         {
-				// planoFin is not null-checked here, unlike in doDestroyCascada.
+				// planoFin is optional, as in doDestroyCascada.
 				planoFin.SetActive(false);
         }
     }
@@ -443,6 +443,11 @@ public class CascadaTest : MonoBehaviour
 					}
 				}
 				
+				// A colour outside 1..6 matches no branch above, so there is no waterfall to place.
+				if (color < 1 || color > 6)
+				{
+					return;
+				}
 				
 				// The world position given to Instantiate is replaced by the same values as a
 				// local position once the object is parented, so the offsets are relative to this
@@ -765,11 +770,11 @@ public class CascadaTest : MonoBehaviour
 	/// </summary>
 	void doCaminoBloqueado()
 	{
-		if(altura == -1)
+		if(altura == -1 && planoFin != null)
 		{
 			if(color == 1)
 			{
-				// planoFin is used without the null check that the other methods apply.
+				// planoFin is optional here too, as in the other methods.
 				planoFin.GetComponent<Renderer>().material = materialColor1;
 			}
 			if(color == 2)
@@ -820,7 +825,7 @@ public class CascadaTest : MonoBehaviour
 		checkCamino = true;	
 		checkCamino = CheckCollision1(distancia_x1, distancia_z1);
 		
-		if (!checkCamino)
+		if (!checkCamino && color >= 1 && color <= 6)
 		{
 			
 			if (color == 1)
@@ -854,8 +859,7 @@ public class CascadaTest : MonoBehaviour
 
 			}
 			doAsignarValores1();
-			// If color is outside 1..6, prefabUnion keeps the value from an earlier call, or stays
-			// null on the first call.
+			// A colour outside 1..6 never gets here, so prefabUnion is always the current colour's.
 			Agua2 = Instantiate(prefabUnion, new Vector3 (var_x1, -0.14f, var_z1), Quaternion.Euler(0f,var_rota1,0f));
 			Agua2.transform.parent = this.transform;
 			Agua2.transform.localPosition = new Vector3 (var_x1, -0.14f, var_z1);

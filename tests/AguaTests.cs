@@ -339,4 +339,28 @@ public class AguaTests : System.IDisposable
         Assert.NotNull(O(f1, "Fuente2(Clone)"));
         Assert.False(S<CascadaTest3>(f3).fuente);
     }
+
+    [Fact]
+    public void AFallOfNoColourBuildsNothingAndOneWithoutEndPlateStillFollowsTheDrop()
+    {
+        Nuevo();
+        GameObject alta = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 0, 1), baja = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 2);
+        GameObject sin = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 4, 1);
+        A.Poner(A.Base(), 1, 0);
+        GameObject suelo = A.Poner(A.Base(), 1, 4);
+        Engine.Frames(1);
+        CascadaTest c1 = O(alta, "Cascada3").GetComponent<CascadaTest>(), c2 = O(baja, "Cascada3").GetComponent<CascadaTest>(), c3 = O(sin, "Cascada3").GetComponent<CascadaTest>();
+        c1.color = c2.color = 0;
+        c3.planoFin = null;
+        foreach (CascadaTest c in new[] { c1, c2, c3 }) c.gameObject.SetActive(true);
+        Engine.Wait(1.5f);
+        Assert.Equal((1, -1, 1), (c1.altura_old, c2.altura_old, c3.altura_old));
+        Assert.Equal("", string.Join(" ", Engine.All(alta.transform).Concat(Engine.All(baja.transform)).Select(t => t.name).Where(n => n.StartsWith("Union") || n.StartsWith("Cascada") && n.EndsWith(")"))));
+        Assert.False(c1.esferaSalida.activeSelf);
+        Assert.NotNull(O(sin, "Cascada1_1(Clone)"));
+        Object.Destroy(suelo);
+        Engine.Wait(3.5f);
+        Assert.Equal(-1, c3.altura_old);
+        Assert.NotNull(O(sin, "Union1(Clone)"));
+    }
 }

@@ -149,13 +149,19 @@ public class CascadaTestB : MonoBehaviour
             if (cascada != null)
             {
                 Destroy(cascada);
+                esferaSalida.SetActive(false);
             }
 
-            // Height 0 means ground sits directly beside the face, so no waterfall is drawn.
+            // Height 0 means ground sits directly beside the face, so no waterfall is drawn and
+            // the end plane goes.
             if (altura != 0)
             {
                 instanciar = true;
                 doControlCascada();
+            }
+            else if (planoFin != null)
+            {
+                planoFin.SetActive(false);
             }
 
             altura_old = altura;

@@ -363,4 +363,25 @@ public class AguaTests : System.IDisposable
         Assert.Equal(-1, c3.altura_old);
         Assert.NotNull(O(sin, "Union1(Clone)"));
     }
+
+    [Fact]
+    public void SideFallHidesItsEndPlaneAndExitSphereWhenGroundComesLevelBesideIt()
+    {
+        Nuevo();
+        CascadaTestB b = S<CascadaTestB>(A.Poner(A.Caida<CascadaTestB>(3, 3), 0, 0, 2));
+        GameObject fin = O(b.gameObject, "PlanoFin");
+        Engine.Frames(2);
+        Assert.Equal((-1, true), (b.altura, fin.activeSelf));
+        GameObject lado = A.Poner(A.Base(), 1, 0, 2);
+        Engine.Frames(2);
+        Assert.Equal((0, false), (b.altura, fin.activeSelf));
+        Object.Destroy(lado);
+        A.Poner(A.Base(), 1, 0, 1);
+        Engine.Frames(2);
+        Assert.Equal((1, true), (b.altura, b.esferaSalida.activeSelf));
+        A.Poner(A.Base(), 1, 0, 2);
+        Engine.Frames(2);
+        Assert.Equal((0, false), (b.altura, b.esferaSalida.activeSelf));
+        Assert.DoesNotContain(Engine.All(b.transform), t => t.name == "Cas3_1(Clone)");
+    }
 }

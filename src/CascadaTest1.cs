@@ -55,6 +55,12 @@ public class CascadaTest1 : MonoBehaviour
 			doControlObjetoArriba();
 			if (!ObjetoArriba)
 			{
+				// A colour other than the fountain's removes it, so it is spawned again in the new one.
+				if (fuente != null && color_old != color)
+				{
+					Destroy(fuente);
+					creada = false;
+				}
 				// creada stops the fountain from being spawned again each frame; it is cleared
 				// only when the fountain is destroyed.
 				if (!creada)
@@ -115,6 +121,7 @@ public class CascadaTest1 : MonoBehaviour
 				
 			fuente.transform.parent = this.transform;
 			fuente.transform.localPosition = new Vector3 (0f, 0.7f, 0f);
+			color_old = color;
 			esferaSalida.SetActive(true);
 			if (color == 1)
 			{

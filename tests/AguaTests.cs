@@ -384,4 +384,20 @@ public class AguaTests : System.IDisposable
         Assert.Equal((0, false), (b.altura, b.esferaSalida.activeSelf));
         Assert.DoesNotContain(Engine.All(b.transform), t => t.name == "Cas3_1(Clone)");
     }
+
+    [Fact]
+    public void TopFountainTakesTheNewColourWhileItRuns()
+    {
+        Nuevo();
+        GameObject g = A.Poner(A.Caida<CascadaTest1>(2), 0, 0);
+        Engine.Frames(1);
+        CascadaTest1 f = S<CascadaTest1>(g);
+        f.activa = 1;
+        Engine.Frames(2);
+        Assert.NotNull(O(g, "Fuente2(Clone)"));
+        f.color = 1;
+        Engine.Frames(2);
+        Assert.Equal("Fuente1(Clone)", string.Join(" ", Engine.All(g.transform).Select(t => t.name).Where(n => n.StartsWith("Fuente"))));
+        Assert.Equal("color1", f.esferaSalida.tag);
+    }
 }

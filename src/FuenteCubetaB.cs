@@ -53,9 +53,9 @@ public class FuenteCubetaB : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         if (triggered) {
-            // A destroyed collider compares equal to null in Unity, so this catches an object
-            // removed without OnTriggerExit firing.
-            if (!other) {
+            // A destroyed object compares equal to null in Unity, so this catches the tracked
+            // object removed without OnTriggerExit firing.
+            if (!otherObject) {
                 if (activateDebug) {
                     proceso = "Exit ASelf0";
                     Debug.Log("inactivado " + transform.parent.parent.parent.name);

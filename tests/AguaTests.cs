@@ -400,4 +400,23 @@ public class AguaTests : System.IDisposable
         Assert.Equal("Fuente1(Clone)", string.Join(" ", Engine.All(g.transform).Select(t => t.name).Where(n => n.StartsWith("Fuente"))));
         Assert.Equal("color1", f.esferaSalida.tag);
     }
+
+    [Fact]
+    public void BasinKeepsItsWaterWhenAnotherObjectInItsSideGoesAndEmptiesWhenItsOwnDoes()
+    {
+        Nuevo();
+        GameObject fuente = A.Poner(A.Fuente(2, 3), 0, 0);
+        GameObject cub = A.Poner(A.Cubeta(2, new[] { 1, 3 }), 1, 0);
+        Engine.Frames(2);
+        AguasControlB ag = S<AguasControlB>(cub);
+        GameObject Otro() { GameObject o = new GameObject("Otro"); o.AddComponent<SphereCollider>(); o.transform.position = Lado(cub, 1).transform.position; return o; }
+        Object.Destroy(Otro());
+        Engine.Frames(3);
+        Assert.Equal((1, 1), (ag.hayOrigen, ControladorJuego.numFuentes));
+        Otro();
+        Engine.Frames(2);
+        Object.Destroy(fuente);
+        Engine.Frames(3);
+        Assert.Equal((0, 0), (ag.hayOrigen, ControladorJuego.numFuentes));
+    }
 }

@@ -285,6 +285,8 @@ public class ControlBloque : MonoBehaviour
                 esfera2.SetActive(false);
                 esfera3.SetActive(false);
                 esfera4.SetActive(false);
+                // The delayed calls still pending would light the spheres again with no water.
+                CancelInvoke();
 
                 check1 = true;
                 check2 = true;
@@ -306,6 +308,7 @@ public class ControlBloque : MonoBehaviour
             esfera2.SetActive(false);
             esfera3.SetActive(false);
             esfera4.SetActive(false);
+            CancelInvoke();
             check1 = true;
             check2 = true;
             check3 = true;

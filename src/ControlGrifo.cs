@@ -182,6 +182,8 @@ public class ControlGrifo : MonoBehaviour
             esfera3.SetActive(false);
             esfera4.SetActive(false);
 
+            // The delayed calls still pending would light the spheres again with no water.
+            CancelInvoke();
 
             check1 = true;
             check2 = true;

@@ -418,8 +418,8 @@ public class FuenteCubetaB : MonoBehaviour {
         if (activateDebug) {
             Debug.Log("doExit "+agscr.hayOrigen+" "+origen);
         }
-        agscr.llenadoTerminado = false;
         if (agscr.hayOrigen == origen) {
+            agscr.llenadoTerminado = false;
 
             if (activateDebug) {
                 Debug.Log("doExit0 ");
@@ -429,10 +429,10 @@ public class FuenteCubetaB : MonoBehaviour {
             if (activarFuente) {
                 Destroy(Agua1);
                 Destroy(Agua2);
-                // numFuentes counts running fountains across basins while chequearFuentes is set.
-                // The sound stops when it reaches zero or below, so when counting is off, each
-                // exit reaching this block stops the sound.
-                if (ControladorJuego.chequearFuentes) {
+                // numFuentes counts running fountains across basins while chequearFuentes is set;
+                // type 3 added none, so it takes none off. The sound stops when it reaches zero or
+                // below, so when counting is off, each exit reaching this block stops the sound.
+                if (ControladorJuego.chequearFuentes && tipoFuente != 3) {
                     ControladorJuego.numFuentes--;
                 }
                 if (ControladorJuego.numFuentes <= 0) {

@@ -66,14 +66,13 @@ public class AguasControl : MonoBehaviour {
 		// Buscar desde Orig1
 		//FUENTE V-1
 		if(origen1){
-			// Each probe reuses the shared checkCollision, which is true after any overlap at all,
-			// so a side that has no coloured collider still counts as found.
+			// Each probe reuses the shared checkCollision, which only a coloured collider sets, so
+			// a side with no coloured collider is not found.
 			doCheckCollider1();
 			if(checkCollision1){
 				encontrado = true;
 				FuenteTest1 o1 = orig1.GetComponent <FuenteTest1>();
-				// If the hit carries no colour tag, tag1 keeps the value from an earlier search or
-				// stays null.
+				// tag1 is the colour of the last coloured collider the probe hit.
 				o1.tagReceived = tag1;
 				o1.doReceivefromAguas();
 			}
@@ -174,9 +173,11 @@ public class AguasControl : MonoBehaviour {
 		vector2 = new Vector3 (transform.position.x + distan_x,  transform.position.y,transform.position.z +  distan_z);
 		Collider[] hitColliders = Physics.OverlapSphere (vector2, sphereRadius, mascaraObjeto.value);
 		for (int i = 0; i < hitColliders.Length; i++) {
-			// Never reset to false here, so once any probe hits, every later probe in the same
-			// search reports a hit too.
-			checkCollision = true;
+			// Only a hit tagged with a colour counts; never reset to false here, so a side whose
+			// probe found a colour stays found.
+			if (hitColliders [i].tag == "color1" || hitColliders [i].tag == "color2" || hitColliders [i].tag == "color3") {
+				checkCollision = true;
+			}
 
 			if (hitColliders [i].tag == "color1") {
 				otherObject = hitColliders [i].gameObject;

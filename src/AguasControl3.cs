@@ -65,8 +65,8 @@ public class AguasControl3 : MonoBehaviour {
 		// Buscar desde Orig1
 		//FUENTE V-1
 		if(origen1){
-			// A side counts as found on any overlap, because the shared checkCollision stays true
-			// once set, even with no colour tag.
+			// A side counts as found only on a collider tagged with a colour, which sets the
+			// shared checkCollision.
 			doCheckCollider1();
 			if(checkCollision1){
 				encontrado = true;
@@ -166,16 +166,17 @@ public class AguasControl3 : MonoBehaviour {
 
 
 	/// <summary>
-	/// Any hit on mascaraObjeto counts; tag1 and otherObject change only for color1 to color3, and
+	/// Only a hit on mascaraObjeto tagged color1 to color3 counts and sets tag1 and otherObject, and
 	/// the last such collider found wins.
 	/// </summary>
 	void doCheckCollision1(float distan_x, float distan_z){
 		vector2 = new Vector3 (transform.position.x + distan_x,  transform.position.y,transform.position.z +  distan_z);
 		Collider[] hitColliders = Physics.OverlapSphere (vector2, sphereRadius, mascaraObjeto.value);
 		for (int i = 0; i < hitColliders.Length; i++) {
-			// Set on any overlap and only cleared by doBuscarOrigen, so later probes inherit an
-			// earlier hit.
-			checkCollision = true;
+			// Set on a hit tagged with a colour and only cleared by doBuscarOrigen.
+			if (hitColliders [i].tag == "color1" || hitColliders [i].tag == "color2" || hitColliders [i].tag == "color3") {
+				checkCollision = true;
+			}
 
 			if (hitColliders [i].tag == "color1") {
 				otherObject = hitColliders [i].gameObject;

@@ -99,6 +99,10 @@ public class ControlPiezaC : MonoBehaviour
     }
     void Start()
     {
+        if (esPiezaFija)
+        {
+            objeto.GetComponent<Renderer>().material = materialFijo;
+        }
         // When var_design is 0, the piece is retagged "Map" and put on the "Suelo1" layer in
         // Start, after the child has already been configured.
         if (UIManagerSelScript.var_design == 0)

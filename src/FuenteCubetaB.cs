@@ -53,9 +53,9 @@ public class FuenteCubetaB : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         if (triggered) {
-            // A destroyed collider compares equal to null in Unity, so this catches an object
-            // removed without OnTriggerExit firing.
-            if (!other) {
+            // A destroyed object compares equal to null in Unity, so this catches the tracked
+            // object removed without OnTriggerExit firing.
+            if (!otherObject) {
                 if (activateDebug) {
                     proceso = "Exit ASelf0";
                     Debug.Log("inactivado " + transform.parent.parent.parent.name);
@@ -418,8 +418,8 @@ public class FuenteCubetaB : MonoBehaviour {
         if (activateDebug) {
             Debug.Log("doExit "+agscr.hayOrigen+" "+origen);
         }
-        agscr.llenadoTerminado = false;
         if (agscr.hayOrigen == origen) {
+            agscr.llenadoTerminado = false;
 
             if (activateDebug) {
                 Debug.Log("doExit0 ");
@@ -429,10 +429,10 @@ public class FuenteCubetaB : MonoBehaviour {
             if (activarFuente) {
                 Destroy(Agua1);
                 Destroy(Agua2);
-                // numFuentes counts running fountains across basins while chequearFuentes is set.
-                // The sound stops when it reaches zero or below, so when counting is off, each
-                // exit reaching this block stops the sound.
-                if (ControladorJuego.chequearFuentes) {
+                // numFuentes counts running fountains across basins while chequearFuentes is set;
+                // type 3 added none, so it takes none off. The sound stops when it reaches zero or
+                // below, so when counting is off, each exit reaching this block stops the sound.
+                if (ControladorJuego.chequearFuentes && tipoFuente != 3) {
                     ControladorJuego.numFuentes--;
                 }
                 if (ControladorJuego.numFuentes <= 0) {

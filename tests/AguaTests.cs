@@ -339,4 +339,84 @@ public class AguaTests : System.IDisposable
         Assert.NotNull(O(f1, "Fuente2(Clone)"));
         Assert.False(S<CascadaTest3>(f3).fuente);
     }
+
+    [Fact]
+    public void AFallOfNoColourBuildsNothingAndOneWithoutEndPlateStillFollowsTheDrop()
+    {
+        Nuevo();
+        GameObject alta = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 0, 1), baja = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 2);
+        GameObject sin = A.Poner(A.Pieza(new[] { 1, 3 }), 0, 4, 1);
+        A.Poner(A.Base(), 1, 0);
+        GameObject suelo = A.Poner(A.Base(), 1, 4);
+        Engine.Frames(1);
+        CascadaTest c1 = O(alta, "Cascada3").GetComponent<CascadaTest>(), c2 = O(baja, "Cascada3").GetComponent<CascadaTest>(), c3 = O(sin, "Cascada3").GetComponent<CascadaTest>();
+        c1.color = c2.color = 0;
+        c3.planoFin = null;
+        foreach (CascadaTest c in new[] { c1, c2, c3 }) c.gameObject.SetActive(true);
+        Engine.Wait(1.5f);
+        Assert.Equal((1, -1, 1), (c1.altura_old, c2.altura_old, c3.altura_old));
+        Assert.Equal("", string.Join(" ", Engine.All(alta.transform).Concat(Engine.All(baja.transform)).Select(t => t.name).Where(n => n.StartsWith("Union") || n.StartsWith("Cascada") && n.EndsWith(")"))));
+        Assert.False(c1.esferaSalida.activeSelf);
+        Assert.NotNull(O(sin, "Cascada1_1(Clone)"));
+        Object.Destroy(suelo);
+        Engine.Wait(3.5f);
+        Assert.Equal(-1, c3.altura_old);
+        Assert.NotNull(O(sin, "Union1(Clone)"));
+    }
+
+    [Fact]
+    public void SideFallHidesItsEndPlaneAndExitSphereWhenGroundComesLevelBesideIt()
+    {
+        Nuevo();
+        CascadaTestB b = S<CascadaTestB>(A.Poner(A.Caida<CascadaTestB>(3, 3), 0, 0, 2));
+        GameObject fin = O(b.gameObject, "PlanoFin");
+        Engine.Frames(2);
+        Assert.Equal((-1, true), (b.altura, fin.activeSelf));
+        GameObject lado = A.Poner(A.Base(), 1, 0, 2);
+        Engine.Frames(2);
+        Assert.Equal((0, false), (b.altura, fin.activeSelf));
+        Object.Destroy(lado);
+        A.Poner(A.Base(), 1, 0, 1);
+        Engine.Frames(2);
+        Assert.Equal((1, true), (b.altura, b.esferaSalida.activeSelf));
+        A.Poner(A.Base(), 1, 0, 2);
+        Engine.Frames(2);
+        Assert.Equal((0, false), (b.altura, b.esferaSalida.activeSelf));
+        Assert.DoesNotContain(Engine.All(b.transform), t => t.name == "Cas3_1(Clone)");
+    }
+
+    [Fact]
+    public void TopFountainTakesTheNewColourWhileItRuns()
+    {
+        Nuevo();
+        GameObject g = A.Poner(A.Caida<CascadaTest1>(2), 0, 0);
+        Engine.Frames(1);
+        CascadaTest1 f = S<CascadaTest1>(g);
+        f.activa = 1;
+        Engine.Frames(2);
+        Assert.NotNull(O(g, "Fuente2(Clone)"));
+        f.color = 1;
+        Engine.Frames(2);
+        Assert.Equal("Fuente1(Clone)", string.Join(" ", Engine.All(g.transform).Select(t => t.name).Where(n => n.StartsWith("Fuente"))));
+        Assert.Equal("color1", f.esferaSalida.tag);
+    }
+
+    [Fact]
+    public void BasinKeepsItsWaterWhenAnotherObjectInItsSideGoesAndEmptiesWhenItsOwnDoes()
+    {
+        Nuevo();
+        GameObject fuente = A.Poner(A.Fuente(2, 3), 0, 0);
+        GameObject cub = A.Poner(A.Cubeta(2, new[] { 1, 3 }), 1, 0);
+        Engine.Frames(2);
+        AguasControlB ag = S<AguasControlB>(cub);
+        GameObject Otro() { GameObject o = new GameObject("Otro"); o.AddComponent<SphereCollider>(); o.transform.position = Lado(cub, 1).transform.position; return o; }
+        Object.Destroy(Otro());
+        Engine.Frames(3);
+        Assert.Equal((1, 1), (ag.hayOrigen, ControladorJuego.numFuentes));
+        Otro();
+        Engine.Frames(2);
+        Object.Destroy(fuente);
+        Engine.Frames(3);
+        Assert.Equal((0, 0), (ag.hayOrigen, ControladorJuego.numFuentes));
+    }
 }

@@ -1290,6 +1290,13 @@ public class SaveLoadManager : MonoBehaviour
 
         doActivarBotones();
         doBorradoPiezas();
+        // The level's own pieces are laid again from its file, and its basins counted again.
+        respawns = GameObject.FindGameObjectsWithTag("Pieza");
+        foreach (GameObject t in respawns)
+        {
+            Destroy(t);
+        }
+        contadorFuentes = 0;
         doCargarEscena();
     }
 

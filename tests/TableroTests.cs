@@ -225,4 +225,20 @@ public class TableroTests
         Assert.False(Activo("cajaRate"));
         Assert.False(Activo("helpRotate"));
     }
+
+    [Fact]
+    public void ReiniciarElNivelVuelveAPonerSusPiezasUnaVez()
+    {
+        // Level 3 of EASY: its blocks, stones, fountain and basin are pieces (tag Pieza), not colours.
+        Nivel(403);
+        string Piezas() => string.Join(" ", GameObject.FindGameObjectsWithTag("Pieza").Select(g => g.name + "@" + g.transform.position));
+        string antes = Piezas();
+        Juego.Run("tap SaveLoadManager.doRestartLevel", "frames 1");
+        Assert.Equal(antes, Piezas());
+        // Level 2's two basins still count two: once both colours' paths are shown the bulb greys out.
+        Nivel(402, 9, ("NumSoluciones", 2));
+        Juego.Run("tap SaveLoadManager.doRestartLevel", "frames 1");
+        for (int i = 0; i < 2; i++) Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.okSolution");
+        Assert.False(Pulsable("SolutionButton"));
+    }
 }

@@ -177,15 +177,17 @@ public class MoveLinea : MonoBehaviour
 
 
             // col keeps the colours in order of most recent use, with col[0] the newest, and
-            // doRestartLine reads it. Moving from the last slot down, each entry that differs from
-            // the new colour is copied one place to the right, and then the new colour goes at the
-            // front. For example, [2,1,0,...] with colour 3 becomes [3,2,1,...]. Starting at i=5
-            // writes col[6], which is why the array has 7 slots.
+            // doRestartLine reads it. Moving from the last slot down, each entry before the new
+            // colour's own slot (every entry when it is not there yet) is copied one place to the
+            // right, and then the new colour goes at the front. For example, [2,1,0,...] with
+            // colour 3 becomes [3,2,1,...], and [3,2,1,...] with colour 2 becomes [2,3,1,...].
+            // Starting at i=5 writes col[6], which is why the array has 7 slots.
             if (color != color_old)
             {
+                int sitio = System.Array.IndexOf(col, color);
                 for (int i = 5; i > -1; i--)
                 {
-                    if (col[i] != color)
+                    if (col[i] != color && (sitio < 0 || i < sitio))
                     {
                         col[i + 1] = col[i];
                     }

@@ -96,6 +96,27 @@ public class TableroTests
     }
 
     [Fact]
+    public void ReiniciarLineaBorraCadaColorAunqueSeSigaElUltimo()
+    {
+        Nivel(402);
+        // A third colour's circle on cell 4,4.
+        UnityEngine.Object.Instantiate(Escenas.tablero.prefabPiezas.First(p => p.name == "Circulo3"), Escenas.Celda(4, 4), Quaternion.identity);
+        Juego.Run("frames 1");
+        Arrastrar((1, 1), (2, 1));
+        Arrastrar((1, 3), (2, 3));
+        Arrastrar((4, 4), (3, 4));
+        // The newest line goes on from its last piece.
+        Arrastrar((3, 4), (2, 4));
+        Assert.NotEqual("", Linea(3));
+        // Each restart clears one colour, the newest first.
+        Juego.Run("tap MoveLinea.doRestartLine");
+        Assert.Equal("", Linea(3));
+        Assert.NotEqual("", Linea(2));
+        Juego.Run("tap MoveLinea.doRestartLine", "tap MoveLinea.doRestartLine");
+        Assert.Equal("", Linea(2) + Linea(1));
+    }
+
+    [Fact]
     public void OtroColorUnaDiagonalOUnSaltoParanElArrastre()
     {
         Nivel(402);

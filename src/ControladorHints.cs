@@ -122,6 +122,7 @@ public class ControladorHints : MonoBehaviour
     public void ControlHint()
     {
         movida = false;
+        haymovimiento0 = false;
 
         doSalvarTablero();
         doCargarSolucion();
@@ -223,14 +224,15 @@ public class ControladorHints : MonoBehaviour
                         piezaObject = item.gameObject;
                         haymovimiento0 = true;
                         haymovimiento1 = true;
+                        movida = true;
 
                     }
                 }
             }
         }
 
-        // The name-checked search runs only when the first search found nothing, and it alone sets
-        // movida.
+        // The name-checked search runs only when the first search found nothing; either search
+        // that finds the piece sets movida, so the first match is the one moved.
         if (!haymovimiento0)
         {
             foreach (GameObject item2 in respawns)

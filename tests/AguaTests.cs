@@ -114,13 +114,13 @@ public class AguaTests : System.IDisposable
         Assert.Equal("color3", plano.GetComponent<Renderer>().material.name);
         Assert.Equal(0, ControladorJuego.numFuentes);
 
+        Mover(Pieza("Normal14", 4, 2), 3, 4);
+        Juego.Run("wait 1");
+        Assert.Equal((2, 1), (S<AguasControlB>(verde).hayOrigen, ControladorJuego.numFuentes));
         Juego.Run("tap ControladorHints.ControlHint", "wait 5");
         Assert.Equal(new Vector3(0, 11.95f, 20).ToString(), bz.transform.position.ToString());
         Juego.Run("wait 1");
-        Assert.Equal((5, 1), (S<AguasControlB>(Pieza("CubetaBZ", 1, 1)).hayOrigen, ControladorJuego.numFuentes));
-        Mover(Pieza("Normal14", 4, 2), 3, 4);
-        Juego.Run("wait 1");
-        Assert.Equal((2, 2), (S<AguasControlB>(verde).hayOrigen, ControladorJuego.numFuentes));
+        Assert.Equal((5, 2), (S<AguasControlB>(Pieza("CubetaBZ", 1, 1)).hayOrigen, ControladorJuego.numFuentes));
     }
 
     [Fact]

@@ -167,7 +167,7 @@ public class SolucionesTests
         }
         Juego.Get<ControladorHints>().save = so;
         Juego.Run("tap ControladorHints.ControlHint", "wait 8");
-        // Only the last misplaced piece on the board's list is taken to its solution place.
-        Assert.Equal("Recta1t@1,1 Curva1t@0,0 Recta2t@2,2 LadrilloLat@0,4", string.Join(" ", new[] { a, b, c, l }.Select(t => t.name + "@" + t.position.x / 20 + "," + t.position.z / 20)));
+        // Only the first misplaced piece on the board's list is taken to its solution place.
+        Assert.Equal("Recta1t@4,4 Curva1t@3,3 Recta2t@2,2 LadrilloLat@0,4", string.Join(" ", new[] { a, b, c, l }.Select(t => t.name + "@" + t.position.x / 20 + "," + t.position.z / 20)));
     }
 }

@@ -538,9 +538,9 @@ public class UIManagerScriptDesign : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         string path;
-		// Only Android uses persistentDataPath here; every platform other than Android and the
-		// macOS editor writes to the fixed Windows folder.
-		if (Application.platform == RuntimePlatform.Android)
+		// Android and iPhone use persistentDataPath here; every other platform than the macOS
+		// editor writes to the fixed Windows folder.
+		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
             string archivo = "/gm" + ControladorJuego.nivelActual + ".bytes";
             path = Application.persistentDataPath + archivo;
@@ -577,7 +577,7 @@ public class UIManagerScriptDesign : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         string path;
-        // Unlike salvarEscena, iPhone also writes to persistentDataPath.
+        // As in salvarEscena, iPhone also writes to persistentDataPath.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             string archivo = "/so" + ControladorJuego.nivelActual + ".bytes";

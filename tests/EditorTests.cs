@@ -299,4 +299,18 @@ public class EditorTests
         Assert.Equal(antes, Colores());
         Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
     }
+
+    [Fact]
+    public void OnAnIPhoneTheEditorSavesTheLayoutInTheDataFolder()
+    {
+        Editor(5);
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        try
+        {
+            Juego.Run("tap UIManagerScriptDesign.Piedras", "tap UIManagerScriptDesign.IncluirPieza Piedra", "tap UIManagerScriptDesign.salvarEscena");
+        }
+        finally { Application.platform = RuntimePlatform.Android; }
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "gm5.bytes")));
+        Assert.DoesNotContain(Engine.log, l => l.StartsWith("error"));
+    }
 }

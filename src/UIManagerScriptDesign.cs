@@ -324,26 +324,31 @@ public class UIManagerScriptDesign : MonoBehaviour
                 else
                 { esto = Instantiate(prefabPieza1, new Vector3(-20f, 3.95f, -20f), Quaternion.identity); }
 
-                // GetComponent returns null when the component is absent, so reading esPiezaFija
-                // on it throws and control falls to the next catch. The first of the four
+                // GetComponent returns null when the component is absent (in the Unity editor an
+                // object that only compares equal to null and takes the write silently), so the
+                // null check throws and control falls to the next catch. The first of the four
                 // component types present on the piece is the one marked fixed; a piece with none
                 // of them stays unmarked without any error.
                 if (piezaFija == true)
                 {
                     try {
                         ControlPieza control = esto.GetComponent<ControlPieza>();
+                        if (control == null) { throw new System.NullReferenceException(); }
                         control.esPiezaFija = true;
                     } catch {
                         try {
                             ControlPiezaPfuente control = esto.GetComponent<ControlPiezaPfuente>();
+                            if (control == null) { throw new System.NullReferenceException(); }
                             control.esPiezaFija = true;
                         } catch {
                             try {
                                 ControlFijo control = esto.GetComponent<ControlFijo>();
+                                if (control == null) { throw new System.NullReferenceException(); }
                                 control.esPiezaFija = true;
                             } catch {
                                 try {
                                     ControlPiezaCubetaB control = esto.GetComponent<ControlPiezaCubetaB>();
+                                    if (control == null) { throw new System.NullReferenceException(); }
                                     control.esPiezaFija = true;
                                 }
                                 catch { }
@@ -394,18 +399,22 @@ public class UIManagerScriptDesign : MonoBehaviour
                 {
                     try {
                         ControlPieza control = esto.GetComponent<ControlPieza>();
+                        if (control == null) { throw new System.NullReferenceException(); }
                         control.esPiezaFija = true;
                     } catch {
                         try {
                             ControlPiezaPfuente control = esto.GetComponent<ControlPiezaPfuente>();
+                            if (control == null) { throw new System.NullReferenceException(); }
                             control.esPiezaFija = true;
                         } catch {
                             try {
                                 ControlFijo control = esto.GetComponent<ControlFijo>();
+                                if (control == null) { throw new System.NullReferenceException(); }
                                 control.esPiezaFija = true;
                             } catch {
                                 try {
                                     ControlPiezaCubetaB control = esto.GetComponent<ControlPiezaCubetaB>();
+                                    if (control == null) { throw new System.NullReferenceException(); }
                                     control.esPiezaFija = true;
                                 } catch { }
                             }
@@ -632,6 +641,7 @@ public class UIManagerScriptDesign : MonoBehaviour
             try
             {
                 ControlPieza fijo = imagen.GetComponent<ControlPieza>();
+                if (fijo == null) { throw new System.NullReferenceException(); }
                 if (fijo.esPiezaFija == true)
                 { s = "Y"; }
             }
@@ -640,6 +650,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                 try
                 {
                     ControlPiezaPfuente fijo = imagen.GetComponent<ControlPiezaPfuente>();
+                    if (fijo == null) { throw new System.NullReferenceException(); }
                     if (fijo.esPiezaFija == true)
                     { s = "Y"; }
                 }
@@ -648,6 +659,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                     try
                     {
                         ControlFijo fijo = imagen.GetComponent<ControlFijo>();
+                        if (fijo == null) { throw new System.NullReferenceException(); }
                         if (fijo.esPiezaFija == true)
                         { s = "Y"; }
                     }
@@ -656,6 +668,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                         try
                         {
                             ControlPiezaCubetaB fijo = imagen.GetComponent<ControlPiezaCubetaB>();
+                            if (fijo == null) { throw new System.NullReferenceException(); }
                             if (fijo.esPiezaFija == true)
                             { s = "Y"; }
                         }

@@ -294,10 +294,11 @@ public class SaveLoadManager : MonoBehaviour
 
         if (File.Exists(filePath))
         {
+            Stream stream = null;
             try
             {
 
-                Stream stream = new FileStream(filePath, FileMode.Open);
+                stream = new FileStream(filePath, FileMode.Open);
                 BinaryFormatter bf = new BinaryFormatter();
                 save = (Save)bf.Deserialize(stream);
 
@@ -313,6 +314,7 @@ public class SaveLoadManager : MonoBehaviour
             }
             catch
             {
+                if (stream != null) { stream.Close(); }
 
             }
         }
@@ -476,10 +478,11 @@ public class SaveLoadManager : MonoBehaviour
 
         if (File.Exists(filePath))
         {
+            Stream stream = null;
             try
             {
 
-                Stream stream = new FileStream(filePath, FileMode.Open);
+                stream = new FileStream(filePath, FileMode.Open);
                 BinaryFormatter bf = new BinaryFormatter();
                 save = (Save)bf.Deserialize(stream);
 
@@ -497,6 +500,7 @@ public class SaveLoadManager : MonoBehaviour
             }
             catch
             {
+                if (stream != null) { stream.Close(); }
             }
         }
         else
@@ -1474,10 +1478,11 @@ public class SaveLoadManager : MonoBehaviour
             filePath = var_ruta + f1;
         }
 
+        Stream stream = null;
         try
         {
 
-            Stream stream = new FileStream(filePath, FileMode.Open);
+            stream = new FileStream(filePath, FileMode.Open);
             BinaryFormatter bf = new BinaryFormatter();
             save = (Save)bf.Deserialize(stream);
 
@@ -1493,6 +1498,7 @@ public class SaveLoadManager : MonoBehaviour
         }
         catch
         {
+            if (stream != null) { stream.Close(); }
         }
 
     }

@@ -206,7 +206,7 @@ public class MoveBloqueDesign : MonoBehaviour
                         getTarget.transform.parent.position = hitPosition1;
                     }
                 }
-                else 
+                else if (!faseA)
                 {
                     hitPosition1 = new Vector3(hitx + orix, hity + oriy, hitz + oriz);
                     getTarget.transform.parent.position = hitPosition1;
@@ -222,8 +222,13 @@ public class MoveBloqueDesign : MonoBehaviour
                     posiZ = variaz;
                 }
                 salida = true;
-                hitPosition1 = new Vector3(hitx + orix, hity + oriy, hitz + oriz);
-                getTarget.transform.parent.position = hitPosition1;
+                // Until a frame's ray has met the map (faseA), the offsets are the last drag's: the
+                // block stays where the press put it.
+                if (!faseA)
+                {
+                    hitPosition1 = new Vector3(hitx + orix, hity + oriy, hitz + oriz);
+                    getTarget.transform.parent.position = hitPosition1;
+                }
 
             }
 

@@ -254,10 +254,25 @@ public class SaveLoadManagerDesign : MonoBehaviour
                         GameObject newObject = Instantiate(prefabPieza1, new Vector3(posx, posy, posz), Quaternion.identity);
                         if (fijo == "Y")
                         {
-                            // Unlike the layout loader, only ControlFijo is tried here; without it
-                            // the null access throws and stops the load.
-                            ControlFijo controlObjet = newObject.GetComponent<ControlFijo>();
-                            controlObjet.esPiezaFija = true;
+                            // As in the layout loader, ControlFijo is tried and, when it is absent
+                            // and the access throws, ControlPieza.
+                            try
+                            {
+                                ControlFijo controlObjet = newObject.GetComponent<ControlFijo>();
+                                controlObjet.esPiezaFija = true;
+                            }
+                            catch
+                            {
+                                try
+                                {
+                                    ControlPieza controlObjet1 = newObject.GetComponent<ControlPieza>();
+                                    controlObjet1.esPiezaFija = true;
+                                }
+                                catch
+                                {
+
+                                }
+                            }
                         }
                     }
 

@@ -81,13 +81,13 @@ public class UIManagerScript1 : MonoBehaviour
     public void cargarEscena() {
         checkCargar = true;
 
-        string archivo = "gamesave" + ControladorJuego.nivelActual + ".txt";
+        string archivo = "gamesave" + ControladorJuego.nivelActual + ".bytes";
 
-        if (File.Exists(Application.persistentDataPath + archivo))
+        if (File.Exists("Assets/Resources/" + archivo))
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + archivo, FileMode.Open);
+            FileStream file = File.Open("Assets/Resources/" + archivo, FileMode.Open);
 
 
             Save save = (Save)bf.Deserialize(file);

@@ -433,11 +433,10 @@ public class UIManagerScriptDesign : MonoBehaviour
         // that point is kept.
         respawns = GameObject.FindGameObjectsWithTag("Pieza");
 
-        // If board is not 5, 6 or 7, ppp stays 0 and only pieces at the origin would match.
-        float ppp = 0f;
-        if (board == 5) { ppp = -20f; }
-        if (board == 6) { ppp = -40f; }
-        if (board == 7) { ppp = -60f; }
+        // The same corner as IncluirPieza's: -40 for parte 7, -60 for parte 8, else -20.
+        float ppp = -20f;
+        if (UIManagerSelScript0.parte == 7) { ppp = -40f; }
+        if (UIManagerSelScript0.parte == 8) { ppp = -60f; }
 
         int i = 0;
         foreach (GameObject imagen in respawns)

@@ -324,26 +324,31 @@ public class UIManagerScriptDesign : MonoBehaviour
                 else
                 { esto = Instantiate(prefabPieza1, new Vector3(-20f, 3.95f, -20f), Quaternion.identity); }
 
-                // GetComponent returns null when the component is absent, so reading esPiezaFija
-                // on it throws and control falls to the next catch. The first of the four
+                // GetComponent returns null when the component is absent (in the Unity editor an
+                // object that only compares equal to null and takes the write silently), so the
+                // null check throws and control falls to the next catch. The first of the four
                 // component types present on the piece is the one marked fixed; a piece with none
                 // of them stays unmarked without any error.
                 if (piezaFija == true)
                 {
                     try {
                         ControlPieza control = esto.GetComponent<ControlPieza>();
+                        if (control == null) { throw new System.NullReferenceException(); }
                         control.esPiezaFija = true;
                     } catch {
                         try {
                             ControlPiezaPfuente control = esto.GetComponent<ControlPiezaPfuente>();
+                            if (control == null) { throw new System.NullReferenceException(); }
                             control.esPiezaFija = true;
                         } catch {
                             try {
                                 ControlFijo control = esto.GetComponent<ControlFijo>();
+                                if (control == null) { throw new System.NullReferenceException(); }
                                 control.esPiezaFija = true;
                             } catch {
                                 try {
                                     ControlPiezaCubetaB control = esto.GetComponent<ControlPiezaCubetaB>();
+                                    if (control == null) { throw new System.NullReferenceException(); }
                                     control.esPiezaFija = true;
                                 }
                                 catch { }
@@ -394,18 +399,22 @@ public class UIManagerScriptDesign : MonoBehaviour
                 {
                     try {
                         ControlPieza control = esto.GetComponent<ControlPieza>();
+                        if (control == null) { throw new System.NullReferenceException(); }
                         control.esPiezaFija = true;
                     } catch {
                         try {
                             ControlPiezaPfuente control = esto.GetComponent<ControlPiezaPfuente>();
+                            if (control == null) { throw new System.NullReferenceException(); }
                             control.esPiezaFija = true;
                         } catch {
                             try {
                                 ControlFijo control = esto.GetComponent<ControlFijo>();
+                                if (control == null) { throw new System.NullReferenceException(); }
                                 control.esPiezaFija = true;
                             } catch {
                                 try {
                                     ControlPiezaCubetaB control = esto.GetComponent<ControlPiezaCubetaB>();
+                                    if (control == null) { throw new System.NullReferenceException(); }
                                     control.esPiezaFija = true;
                                 } catch { }
                             }
@@ -424,11 +433,10 @@ public class UIManagerScriptDesign : MonoBehaviour
         // that point is kept.
         respawns = GameObject.FindGameObjectsWithTag("Pieza");
 
-        // If board is not 5, 6 or 7, ppp stays 0 and only pieces at the origin would match.
-        float ppp = 0f;
-        if (board == 5) { ppp = -20f; }
-        if (board == 6) { ppp = -40f; }
-        if (board == 7) { ppp = -60f; }
+        // The same corner as IncluirPieza's: -40 for parte 7, -60 for parte 8, else -20.
+        float ppp = -20f;
+        if (UIManagerSelScript0.parte == 7) { ppp = -40f; }
+        if (UIManagerSelScript0.parte == 8) { ppp = -60f; }
 
         int i = 0;
         foreach (GameObject imagen in respawns)
@@ -538,9 +546,9 @@ public class UIManagerScriptDesign : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         string path;
-		// Only Android uses persistentDataPath here; every platform other than Android and the
-		// macOS editor writes to the fixed Windows folder.
-		if (Application.platform == RuntimePlatform.Android)
+		// Android and iPhone use persistentDataPath here; every other platform than the macOS
+		// editor writes to the fixed Windows folder.
+		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
             string archivo = "/gm" + ControladorJuego.nivelActual + ".bytes";
             path = Application.persistentDataPath + archivo;
@@ -577,7 +585,7 @@ public class UIManagerScriptDesign : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         string path;
-        // Unlike salvarEscena, iPhone also writes to persistentDataPath.
+        // As in salvarEscena, iPhone also writes to persistentDataPath.
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             string archivo = "/so" + ControladorJuego.nivelActual + ".bytes";
@@ -632,6 +640,7 @@ public class UIManagerScriptDesign : MonoBehaviour
             try
             {
                 ControlPieza fijo = imagen.GetComponent<ControlPieza>();
+                if (fijo == null) { throw new System.NullReferenceException(); }
                 if (fijo.esPiezaFija == true)
                 { s = "Y"; }
             }
@@ -640,6 +649,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                 try
                 {
                     ControlPiezaPfuente fijo = imagen.GetComponent<ControlPiezaPfuente>();
+                    if (fijo == null) { throw new System.NullReferenceException(); }
                     if (fijo.esPiezaFija == true)
                     { s = "Y"; }
                 }
@@ -648,6 +658,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                     try
                     {
                         ControlFijo fijo = imagen.GetComponent<ControlFijo>();
+                        if (fijo == null) { throw new System.NullReferenceException(); }
                         if (fijo.esPiezaFija == true)
                         { s = "Y"; }
                     }
@@ -656,6 +667,7 @@ public class UIManagerScriptDesign : MonoBehaviour
                         try
                         {
                             ControlPiezaCubetaB fijo = imagen.GetComponent<ControlPiezaCubetaB>();
+                            if (fijo == null) { throw new System.NullReferenceException(); }
                             if (fijo.esPiezaFija == true)
                             { s = "Y"; }
                         }

@@ -96,6 +96,27 @@ public class TableroTests
     }
 
     [Fact]
+    public void ReiniciarLineaBorraCadaColorAunqueSeSigaElUltimo()
+    {
+        Nivel(402);
+        // A third colour's circle on cell 4,4.
+        UnityEngine.Object.Instantiate(Escenas.tablero.prefabPiezas.First(p => p.name == "Circulo3"), Escenas.Celda(4, 4), Quaternion.identity);
+        Juego.Run("frames 1");
+        Arrastrar((1, 1), (2, 1));
+        Arrastrar((1, 3), (2, 3));
+        Arrastrar((4, 4), (3, 4));
+        // The newest line goes on from its last piece.
+        Arrastrar((3, 4), (2, 4));
+        Assert.NotEqual("", Linea(3));
+        // Each restart clears one colour, the newest first.
+        Juego.Run("tap MoveLinea.doRestartLine");
+        Assert.Equal("", Linea(3));
+        Assert.NotEqual("", Linea(2));
+        Juego.Run("tap MoveLinea.doRestartLine", "tap MoveLinea.doRestartLine");
+        Assert.Equal("", Linea(2) + Linea(1));
+    }
+
+    [Fact]
     public void OtroColorUnaDiagonalOUnSaltoParanElArrastre()
     {
         Nivel(402);
@@ -224,5 +245,21 @@ public class TableroTests
         Juego.Run("wait 2.1");
         Assert.False(Activo("cajaRate"));
         Assert.False(Activo("helpRotate"));
+    }
+
+    [Fact]
+    public void ReiniciarElNivelVuelveAPonerSusPiezasUnaVez()
+    {
+        // Level 3 of EASY: its blocks, stones, fountain and basin are pieces (tag Pieza), not colours.
+        Nivel(403);
+        string Piezas() => string.Join(" ", GameObject.FindGameObjectsWithTag("Pieza").Select(g => g.name + "@" + g.transform.position));
+        string antes = Piezas();
+        Juego.Run("tap SaveLoadManager.doRestartLevel", "frames 1");
+        Assert.Equal(antes, Piezas());
+        // Level 2's two basins still count two: once both colours' paths are shown the bulb greys out.
+        Nivel(402, 9, ("NumSoluciones", 2));
+        Juego.Run("tap SaveLoadManager.doRestartLevel", "frames 1");
+        for (int i = 0; i < 2; i++) Juego.Run("tap SaveLoadManager.showSolution", "tap SaveLoadManager.okSolution");
+        Assert.False(Pulsable("SolutionButton"));
     }
 }

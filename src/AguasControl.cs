@@ -200,7 +200,6 @@ public class AguasControl : MonoBehaviour {
 	public bool CheckCollision2(float distan_x, float distan_z){
 
 		vector2 = new Vector3 (transform.position.x + distan_x,  transform.position.y,transform.position.z +  distan_z);
-		bool checkCollision = Physics.CheckSphere (vector2, sphereRadius, mascaraObjeto.value);
-		return checkCollision;
+		return Physics.CheckSphere (vector2, sphereRadius, mascaraObjeto.value);
 	}
 }

@@ -903,15 +903,13 @@ public class CascadaTest : MonoBehaviour
         // Samples 20 units out to the chosen side and distan_y below the piece, so the ground
         // checked is where the water would land and not under the piece itself.
         vector2 = new Vector3(this.transform.position.x + distancia_x, this.transform.position.y - distan_y, this.transform.position.z + distancia_z);
-        bool temp = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-        return temp;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
     }
 	
 	public bool CheckCollision1(float distancia_x1, float distancia_z1)
     {
 		vector3 = new Vector3(this.transform.position.x + distancia_x1, this.transform.position.y + 1f, this.transform.position.z + distancia_z1);
-		bool temp = Physics.CheckSphere(vector3, sphereRadius1, mascaraDefault);
-        return temp;
+		return Physics.CheckSphere(vector3, sphereRadius1, mascaraDefault);
     }
 	
 	

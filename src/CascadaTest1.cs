@@ -143,8 +143,7 @@ public class CascadaTest1 : MonoBehaviour
         vector2 = new Vector3(this.transform.position.x, this.transform.position.y + distan_y, this.transform.position.z);
 		// Moves esferita to the probe point, so the sphere checked is visible in the scene.
 		esferita.transform.position = vector2;
-        bool temp = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-        return temp;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
     }
 	
 }

@@ -574,8 +574,7 @@ public class CascadaTest2 : MonoBehaviour
     {
 
         vector2 = new Vector3(this.transform.position.x + distancia_x, this.transform.position.y - distan_y, this.transform.position.z + distancia_z);
-        bool checkSuelo = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-        return checkSuelo;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
 
     }
 }

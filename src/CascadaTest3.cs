@@ -136,7 +136,6 @@ public class CascadaTest3 : MonoBehaviour
        
         vector2 = new Vector3(this.transform.position.x, this.transform.position.y + distan_y, this.transform.position.z);
         esferita.transform.position = vector2;
-        bool checkSuelo = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-        return checkSuelo;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
     }
    }

@@ -183,8 +183,7 @@ public class CascadaTest4 : MonoBehaviour
 
         vector2 = new Vector3(this.transform.position.x, this.transform.position.y - distan_y, this.transform.position.z - 20f);
         esferita.transform.position = vector2;
-        bool checkSuelo = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-        return checkSuelo;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
     }
   
 }

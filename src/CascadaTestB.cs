@@ -528,7 +528,7 @@ public class CascadaTestB : MonoBehaviour
     {
         bool seTocan;
         vector2 = new Vector3(this.transform.position.x + distancia_x, this.transform.position.y - distan_y, this.transform.position.z + distancia_z);
-        seTocan = Physics.CheckSphere(vector2, sphereRadius, (int)mascaraSuelo);
+        seTocan = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
 
         return seTocan;
     }

@@ -10,7 +10,7 @@ public class testPieza : MonoBehaviour
     {
         // Done in Awake so the child exists before any Start runs; it is parented first, then
         // centred on this object.
-        childInstance = Instantiate(childPrefab) as GameObject;
+        childInstance = Instantiate(childPrefab);
         childInstance.transform.parent = transform;
         childInstance.transform.localPosition = Vector3.zero;
     }

@@ -713,52 +713,52 @@ public class CascadaTest : MonoBehaviour
 	void doActivarEsferaFiltrante()
 	{
 		
-		var xxx = 0f;
+		var desplazamiento = 0f;
 		// Linear for heights 1 to 3, so height 2 gives 0.35 - 1.52 = -1.17; heights 4 and 5
 		// override it with fixed values.
 		var tanteoy = 0.35f - altura*0.76f;
 		if (altura == 1)
 		{
-			xxx = 1.8f;
+			desplazamiento = 1.8f;
 		}
 		
 		if (altura == 2)
 		{
-			xxx = 1.88f;
+			desplazamiento = 1.88f;
 		}
 		
 		if (altura == 3)
 		{
-			xxx = 1.9f;
+			desplazamiento = 1.9f;
 		}
 		
 		if (altura == 4)
 		{
-			xxx = 1.972f;
+			desplazamiento = 1.972f;
 			tanteoy = -2.706f;
 		}
 		
 		if (altura == 5)
 		{
-			xxx = 2.063f;
+			desplazamiento = 2.063f;
 			tanteoy = -3.473f;
 		}
 		
 		if (cascada1)
 		{
-			esferaFiltrante.transform.localPosition = new Vector3(-xxx,tanteoy, 0f);
+			esferaFiltrante.transform.localPosition = new Vector3(-desplazamiento,tanteoy, 0f);
 		}
 		if (cascada2)
 		{
-			esferaFiltrante.transform.localPosition = new Vector3(0f, tanteoy, xxx);
+			esferaFiltrante.transform.localPosition = new Vector3(0f, tanteoy, desplazamiento);
 		}
 		if (cascada3)
 		{
-			esferaFiltrante.transform.localPosition = new Vector3(xxx, tanteoy, 0f);
+			esferaFiltrante.transform.localPosition = new Vector3(desplazamiento, tanteoy, 0f);
 		}
 		if (cascada4)
 		{
-			esferaFiltrante.transform.localPosition = new Vector3(0f, tanteoy, -xxx);
+			esferaFiltrante.transform.localPosition = new Vector3(0f, tanteoy, -desplazamiento);
 		}
 		
 		esferaFiltrante.SetActive(true);

@@ -434,16 +434,16 @@ public class UIManagerScriptDesign : MonoBehaviour
         respawns = GameObject.FindGameObjectsWithTag("Pieza");
 
         // The same corner as IncluirPieza's: -40 for parte 7, -60 for parte 8, else -20.
-        float ppp = -20f;
-        if (UIManagerSelScript0.parte == 7) { ppp = -40f; }
-        if (UIManagerSelScript0.parte == 8) { ppp = -60f; }
+        float esquina = -20f;
+        if (UIManagerSelScript0.parte == 7) { esquina = -40f; }
+        if (UIManagerSelScript0.parte == 8) { esquina = -60f; }
 
         int i = 0;
         foreach (GameObject imagen in respawns)
         {
-            if (imagen.transform.position.x == ppp)
+            if (imagen.transform.position.x == esquina)
             {
-                if (imagen.transform.position.z == ppp)
+                if (imagen.transform.position.z == esquina)
                 {
                     Destroy(imagen);
                     i = i + 1;

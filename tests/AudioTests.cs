@@ -1,4 +1,4 @@
-// Sounds and volumes (jobs 2, 3, 13, 17), camera turns (16) and page swipes (8) through the
+// Sounds and volumes, camera turns and page swipes through the
 // example's scenes and typed commands, and the rules they rest on.
 using System;
 using System.IO;

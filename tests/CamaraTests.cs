@@ -1,4 +1,4 @@
-// The board's floor and view (jobs 11, 16): ConfigSuelo, RotateCamera1 and RotateCamera3 in the
+// The board's floor and view: ConfigSuelo, RotateCamera1 and RotateCamera3 in the
 // board scene of the EASY pack, through the example's menus and typed commands.
 using UnityEngine;
 using Xunit;

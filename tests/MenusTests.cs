@@ -1,4 +1,4 @@
-// The menus (jobs 1, 4, 5, 6, 7) through the example's scenes and typed commands, and the branches
+// The menus through the example's scenes and typed commands, and the branches
 // they rest on.
 using System.Linq;
 using UnityEngine;

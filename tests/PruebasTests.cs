@@ -1,4 +1,4 @@
-// The small prefab and test scripts (job 23) on the objects of the example's Pruebas scene (and
+// The small prefab and test scripts on the objects of the example's Pruebas scene (and
 // ObjectRemoteS in SelLevel0), run by the frame loop with typed input.
 using System;
 using UnityEngine;

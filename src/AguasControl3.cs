@@ -173,22 +173,21 @@ public class AguasControl3 : MonoBehaviour {
 		vector2 = new Vector3 (transform.position.x + distan_x,  transform.position.y,transform.position.z +  distan_z);
 		Collider[] hitColliders = Physics.OverlapSphere (vector2, sphereRadius, mascaraObjeto.value);
 		for (int i = 0; i < hitColliders.Length; i++) {
-			// Set on a hit tagged with a colour and only cleared by doBuscarOrigen.
-			if (hitColliders [i].tag == "color1" || hitColliders [i].tag == "color2" || hitColliders [i].tag == "color3") {
-				checkCollision = true;
-			}
-
+			// checkCollision is set on a hit tagged with a colour and only cleared by doBuscarOrigen.
 			if (hitColliders [i].tag == "color1") {
 				otherObject = hitColliders [i].gameObject;
 				tag1 = "color1";
+				checkCollision = true;
 			}
 			if (hitColliders [i].tag == "color2") {
 				otherObject = hitColliders [i].gameObject;
 				tag1 = "color2";
+				checkCollision = true;
 			}
 			if (hitColliders [i].tag == "color3") {
 				otherObject = hitColliders [i].gameObject;
 				tag1 = "color3";
+				checkCollision = true;
 			}
 		}
 	}

@@ -526,11 +526,8 @@ public class CascadaTestB : MonoBehaviour
     /// </summary>
     public bool CheckCollision(float distan_y)
     {
-        bool seTocan;
         vector2 = new Vector3(this.transform.position.x + distancia_x, this.transform.position.y - distan_y, this.transform.position.z + distancia_z);
-        seTocan = Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
-
-        return seTocan;
+        return Physics.CheckSphere(vector2, sphereRadius, mascaraSuelo);
     }
 
 }
